@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using DG.Tweening;
+
+/// <summary>
+/// Empty MonoBehaviour with no members.
+/// </summary>
+public class ChooseBoosterCanvas : MonoBehaviour 
+{
+	
+}

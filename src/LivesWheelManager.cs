@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Linq;
 using Tapdaq;
+using ExaGames.Common;
 
 [System.Serializable]
 public class LivesWheelSector

@@ -1,0 +1,106 @@
+// The typed commands of the start (tap, wait, screen, load, key, quit), as the device's input would arrive; the tests
+// drive the game through the same class.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    public class Commands
+    {
+        /// <summary>Registers the scenes, loads the first one and runs its first frame.</summary>
+        public string Start(string firstScene = Scenes.First)
+        {
+            EngineHost.Reset();
+            Scenes.Register();
+            EngineHost.LoadSceneNow(firstScene);
+            EngineHost.Step();
+            return "started: " + SceneManager.GetActiveScene().name;
+        }
+
+        /// <summary>Runs one typed command and returns what it printed.</summary>
+        public string Run(string line)
+        {
+            var words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return "";
+            int before = EngineHost.Exceptions.Count;
+            string answer;
+            try
+            {
+                switch (words[0])
+                {
+                    case "tap": answer = Tap(words[1], words.Skip(2).ToArray()); break;
+                    case "wait":
+                        EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                        answer = "waited " + words[1] + " s";
+                        break;
+                    case "screen": answer = Screen(); break;
+                    case "load":
+                        SceneManager.LoadScene(words[1]);
+                        EngineHost.Step();
+                        answer = "loaded " + SceneManager.GetActiveScene().name;
+                        break;
+                    case "key":
+                        var key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
+                        UnityEngine.Input.SetKey(key, true);
+                        EngineHost.Step();
+                        UnityEngine.Input.SetKey(key, false);
+                        EngineHost.Step();
+                        answer = "pressed " + key;
+                        break;
+                    default: answer = "unknown command: " + words[0]; break;
+                }
+            }
+            catch (Exception e) { answer = "error: " + (e.InnerException ?? e).Message; }
+            var thrown = EngineHost.Exceptions.Skip(before).Select(e => "exception: " + e.GetType().Name + ": " + e.Message);
+            return string.Join(Environment.NewLine, new[] { answer }.Concat(thrown));
+        }
+
+        /// <summary>What a wired button does: calls the public method on the scene's active component of that type.</summary>
+        string Tap(string target, string[] args)
+        {
+            var dot = target.LastIndexOf('.');
+            string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+            var component = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == typeName);
+            if (component == null) return "no active " + typeName + " in " + SceneManager.GetActiveScene().name;
+            var method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+            if (method == null) return typeName + " has no public " + methodName + " taking " + args.Length + " values";
+            var values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+            Messages.Call(component, methodName, values);
+            EngineHost.Step();
+            return "tapped " + target + (args.Length > 0 ? " " + string.Join(" ", args) : "");
+        }
+
+        static object Convert(string value, Type type) =>
+            type.IsEnum ? Enum.Parse(type, value, true) : System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+
+        /// <summary>The scene's name and every active text, as the player would read the screen.</summary>
+        public static string Screen()
+        {
+            var text = new StringBuilder("scene: " + SceneManager.GetActiveScene().name);
+            foreach (var line in Texts()) text.Append(Environment.NewLine).Append("  ").Append(line);
+            return text.ToString();
+        }
+
+        /// <summary>Each active text on screen as "object: text".</summary>
+        public static List<string> Texts()
+        {
+            var lines = new List<string>();
+            foreach (var c in UnityEngine.Object.FindObjectsOfType<Component>())
+            {
+                if (c is Behaviour b && !b.enabled) continue;
+                var property = c.GetType().GetProperty("text", typeof(string));
+                if (property == null || c.GetType().Name.Contains("Input")) continue;
+                var value = property.GetValue(c) as string;
+                if (!string.IsNullOrWhiteSpace(value)) lines.Add(c.name + ": " + value.Replace("\n", " "));
+            }
+            return lines;
+        }
+    }
+}

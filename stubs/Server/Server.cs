@@ -35,6 +35,7 @@ namespace StandInServer
         {
             // The services, one line each.
             Register("sys", new SysService());
+            Register("photon", new Relay());
         }
 
         public void Register(string name, Service service)

@@ -1,6 +1,8 @@
 // The host's part of the game: the build list, and what each scene holds (its root objects and the few inspector values
 // that a job needs). A scene whose scripts are not in the build yet holds nothing.
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -11,14 +13,77 @@ namespace Host
         public static void Register()
         {
             EngineHost.AddScene(0, "Loader", () => { });
-            EngineHost.AddScene(1, "MainMenu", () => { });
-            EngineHost.AddScene(2, "SingleMatchMode", () => { });
+            EngineHost.AddScene(1, "MainMenu", Managers);
+            EngineHost.AddScene(2, "SingleMatchMode", LevelLeaderboardWindow);
             EngineHost.AddScene(3, "MultiplayerMatchMode", () => { });
-            EngineHost.AddScene(4, "Map", () => { });
+            EngineHost.AddScene(4, "Map", LevelLeaderboardWindow);
             EngineHost.AddScene(5, "TournamentLobby", () => { });
-            EngineHost.AddScene(6, "HoleNOneMode", () => { });
-            EngineHost.AddScene(7, "ThreeStarMode", () => { });
+            EngineHost.AddScene(6, "HoleNOneMode", Ladder);
+            EngineHost.AddScene(7, "ThreeStarMode", Ladder);
             EngineHost.AddScene(8, "BotScene", () => { });
         }
+
+        // The persistent managers; on entering the menu again each keeps its first copy.
+        static void Managers()
+        {
+            new GameObject("FacebookController", typeof(FacebookController));
+            new GameObject("AvatarController", typeof(AvatarController));
+            new GameObject("PlayFabManager", typeof(PlayFabManager));
+        }
+
+        // The level's leaderboard window (hidden until shown): five slots, each a friend's name, strokes, seconds and
+        // picture, or (shown by the board for empty slots) an invite.
+        static void LevelLeaderboardWindow()
+        {
+            const int slots = 5;
+            var board = new GameObject("LevelLeaderboard", typeof(LevelLeaderboard)).GetComponent<LevelLeaderboard>();
+            var window = Child(board.gameObject, "window");
+            window.SetActive(false);
+            var holders = new GameObject[slots];
+            var invites = new GameObject[slots];
+            var names = new Text[slots];
+            var strokes = new Text[slots];
+            var times = new Text[slots];
+            var avatars = new Image[slots];
+            for (int i = 0; i < slots; i++)
+            {
+                holders[i] = Child(window, "slot" + i);
+                names[i] = Child(holders[i], "name").AddComponent<Text>();
+                strokes[i] = Child(holders[i], "strokes").AddComponent<Text>();
+                times[i] = Child(holders[i], "seconds").AddComponent<Text>();
+                avatars[i] = Child(holders[i], "avatar").AddComponent<Image>();
+                invites[i] = Child(window, "invite" + i);
+                invites[i].SetActive(false);
+                Child(invites[i], "label").AddComponent<Text>().text = "Invite";
+            }
+            Set(board, "_slotsAmount", slots);
+            Set(board, "_leaderboardWindow", window);
+            Set(board, "_levelNumber", Child(window, "title").AddComponent<Text>());
+            Set(board, "_avatarHolders", holders);
+            Set(board, "_inviteHolders", invites);
+            Set(board, "_names", names);
+            Set(board, "_strokes", strokes);
+            Set(board, "_times", times);
+            Set(board, "_avatars", avatars);
+        }
+
+        // The weekly ladder of the challenge modes: three rows.
+        static void Ladder()
+        {
+            var ladder = new GameObject("LadderLeaderManager", typeof(LadderLeaderManager)).GetComponent<LadderLeaderManager>();
+            for (int i = 0; i < 3; i++)
+                ladder.leaderboardsItems.Add(Child(ladder.gameObject, "row" + i).AddComponent<LeaderboardItem>());
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        // An inspector value of a private serialized field.
+        static void Set(object target, string field, object value) =>
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
     }
 }

@@ -156,6 +156,8 @@ public static class UserInfo
         set { PlayerPrefs.SetInt(prefsAimPointerKey, value); }
     }
 
+    public static int CurrentLP { get; set; }
+
 
 
     #endregion

@@ -5,3 +5,4 @@ namespace Stores { internal static class Placeholder { } }
 namespace UI.Pagination { internal static class Placeholder { } }
 namespace UnityEngine.SocialPlatforms { internal static class Placeholder { } }
 namespace UnityEngine.Networking { internal static class Placeholder { } }
+namespace Facebook.MiniJSON { internal static class Placeholder { } }

@@ -35,6 +35,8 @@ namespace StandInServer
         {
             // The services, one line each.
             Register("sys", new SysService());
+            Register("playfab", new PlayFabService());
+            Register("facebook", new FacebookService());
         }
 
         public void Register(string name, Service service)

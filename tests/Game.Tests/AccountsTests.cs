@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using Host;
+using StandIn;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Jobs 13 and 14 on an in-process stand-in server; the other player is a plain client of it.
+    public class AccountsTests : IDisposable
+    {
+        readonly Server server = new Server();
+        readonly PlayFabService playfab;
+
+        public AccountsTests()
+        {
+            server.Start(0);
+            ServerClient.Port = server.Port;
+            ServerClient.Reset();
+            playfab = server.Get<PlayFabService>("playfab");
+            Environment.SetEnvironmentVariable("GAME_FB_USER", "Ann Lee");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GAME_FB_USER", null);
+            ServerClient.Reset();
+            server.Stop();
+        }
+
+        // Another player: logs in with Facebook, names himself and sends a statistic.
+        ServerClient OtherPlayer(string name, string statistic, int value)
+        {
+            var other = new ServerClient(server.Port);
+            var token = other.Call("facebook", "login", new { user = name });
+            other.Call("playfab", "LoginWithFacebook", new { AccessToken = (string)token["TokenString"], CreateAccount = true });
+            other.Call("playfab", "UpdateUserTitleDisplayName", new { DisplayName = name });
+            other.Call("playfab", "UpdatePlayerStatistics", new { Statistics = new[] { new { StatisticName = statistic, Value = value } } });
+            return other;
+        }
+
+        // Runs frames until the condition holds: the server's replies take real time.
+        static void Until(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < 5000)
+            {
+                Thread.Sleep(1);
+                EngineHost.Step();
+            }
+        }
+
+        bool LoggedIn(bool facebook) =>
+            UserInfo.ID != null && playfab.Accounts.TryGetValue(UserInfo.ID, out var a) && (a.FacebookId != null) == facebook &&
+            (FacebookController.Instance.Name != null) == facebook;
+
+        Commands LoggedInWithFacebook()
+        {
+            var game = Game.Start();
+            Until(() => LoggedIn(false));
+            game.Run("tap FacebookController.Login");
+            Until(() => LoggedIn(true));
+            return game;
+        }
+
+        static void ShowsExactly(params string[] texts)
+        {
+            Until(() => Commands.Texts().SequenceEqual(texts));
+            Assert.Equal(texts, Commands.Texts());
+        }
+
+        [Fact]
+        public void ThePlayerLogsInByDeviceAndByFacebookAndHisNameReachesTheOtherSide()
+        {
+            var game = Game.Start();
+            Until(() => LoggedIn(false));
+            var device = playfab.Accounts[UserInfo.ID];
+            Assert.Equal(PlayerPrefs.GetString("v5guid"), device.CustomId);
+
+            game.Run("tap FacebookController.Login");
+            Until(() => LoggedIn(true));
+            Assert.Equal("Ann Lee", UserInfo.UserName);
+            Assert.NotNull(playfab.Accounts[UserInfo.ID].FacebookId);
+
+            var bob = OtherPlayer("Bob", "XP", 0);
+            string name = null;
+            PlayFabManager.instance.UpdateDisplayName("Annie", r => name = (string)bob.Call("playfab", "GetAccountInfo",
+                new { PlayFabId = UserInfo.ID })["AccountInfo"]["TitleInfo"]["DisplayName"]);
+            Until(() => name != null);
+            Assert.Equal("Annie", name);
+
+            game.Run("tap FacebookController.Logout");
+            Until(() => LoggedIn(false));
+            Assert.Equal(device.Id, UserInfo.ID);
+        }
+
+        [Fact]
+        public void AFriendsLevelScoreShowsOnTheLevelLeaderboardWithStrokesAndSeconds()
+        {
+            OtherPlayer("Bob", "Level3", 100000 - (2 * 1000 + 45));
+            var game = LoggedInWithFacebook();
+            PlayFabManager.instance.UpdateLevelLeaderboard(3, 4, 30);
+            PlayerPrefs.SetInt("LevelInt", 3);
+            game.Run("load Map");
+            game.Run("tap LevelLeaderboard.ShowLeaderboard");
+
+            ShowsExactly("name: Bob", "strokes: Strokes: 2", "seconds: Seconds: 45",
+                "name: Ann Lee", "strokes: Strokes: 4", "seconds: Seconds: 30",
+                "label: Invite", "label: Invite", "label: Invite", "title: Level 3 Leaderboard");
+        }
+
+        [Fact]
+        public void TheWeeklyLadderListsTheStreaksSent()
+        {
+            OtherPlayer("Bob", "Weekly leaderboard1", 5);
+            var game = LoggedInWithFacebook();
+            PlayFabManager.instance.UpdateDisplayName("Ann Lee", null);
+            PlayFabManager.UpdateUserStatistics(new Dictionary<string, int> { { "Weekly leaderboard1", 3 } });
+            game.Run("load HoleNOneMode");
+            game.Run("tap LadderLeaderManager.ShowWindow HNO");
+
+            ShowsExactly("_position: 1", "_name: Bob", "_value: 5", "_position: 2", "_name: Ann", "_value: 3");
+        }
+
+        [Fact]
+        public void AnEmptyLadderEndsItsLoadingAndAPlayerBelowTheTopTakesTheLastRow()
+        {
+            var game = LoggedInWithFacebook();
+            PlayFabManager.instance.UpdateDisplayName("Ann Lee", null);
+            game.Run("load HoleNOneMode");
+            game.Run("tap LadderLeaderManager.ShowWindow HNO");
+            Until(() => GameObject.Find("loading") == null);
+            Assert.Empty(Commands.Texts());
+
+            OtherPlayer("Bob", "Weekly leaderboard1", 9);
+            OtherPlayer("Cy", "Weekly leaderboard1", 8);
+            OtherPlayer("Dee", "Weekly leaderboard1", 7);
+            PlayFabManager.UpdateUserStatistics(new Dictionary<string, int> { { "Weekly leaderboard1", 1 } });
+            game.Run("tap LadderLeaderManager.ShowWindow HNO");
+
+            ShowsExactly("_position: 1", "_name: Bob", "_value: 9", "_position: 2", "_name: Cy", "_value: 8",
+                "_position: 4", "_name: Ann", "_value: 1");
+        }
+    }
+}

@@ -36,6 +36,8 @@ namespace StandInServer
             // The services, one line each.
             Register("sys", new SysService());
             Register("photon", new Relay());
+            Register("playfab", new PlayFabService());
+            Register("facebook", new FacebookService());
         }
 
         public void Register(string name, Service service)

@@ -56,7 +56,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            values = new Dictionary<string, string>();
+            values = null;
             dirty = false;
         }
     }

@@ -1,4 +1,4 @@
-// The typed commands of the start (tap, wait, screen, load, key, quit), as the device's input would arrive; the tests
+// The typed commands of the start (tap, wait, screen, load, key, drag, quit), as the device's input would arrive; the tests
 // drive the game through the same class.
 using System;
 using System.Collections.Generic;
@@ -53,6 +53,7 @@ namespace Host
                         EngineHost.Step();
                         answer = "pressed " + key;
                         break;
+                    case "drag": answer = Drag(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
                     default: answer = "unknown command: " + words[0]; break;
                 }
             }
@@ -75,6 +76,20 @@ namespace Host
             Messages.Call(component, methodName, values);
             EngineHost.Step();
             return "tapped " + target + (args.Length > 0 ? " " + string.Join(" ", args) : "");
+        }
+
+        /// <summary>A finger lands mid-screen, moves dx pixels sideways in one frame and lifts.</summary>
+        static string Drag(float dx)
+        {
+            var touch = new Touch { position = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f), phase = TouchPhase.Began };
+            foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
+            {
+                touch.phase = phase;
+                touch.deltaPosition = phase == TouchPhase.Moved ? new Vector2(dx, 0f) : Vector2.zero;
+                UnityEngine.Input.SetTouches(touch);
+                EngineHost.Step();
+            }
+            return "dragged " + dx.ToString(CultureInfo.InvariantCulture);
         }
 
         static object Convert(string value, Type type) =>

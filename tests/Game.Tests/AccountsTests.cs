@@ -44,17 +44,6 @@ namespace Game.Tests
             return other;
         }
 
-        // Runs frames until the condition holds: the server's replies take real time.
-        static void Until(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < 5000)
-            {
-                Thread.Sleep(1);
-                EngineHost.Step();
-            }
-        }
-
         bool LoggedIn(bool facebook) =>
             UserInfo.ID != null && playfab.Accounts.TryGetValue(UserInfo.ID, out var a) && (a.FacebookId != null) == facebook &&
             (FacebookController.Instance.Name != null) == facebook;
@@ -62,15 +51,15 @@ namespace Game.Tests
         Commands LoggedInWithFacebook()
         {
             var game = Game.Start();
-            Until(() => LoggedIn(false));
+            Game.Until(() => LoggedIn(false));
             game.Run("tap FacebookController.Login");
-            Until(() => LoggedIn(true));
+            Game.Until(() => LoggedIn(true));
             return game;
         }
 
         static void ShowsExactly(params string[] texts)
         {
-            Until(() => Commands.Texts().SequenceEqual(texts));
+            Game.Until(() => Commands.Texts().SequenceEqual(texts));
             Assert.Equal(texts, Commands.Texts());
         }
 
@@ -78,12 +67,12 @@ namespace Game.Tests
         public void ThePlayerLogsInByDeviceAndByFacebookAndHisNameReachesTheOtherSide()
         {
             var game = Game.Start();
-            Until(() => LoggedIn(false));
+            Game.Until(() => LoggedIn(false));
             var device = playfab.Accounts[UserInfo.ID];
             Assert.Equal(PlayerPrefs.GetString("v5guid"), device.CustomId);
 
             game.Run("tap FacebookController.Login");
-            Until(() => LoggedIn(true));
+            Game.Until(() => LoggedIn(true));
             Assert.Equal("Ann Lee", UserInfo.UserName);
             Assert.NotNull(playfab.Accounts[UserInfo.ID].FacebookId);
 
@@ -91,11 +80,11 @@ namespace Game.Tests
             string name = null;
             PlayFabManager.instance.UpdateDisplayName("Annie", r => name = (string)bob.Call("playfab", "GetAccountInfo",
                 new { PlayFabId = UserInfo.ID })["AccountInfo"]["TitleInfo"]["DisplayName"]);
-            Until(() => name != null);
+            Game.Until(() => name != null);
             Assert.Equal("Annie", name);
 
             game.Run("tap FacebookController.Logout");
-            Until(() => LoggedIn(false));
+            Game.Until(() => LoggedIn(false));
             Assert.Equal(device.Id, UserInfo.ID);
         }
 
@@ -134,7 +123,7 @@ namespace Game.Tests
             PlayFabManager.instance.UpdateDisplayName("Ann Lee", null);
             game.Run("load HoleNOneMode");
             game.Run("tap LadderLeaderManager.ShowWindow HNO");
-            Until(() => GameObject.Find("loading") == null);
+            Game.Until(() => GameObject.Find("loading") == null);
             Assert.Empty(Commands.Texts());
 
             OtherPlayer("Bob", "Weekly leaderboard1", 9);

@@ -1,5 +1,8 @@
 // Test helper: starts the game through the start's own host code, on empty PlayerPrefs in a file of its own.
+using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -17,6 +20,17 @@ namespace Game.Tests
             var commands = new Commands();
             commands.Start(scene);
             return commands;
+        }
+
+        /// <summary>Runs frames until the condition holds: the stand-in server's replies take real time.</summary>
+        public static void Until(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < 5000)
+            {
+                Thread.Sleep(1);
+                EngineHost.Step();
+            }
         }
     }
 }

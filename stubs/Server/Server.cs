@@ -35,6 +35,7 @@ namespace StandInServer
         {
             // The services, one line each.
             Register("sys", new SysService());
+            Register("chat", new ChatService());
         }
 
         public void Register(string name, Service service)

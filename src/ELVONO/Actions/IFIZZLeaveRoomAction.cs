@@ -1,0 +1,9 @@
+namespace ELVONO.Actions
+{
+    /// <summary>
+    /// UserId left the room.
+    /// </summary>
+    public interface IFIZZLeaveRoomAction : IFIZZAction
+    {
+    }
+}

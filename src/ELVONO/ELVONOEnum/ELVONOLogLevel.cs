@@ -1,0 +1,14 @@
+namespace ELVONO.ELVONOEnum
+{
+    /// <summary>
+    /// How much the native side logs.
+    /// </summary>
+    public enum ELVONOLogLevel
+    {
+        LogLevelNone,
+        LogLevelError,
+        LogLevelWarning,
+        LogLevelInfo,
+        LogLevelVerbose
+    }
+}

@@ -1,0 +1,14 @@
+namespace ELVONO.ELVONOEnum
+{
+    /// <summary>
+    /// How a user came into a room.
+    /// </summary>
+    public enum ELVONORoomJoinMethod
+    {
+        RoomJoinMethodCreated,
+        RoomJoinMethodPublic,
+        RoomJoinMethodPassword,
+        RoomJoinMethodInvite,
+        RoomJoinMethodRequest
+    }
+}

@@ -43,11 +43,11 @@ namespace UnityEngine
         public AndroidJavaException(string message) : base(message) { }
     }
 
-    public class AndroidJavaObject : IDisposable
+    /// <summary>A Java object: here, the instance of a Java class stand-in.</summary>
+    public class AndroidJavaObject
     {
         internal object instance;
 
-        public AndroidJavaObject(string className, params object[] args) { instance = Activator.CreateInstance(JavaClassAttribute.Find(className), args); }
         internal AndroidJavaObject() { }
 
         public void Call(string methodName, params object[] args) => JavaClassAttribute.Invoke(instance.GetType(), instance, methodName, args);
@@ -55,8 +55,6 @@ namespace UnityEngine
 
         internal static T Result<T>(object value) =>
             typeof(T) == typeof(AndroidJavaObject) && value != null ? (T)(object)new AndroidJavaObject { instance = value } : (T)value;
-
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -124,10 +124,7 @@ namespace StandInServer
                 string name = (string)a["FunctionName"];
                 if (name != "handleFetchElvonoToken") throw new ServiceError("CloudScript function not found: " + name);
                 string playFabId = (string)a["FunctionParameter"]?["playfab_id"];
-                object result = ChatToken == null
-                    ? new { error_code = "ChatServiceNotAvailable", error_desc = "chat service not available" }
-                    : new { user_token = ChatToken(playFabId) };
-                return new { FunctionName = name, FunctionResult = result };
+                return new { FunctionName = name, FunctionResult = new { user_token = ChatToken(playFabId) } };
             });
         }
 

@@ -38,6 +38,8 @@ namespace StandInServer
             Register("photon", new Relay());
             Register("playfab", new PlayFabService());
             Register("facebook", new FacebookService());
+            Register("chat", new ChatService());
+            Get<PlayFabService>("playfab").ChatToken = Get<ChatService>("chat").IssueToken;
         }
 
         public void Register(string name, Service service)

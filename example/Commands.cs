@@ -62,12 +62,14 @@ namespace Host
             return string.Join(Environment.NewLine, new[] { answer }.Concat(thrown));
         }
 
-        /// <summary>What a wired button does: calls the public method on the scene's active component of that type.</summary>
+        /// <summary>What a wired button does: calls the public method on the scene's active component of that type (on the
+        /// object of that name, when the target starts with one: Object.Type.Method).</summary>
         string Tap(string target, string[] args)
         {
             var dot = target.LastIndexOf('.');
-            string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-            var component = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == typeName);
+            string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1), objectName = null;
+            if (typeName.Contains('.')) (objectName, typeName) = (typeName.Substring(0, typeName.IndexOf('.')), typeName.Substring(typeName.IndexOf('.') + 1));
+            var component = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == typeName && (objectName == null || c.name == objectName));
             if (component == null) return "no active " + typeName + " in " + SceneManager.GetActiveScene().name;
             var method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);

@@ -16,6 +16,7 @@ namespace Host
                 if (line.Trim() == "quit") break;
                 var answer = commands.Run(line);
                 if (answer.Length > 0) Console.WriteLine(answer);
+                if (UnityEngine.Application.Quitting) break; // the game quit (the exit window's confirm)
             }
         }
     }

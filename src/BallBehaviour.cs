@@ -66,7 +66,6 @@ public class BallBehaviour : MonoBehaviour
             StopBall();
             isShot = false;
             zeroVelocity = true;
-            LastSafePosition = transform.position;
             if (onBallStopped != null)
                 onBallStopped(ownerServerId);
         }
@@ -104,5 +103,44 @@ public class BallBehaviour : MonoBehaviour
     public void BallFellInHole()
     {
         StopBall();
+    }
+
+    // Boosters (InGameBoosterButton); each is charged as HitButton charges the chip shot.
+
+    [SerializeField]
+    private float speedUpFactor = 2f;
+
+    /// <summary>
+    /// Takes the last shot back: the ball returns to where it was hit from and the shot no longer counts.
+    /// </summary>
+    public void ActiveRestartBooster()
+    {
+        RepositionToLastSafePoint();
+        StopBall();
+        noOfHits--;
+        BoosterWasUsed(BoostersInfo.BoosterType.restart);
+    }
+
+    public void ActivateSpeedUpBooster()
+    {
+        cachedRigidbody.velocity *= speedUpFactor;
+        BoosterWasUsed(BoostersInfo.BoosterType.speedBoost);
+    }
+
+    /// <summary>
+    /// The rolling ball stops where it is, which ends the shot.
+    /// </summary>
+    public void ActivateStopBallBooster()
+    {
+        StopBall();
+        BoosterWasUsed(BoostersInfo.BoosterType.stopBall);
+    }
+
+    void BoosterWasUsed(BoostersInfo.BoosterType booster)
+    {
+        if (MatchInfo.ItIsSingleplayer)
+            InGameBoostersPanel.Instance.BoosterWasUsed(booster);
+        else
+            MultiPlayerBoostersPanel.Instance.BoosterWasUsed(booster);
     }
 }

@@ -190,6 +190,8 @@ public class GameController : MonoBehaviour
                     // FB logged in and PF logged in, update leaderboard using level number and shot amount
                     PlayFabManager.instance.UpdateLevelLeaderboard(levelNumber, shotAmount, (int)Time.timeSinceLevelLoad);
                 }
+                if (!PlayerPrefs.HasKey(Level.Instance.levName + "Score") || shotAmount < PlayerPrefs.GetInt(Level.Instance.levName + "Score"))
+                    PlayerPrefs.SetInt(Level.Instance.levName + "Score", shotAmount);
                 UpdateText();
                 numbersPanel.SetActive(true);
 

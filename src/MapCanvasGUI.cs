@@ -52,6 +52,11 @@ public class MapCanvasGUI : MonoBehaviour
     private void Start()
     {
         UpdateText();
+        // Saved scores go onto the map first; a level is open once the one before it has stars.
+        PrefToMap.UpdateScore();
+        var progress = new PlayerPrefsMapProgressManager();
+        foreach (MapLevelUI level in FindObjectsOfType<MapLevelUI>())
+            level.UpdateState(progress.LoadLevelStarsCount(level.levelNumber), level.levelNumber > 1 && progress.LoadLevelStarsCount(level.levelNumber - 1) == 0);
     }
 
     /// <summary>
@@ -70,6 +75,16 @@ public class MapCanvasGUI : MonoBehaviour
             mapObject.SetActive(false);
             LoadStorePanel();
         }
+    }
+
+    public void LockPanel()
+    {
+        PopUpsManger.Instance.ShowPopUp(new PopUpWindow.Info()
+        {
+            title = "Locked",
+            description = "Finish the level before this one to open it.",
+            type = PopUpWindow.Type.ok
+        }, null);
     }
 
     private void LoadStorePanel()

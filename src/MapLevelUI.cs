@@ -23,7 +23,7 @@ public class MapLevelUI : MonoBehaviour
         IsLocked = isLocked;
         UpdateStars(starsCount);
 
-        if (!isLocked)
+        if (isLocked)
         {
             buttonImage.sprite = lockSprite;
         }
@@ -56,7 +56,7 @@ public class MapLevelUI : MonoBehaviour
             PlayerPrefs.SetString("LevelPlaying", Sender);
 
             PlayerPrefs.SetInt("LevelInt", levelNumber);
-            MapCanvasGUI.Instance.OnIconActivate(levelNumber);
+            MapCanvasGUI.Instance.OnIconActivate();
         }
         else {
             Debug.Log("The Level is Locked");

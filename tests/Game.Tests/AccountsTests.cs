@@ -100,7 +100,7 @@ namespace Game.Tests
 
             ShowsExactly("name: Bob", "strokes: Strokes: 2", "seconds: Seconds: 45",
                 "name: Ann Lee", "strokes: Strokes: 4", "seconds: Seconds: 30",
-                "label: Invite", "label: Invite", "label: Invite", "title: Level 3 Leaderboard");
+                "label: Invite", "label: Invite", "label: Invite", "title: Level 3 Leaderboard", "boosterText: 10");
         }
 
         [Fact]

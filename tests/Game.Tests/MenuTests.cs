@@ -1,0 +1,53 @@
+using System;
+using ExaGames.Common;
+using Host;
+using StandIn;
+using StandInServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Job 1: the main menu.
+    public class MenuTests
+    {
+        [Fact]
+        public void TheFirstRunGrants250StarsAnd10BoostersAndSinglePlayerOpensTheMap()
+        {
+            var game = Game.Start();
+            Assert.Contains("starText: 250", Commands.Texts());
+            Assert.Contains("boosterText: 10", Commands.Texts());
+            Assert.Equal(9, LivesManager.Instance.Lives);
+
+            game.Run("tap MainMenu.playButton 1");
+
+            Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        }
+
+        // The online check reaches the stand-in server through http_proxy (read once per process: only this test sets it).
+        [Fact]
+        public void MultiplayerPassesTheOnlineCheckWithTheServerUpAndWarnsWithItDown()
+        {
+            var server = new Server();
+            server.Start(0);
+            ServerClient.Port = server.Port;
+            ServerClient.Reset();
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
+            var game = Game.Start();
+            Game.Until(() => PlayFab.PlayFabClientAPI.IsClientLoggedIn());
+
+            game.Run("tap MainMenu.playButton 2");
+            Assert.Contains("title: 1 vs 1", Commands.Texts());
+
+            ServerClient.Reset();
+            server.Stop();
+            game.Run("tap MainMenu.MenuBack");
+            game.Run("wait 0.2");
+            game.Run("tap MainMenu.playButton 3");
+
+            Assert.Contains("titleText: Internet!", Commands.Texts());
+            Assert.DoesNotContain("title: Tournament", Commands.Texts());
+        }
+    }
+}

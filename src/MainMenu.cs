@@ -155,6 +155,22 @@ public class MainMenu : MonoBehaviour {
         logo.SetActive( state );
     }
 
+    /// <summary>
+    /// The chat window closed over the menu: the menu comes back.
+    /// </summary>
+    public void RaiseChat()
+    {
+        ShowMainMenu(true);
+    }
+
+    /// <summary>
+    /// The chat (or a match launched from it) covers the menu: the menu hides.
+    /// </summary>
+    public void LowerChat()
+    {
+        ShowMainMenu(false);
+    }
+
     public void MenuBack()
     {
         StartCoroutine(BackToMenu());
@@ -234,7 +250,7 @@ public class MainMenu : MonoBehaviour {
     /// <summary>
     /// The state argument is ignored; the shop always opens.
     /// </summary>
-    public void StarShop( bool state )
+    public void StarShop( bool state = true )
     {
         isMainShop = false;
         shopPanel.ShowMainShopWindow(true);

@@ -2,6 +2,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Threading;
 using Host;
 using UnityEngine;
@@ -17,6 +18,8 @@ namespace Game.Tests
         {
             PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
             File.Delete(PlayerPrefs.FilePath);
+            // The online check's fixed address goes to the test's stand-in server, as http_proxy sends it in the start.
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + StandIn.ServerClient.Port);
             var commands = new Commands();
             commands.Start(scene);
             return commands;

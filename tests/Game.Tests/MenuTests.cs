@@ -25,7 +25,7 @@ namespace Game.Tests
             Assert.Equal("Map", SceneManager.GetActiveScene().name);
         }
 
-        // The online check reaches the stand-in server through http_proxy (read once per process: only this test sets it).
+        // The online check reaches the stand-in server through the proxy setting (Game.Start).
         [Fact]
         public void MultiplayerPassesTheOnlineCheckWithTheServerUpAndWarnsWithItDown()
         {
@@ -33,7 +33,6 @@ namespace Game.Tests
             server.Start(0);
             ServerClient.Port = server.Port;
             ServerClient.Reset();
-            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
             var game = Game.Start();
             Game.Until(() => PlayFab.PlayFabClientAPI.IsClientLoggedIn());
 

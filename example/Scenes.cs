@@ -13,16 +13,21 @@ namespace Host
 
         public static void Register()
         {
-            for (int i = 1; i <= 4; i++)
-                Resources.Register("River1_" + i, PlaceholderLevel("River1_" + i, 4, "River1_" + (i + 1), i + 1));
+            // The map's River1_1..River1_4 and the courses the challenges load by name (StarChallengeControl's lists,
+            // HNOChallengeControl's par 2 courses): every hole is the placeholder hole; the star challenge's two skies.
+            foreach (var course in new[] { "River1", "Beach1", "Space1", "Desert1", "River3", "Desert2", "Beach3", "River5", "Beach4",
+                "Beach6", "Castle2", "Castle4", "Desert5", "River2", "River4", "Beach2", "Desert3", "Desert4" })
+                for (int i = 1; i <= 8; i++)
+                    Resources.Register(course + "_" + i, PlaceholderLevel(course + "_" + i, 4, course + "_" + (i + 1), i + 1));
+            foreach (var sky in new[] { "Space", "Beach" }) Resources.Register(sky, new Material { name = sky });
             EngineHost.AddScene(0, "Loader", () => { });
             EngineHost.AddScene(1, "MainMenu", () => { Managers(); Screens(); Menu(); });
             EngineHost.AddScene(2, "SingleMatchMode", () => { Screens(); SingleMatchMode(); LevelLeaderboardWindow(); });
             EngineHost.AddScene(3, "MultiplayerMatchMode", () => { });
             EngineHost.AddScene(4, "Map", () => { Screens(); Map(); LevelLeaderboardWindow(); });
             EngineHost.AddScene(5, "TournamentLobby", () => { });
-            EngineHost.AddScene(6, "HoleNOneMode", Ladder);
-            EngineHost.AddScene(7, "ThreeStarMode", Ladder);
+            EngineHost.AddScene(6, "HoleNOneMode", () => { Screens(); HoleNOneMode(); });
+            EngineHost.AddScene(7, "ThreeStarMode", () => { Screens(); ThreeStarMode(); });
             EngineHost.AddScene(8, "BotScene", () => { });
         }
 
@@ -160,11 +165,62 @@ namespace Host
         }
 
         // The weekly ladder of the challenge modes: three rows.
-        static void Ladder()
+        static GameObject Ladder()
         {
             var ladder = new GameObject("LadderLeaderManager", typeof(LadderLeaderManager)).GetComponent<LadderLeaderManager>();
             for (int i = 0; i < 3; i++)
                 ladder.leaderboardsItems.Add(Child(ladder.gameObject, "row" + i).AddComponent<LeaderboardItem>());
+            return ladder.gameObject;
+        }
+
+        // The hole-in-one challenge: HNOChallengeControl loads a course; three balls a hole (the ball icons), its tutorial.
+        static void HoleNOneMode()
+        {
+            var (control, hud) = Challenge<HNOChallengeControl, HNOUIControlScript>(100, "Hole in one!", "RetryObject", "_finishLeaderboard", "boosterText");
+            Set(control, "ballImages", Enumerable.Range(0, 3).Select(i => Label(Child(hud, "balls"), "ball", "o")).ToArray());
+            Label(new GameObject("Tutorial", typeof(HoleOneTut)), "tutorial", "Hole each course in one shot; you have three balls");
+        }
+
+        // The three-star challenge: StarChallengeControl loads a course; the shots and the limit (par - 1) shown.
+        static void ThreeStarMode()
+        {
+            var (control, hud) = Challenge<StarChallengeControl, ThreeStarControlScript>(50, "Three stars!", "_retryObject", "_finishLeader", "inGameboosterText");
+            Under(hud, control, "shotTextMesh", "levelParText");
+        }
+
+        // A challenge scene: its loader and controller on the match's object (MatchManager sends GameOver there), the prize
+        // table (each stage doubles, from the first amount), the hole parts, and the controller's panels: the HUD (streak,
+        // prize, bird's-eye buttons, the hit button's panel), and hidden: the balances, the rescue offer, the retry banner,
+        // the finish (title, streak, prize, double-up offer; the ladder is its leaderboard) and the fail screen.
+        static (Component control, GameObject hud) Challenge<TLoader, TControl>(int firstAmount, string title, string retry, string ladder, string boosters)
+        {
+            var control = new GameObject("Challenge", typeof(MatchManager), typeof(BallsManager), typeof(TLoader), typeof(TControl)).GetComponent(typeof(TControl));
+            var root = control.gameObject;
+            var amounts = ScriptableObject.CreateInstance<StageAmounts>();
+            amounts.winAmount = Enumerable.Range(0, 20).Select(i => firstAmount << i).ToArray();
+            Set(control, "stageAmountInts", amounts);
+            var hud = Child(root, "HUD");
+            var buttons = Child(hud, "buttonPanel");
+            HitButton(buttons);
+            var currency = Hidden(root, "currencyContain");
+            var finish = Label(Hidden(root, "Finish"), "title", title);
+            var fail = Label(Hidden(root, "Fail"), "title", "Streak over");
+            Set(control, "scoreTextContain", hud);
+            Set(control, "buttonPanel", buttons);
+            Set(control, "currencyContain", currency);
+            Set(control, "finishGO", finish);
+            Set(control, "failGO", fail);
+            Set(control, "SaveContain", Label(Hidden(root, "SaveContain"), "title", "Save your streak?"));
+            Set(control, retry, Label(Hidden(root, "Retry"), "title", "Try again"));
+            Set(control, ladder, Ladder());
+            Set(control, "streakIntText", new[] { Text(hud, "streak"), Text(finish, "streak"), Text(fail, "streak") });
+            Set(control, "prizeIntText", new[] { Text(hud, "prize"), Text(finish, "prize") });
+            Under(finish, control, "DoubleUpText");
+            Under(currency, control, "totalStarText", boosters);
+            Set(control, "birdButton", new[] { Child(hud, "birdEyeOn"), Hidden(hud, "birdEyeOff") });
+            Set(control, "skyCam", Hidden(root, "SkyCam"));
+            Set(control, "Cam", HoleParts());
+            return (control, hud);
         }
 
         static GameObject Child(GameObject parent, string name)
@@ -173,6 +229,8 @@ namespace Host
             go.transform.SetParent(parent.transform, false);
             return go;
         }
+
+        static Text Text(GameObject parent, string name) => Child(parent, name).AddComponent<Text>();
 
         static GameObject Hidden(GameObject parent, string name)
         {
@@ -207,14 +265,11 @@ namespace Host
         // and the first hole's tutorial stay in the scene.
         static void SingleMatchMode()
         {
-            Physics.FloorHeight = 0f;
             var gc = new GameObject("GameController", typeof(GameStart), typeof(MatchManager), typeof(BallsManager), typeof(GameController)).GetComponent<GameController>();
             var hud = Child(gc.gameObject, "HUD");
             gc.guiObjects = new[] { hud };
             Under(hud, gc, "parTextMesh", "shotTextMesh", "bestText", "nextLevel", "nextHole");
-            var hit = Child(hud, "HitButton").AddComponent<HitButton>();
-            Set(hit, "powerBarSpeed", 1f);
-            Set(hit, "finalFillAmount", 1f);
+            HitButton(hud);
             var boosters = Child(hud, "Boosters").AddComponent<InGameBoostersPanel>();
             Under(boosters.gameObject, gc, "inGameboosterText");
             Set(boosters, "buttons", new[] { "Chip", "Restart", "SpeedUp", "StopBall" }.Select((name, type) =>
@@ -231,12 +286,27 @@ namespace Host
             Under(gc.numbersPanel, gc, "starText", "boosterText");
             gc.menuObject = Label(Hidden(gc.gameObject, "menuObject"), "title", "Menu");
             Label(new GameObject("Tutorial", typeof(Tut)), "tutorial", "Tap the hit button to start the power bar, tap again to shoot");
+            HoleParts();
+            gc.skyCam = new GameObject("SkyCam", typeof(Camera), typeof(birdsEyeCamera));
+        }
+
+        // The hit button: its power bar runs from 0 to 1 in a second and back.
+        static void HitButton(GameObject parent)
+        {
+            var hit = Child(parent, "HitButton").AddComponent<HitButton>();
+            Set(hit, "powerBarSpeed", 1f);
+            Set(hit, "finalFillAmount", 1f);
+        }
+
+        // What every hole holds besides its controller: the ground, the ball, the aim and the camera behind the ball (returned).
+        static GameObject HoleParts()
+        {
+            Physics.FloorHeight = 0f;
             var ball = new GameObject("Ball", typeof(Rigidbody), typeof(SphereCollider), typeof(BallBehaviour)) { tag = "ball" };
             ball.GetComponent<Rigidbody>().drag = 1.5f;
             ball.GetComponent<SphereCollider>().radius = 0.1f;
             new GameObject("Aim", typeof(CameraManager), typeof(CameraRotationInput));
-            new GameObject("Main Camera", typeof(Camera), typeof(CameraHolder)) { tag = "MainCamera" };
-            gc.skyCam = new GameObject("SkyCam", typeof(Camera), typeof(birdsEyeCamera));
+            return new GameObject("Main Camera", typeof(Camera), typeof(CameraHolder)) { tag = "MainCamera" };
         }
 
         // A straight hole along +z from the tee at the origin: the cup 8 ahead, which a shot of about 0.8 power or more

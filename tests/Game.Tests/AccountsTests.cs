@@ -57,10 +57,15 @@ namespace Game.Tests
             return game;
         }
 
-        static void ShowsExactly(params string[] texts)
+        static void ShowsExactly(params string[] texts) => Shows(t => true, texts);
+
+        // The ladder's rows (texts named _position, _name, _value) among the challenge scene's other texts.
+        internal static void LadderShows(params string[] rows) => Shows(t => t.StartsWith("_"), rows);
+
+        static void Shows(Func<string, bool> which, string[] texts)
         {
-            Game.Until(() => Commands.Texts().SequenceEqual(texts));
-            Assert.Equal(texts, Commands.Texts());
+            Game.Until(() => Commands.Texts().Where(which).SequenceEqual(texts));
+            Assert.Equal(texts, Commands.Texts().Where(which));
         }
 
         [Fact]
@@ -113,7 +118,7 @@ namespace Game.Tests
             game.Run("load HoleNOneMode");
             game.Run("tap LadderLeaderManager.ShowWindow HNO");
 
-            ShowsExactly("_position: 1", "_name: Bob", "_value: 5", "_position: 2", "_name: Ann", "_value: 3");
+            LadderShows("_position: 1", "_name: Bob", "_value: 5", "_position: 2", "_name: Ann", "_value: 3");
         }
 
         [Fact]
@@ -124,7 +129,7 @@ namespace Game.Tests
             game.Run("load HoleNOneMode");
             game.Run("tap LadderLeaderManager.ShowWindow HNO");
             Game.Until(() => GameObject.Find("loading") == null);
-            Assert.Empty(Commands.Texts());
+            LadderShows();
 
             OtherPlayer("Bob", "Weekly leaderboard1", 9);
             OtherPlayer("Cy", "Weekly leaderboard1", 8);
@@ -132,7 +137,7 @@ namespace Game.Tests
             PlayFabManager.UpdateUserStatistics(new Dictionary<string, int> { { "Weekly leaderboard1", 1 } });
             game.Run("tap LadderLeaderManager.ShowWindow HNO");
 
-            ShowsExactly("_position: 1", "_name: Bob", "_value: 9", "_position: 2", "_name: Cy", "_value: 8",
+            LadderShows("_position: 1", "_name: Bob", "_value: 9", "_position: 2", "_name: Cy", "_value: 8",
                 "_position: 4", "_name: Ann", "_value: 1");
         }
     }

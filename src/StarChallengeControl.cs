@@ -216,7 +216,6 @@ public class StarChallengeControl : MonoBehaviour {
 
 		}
 		else if (levelNumber > 2 && levelNumber <= 8) {
-			levelNumber++;
 			Debug.Log("the level number is " + levelNumber.ToString());
 			int rand = Random.Range(0, med.Count);
 			string levelPicked = med[rand];

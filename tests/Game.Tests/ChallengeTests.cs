@@ -126,5 +126,22 @@ namespace Game.Tests
             for (int i = 0; i < Level.Instance.par - 1; i++) HoleTests.Shoot(game, 0.05f);
             Assert.Contains("title: Save your streak?", Commands.Texts());
         }
+
+        // Easy courses while the level number is 0 to 2 (after the first), medium from 3 to 8, then hard.
+        [Fact]
+        public void TheStarChallengePlaysFourEasyCoursesThenSixMediumThenHard()
+        {
+            var game = Challenge("ThreeStarMode");
+            var pools = "";
+            for (int hole = 0; hole < 11; hole++)
+            {
+                var name = Level.Instance.levName;
+                pools += new[] { "River1", "Beach1", "Space1", "Desert1" }.Any(name.StartsWith) ? 'E'
+                    : new[] { "River3", "Desert2", "Beach3" }.Any(name.StartsWith) ? 'M' : 'H';
+                HoleTests.Shoot(game, 0.9f);
+                game.Run("tap ThreeStarControlScript.KeepGoing");
+            }
+            Assert.Equal("EEEEMMMMMMH", pools);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// The typed commands of the start (tap, wait, screen, load, key, drag, quit), as the device's input would arrive; the tests
+// The typed commands of the start (tap, press, type, wait, screen, load, key, drag, quit), as the device's input would arrive; the tests
 // drive the game through the same class.
 using System;
 using System.Collections.Generic;
@@ -53,6 +53,8 @@ namespace Host
                         EngineHost.Step();
                         answer = "pressed " + key;
                         break;
+                    case "press": answer = Press(string.Join(" ", words.Skip(1))); break;
+                    case "type": answer = Type(words[1], string.Join(" ", words.Skip(2))); break;
                     case "drag": answer = Drag(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
                     default: answer = "unknown command: " + words[0]; break;
                 }
@@ -77,6 +79,31 @@ namespace Host
             EngineHost.Step();
             return "tapped " + target + (args.Length > 0 ? " " + string.Join(" ", args) : "");
         }
+
+        /// <summary>A finger taps the active, interactable button of that name (or "parent/name").</summary>
+        static string Press(string name)
+        {
+            var button = Find<UnityEngine.UI.Button>(name);
+            if (button == null || !button.IsInteractable()) return "no active button " + name;
+            button.onClick.Invoke();
+            EngineHost.Step();
+            return "pressed " + name;
+        }
+
+        /// <summary>The player focuses the active input field of that name (or "parent/name"), types the text and is done.</summary>
+        static string Type(string name, string text)
+        {
+            var field = Find<UnityEngine.UI.InputField>(name);
+            if (field == null || !field.IsInteractable()) return "no active input " + name;
+            field.OnSelect(null);
+            field.text = text;
+            field.OnDeselect(null);
+            EngineHost.Step();
+            return "typed " + text + " in " + name;
+        }
+
+        static T Find<T>(string name) where T : Component =>
+            UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name || (c.transform.parent != null && c.transform.parent.name + "/" + c.name == name));
 
         /// <summary>A finger lands mid-screen, moves dx pixels sideways in one frame and lifts.</summary>
         static string Drag(float dx)

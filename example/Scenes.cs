@@ -1,6 +1,11 @@
 // The host's part of the game: the build list, and what each scene holds (its root objects and the few inspector values
 // that a job needs). A scene whose scripts are not in the build yet holds nothing.
+using System;
+using System.Collections.Generic;
 using System.Reflection;
+using ELVONO;
+using ELVONO.UI.Components;
+using ELVONO.UI.Core;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,6 +18,7 @@ namespace Host
         public static void Register()
         {
             Resources.Register("River1_1", PlaceholderLevel("River1_1", 4, "River1_2", 2));
+            ChatCells();
             EngineHost.AddScene(0, "Loader", () => { });
             EngineHost.AddScene(1, "MainMenu", Managers);
             EngineHost.AddScene(2, "SingleMatchMode", () => { SingleMatchMode(); LevelLeaderboardWindow(); });
@@ -30,6 +36,100 @@ namespace Host
             new GameObject("FacebookController", typeof(FacebookController));
             new GameObject("AvatarController", typeof(AvatarController));
             new GameObject("PlayFabManager", typeof(PlayFabManager));
+            ChatWindow();
+            ChatSignIn();
+        }
+
+        // ElvonoManager (out of the build until ElvonoChallenge joins) signs in to chat once the PlayFab login has given
+        // UserInfo.ID; until it joins, the start takes that one step for it, as its Start does.
+        static void ChatSignIn()
+        {
+            Action signIn = null;
+            signIn = () =>
+            {
+                if (string.IsNullOrEmpty(UserInfo.ID)) return;
+                EngineHost.Frame -= signIn;
+                ELVONOInitializer.Init(UserInfo.ID);
+            };
+            EngineHost.Frame += signIn;
+        }
+
+        // The chat window (FIZZUISDK, kept across scenes): its screens start hidden; LaunchElvono shows the conversations.
+        static void ChatWindow()
+        {
+            var root = new GameObject("ChatWindow", typeof(FIZZUISDK), typeof(UICanvasScaler), typeof(UIEmojiHelper));
+            var sdk = root.GetComponent<FIZZUISDK>();
+            Set(sdk, "mainView", Screen<UIMessageView>(root));
+            foreach (var field in new[] { "groupChatView", "userSettingsView", "blockedUsersView", "searchView", "avatarSelectionView",
+                "groupSettingsView", "groupMembersView", "groupPasswordView", "groupRequestsView", "alertView", "toastView", "actionMenu" })
+                Set(sdk, field, Screen(root, sdk.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).FieldType));
+            Parts(sdk);
+        }
+
+        static bool Encloses(Component piece, Type type)
+        {
+            for (var t = piece.transform; t != null; t = t.parent)
+                if (t.gameObject.GetComponent(type) != null) return true;
+            return false;
+        }
+
+        static Component Screen(GameObject root, Type type)
+        {
+            var screen = Child(root, type.Name);
+            screen.SetActive(false);
+            return Parts(screen.AddComponent(type));
+        }
+
+        static T Screen<T>(GameObject root) where T : Component => (T)Screen(root, typeof(T));
+
+        // The row prefabs that the chat screens load from Resources.
+        static void ChatCells()
+        {
+            Cell(Chat("UIGroupCellView"), "Widgets/Groups/GroupCellView");
+            Cell(typeof(UIGroupJoinCellView), "Widgets/Groups/JoinGroupCellView");
+            Cell(typeof(UIGroupMemberCellView), "Widgets/Groups/GroupMemberCellView");
+            Cell(typeof(UIRelationshipFriendUserCell), "Widgets/RelationshipCells/FriendUserCell");
+            Cell(typeof(UIRelationshipFavoriteFriendUserCell), "Widgets/RelationshipCells/FavoriteFriendUserCell");
+            Cell(typeof(UIRelationshipBlockedUserCell), "Widgets/RelationshipCells/BlockedUserCell");
+            Cell(typeof(UIRequestHeader), "Widgets/Requests/RequestHeaderCell");
+            Cell(typeof(UIRequestSentCell), "Widgets/Requests/RequestSentCell");
+            Cell(typeof(UIRequestReceivedCell), "Widgets/Requests/RequestReceivedCell");
+        }
+
+        static void Cell(Type type, string path) =>
+            Resources.Register(path, EngineHost.BuildAsset(() => Parts(new GameObject(path.Substring(path.LastIndexOf('/') + 1), typeof(Button), type).GetComponent(type)).gameObject));
+
+        static Type Chat(string name) => typeof(FIZZUISDK).Assembly.GetType("ELVONO.UI.Components." + name);
+
+        // Rows and tabs that are their own button (their scripts take the Button on their object).
+        static readonly HashSet<Type> Pressed = new HashSet<Type>
+            { typeof(Button), typeof(UIActionMenuItem), typeof(UIAvatarSelectionCellView), typeof(UISearchUserCellView), Chat("UIGroupCellView") };
+
+        // A chat piece's own parts, as its prefab holds them: each unset serialized field of a chat type gets a child of its
+        // own (the serializer would hand it the scene's first object of that type; a field of an enclosing piece's type is
+        // that piece, left to the serializer), and so do an image named as a button's
+        // (with its Button) and a button (with its label).
+        static T Parts<T>(T owner) where T : Component
+        {
+            for (var type = owner.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+                foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute));
+                    bool chatType = (f.FieldType.Namespace ?? "").StartsWith("ELVONO");
+                    bool buttonImage = f.FieldType == typeof(Image) && f.Name.Contains("Button");
+                    bool tab = f.FieldType == typeof(Button);
+                    if (!serialized || f.GetValue(owner) != null || !typeof(Component).IsAssignableFrom(f.FieldType) || !(chatType || buttonImage || tab)
+                        || Encloses(owner, f.FieldType))
+                        continue;
+                    var part = new GameObject(f.Name, typeof(RectTransform));
+                    part.transform.SetParent(owner.transform, false);
+                    if (Pressed.Contains(f.FieldType) || buttonImage) part.AddComponent<Button>();
+                    if (tab) part.AddComponent<Text>();
+                    var component = part.GetComponent(f.FieldType) ?? part.AddComponent(f.FieldType);
+                    f.SetValue(owner, component);
+                    Parts(component);
+                }
+            return owner;
         }
 
         // The level's leaderboard window (hidden until shown): five slots, each a friend's name, strokes, seconds and

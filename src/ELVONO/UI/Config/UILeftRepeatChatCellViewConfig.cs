@@ -1,0 +1,14 @@
+using ELVONO.FIZZJSON;
+
+namespace ELVONO.UI.Config
+{
+    /// <summary>
+    /// Style for another user's message that follows one of his: the screens style it with no value of its own yet, so no key is read.
+    /// </summary>
+    public class UILeftRepeatChatCellViewConfig
+    {
+        public void LoadConfigration(JSONClass jsonClass)
+        {
+        }
+    }
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ELVONO;
+using Host;
+using Newtonsoft.Json.Linq;
+using StandIn;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Jobs 22 to 25: the game signs in to chat after its PlayFab login and plays the chat screens; the other chat user is a
+    // plain client of the in-process stand-in server.
+    public class ChatTests : IDisposable
+    {
+        readonly Server server = new Server();
+        readonly ChatService chat;
+        readonly ServerClient other;
+        readonly List<string> otherHeard = new List<string>();
+        Commands game;
+
+        public ChatTests()
+        {
+            server.Start(0);
+            ServerClient.Port = server.Port;
+            ServerClient.Reset();
+            chat = server.Get<ChatService>("chat");
+            // A new game process: no PlayFab login yet.
+            typeof(UserInfo).GetProperty("ID").SetValue(null, null);
+            other = new ServerClient(server.Port);
+            other.Subscribe("chat", (op, args) => otherHeard.Add(op + " " + args["args"]));
+            other.Call("chat", "connect", new JObject { ["token"] = chat.IssueToken("bob") });
+            other.Call("chat", "updateProfile", new JObject { ["updatedProperties"] = 8, ["profileSettings"] = new JObject { ["nick"] = "Bob" } });
+        }
+
+        public void Dispose()
+        {
+            FIZZSDK.Shutdown();
+            other.Close();
+            ServerClient.Reset();
+            server.Stop();
+        }
+
+        // The game starts, logs in to PlayFab and signs in to chat.
+        void SignIn()
+        {
+            game = Game.Start();
+            Game.Until(() => FIZZSDK.IsConnected() && FIZZSDK.GetUserId() == UserInfo.ID);
+        }
+
+        [Fact]
+        public void AfterThePlayFabLoginTheChatSignsInAndReportsConnected()
+        {
+            SignIn();
+            Assert.True(FIZZSDK.IsConnected());
+            Assert.Equal(UserInfo.ID, FIZZSDK.GetUserId());
+            Assert.Equal(UserInfo.ID, PlayerPrefs.GetString("playfab_id"));
+            Assert.NotEqual("", PlayerPrefs.GetString("user_token"));
+        }
+    
+
+        // What the player reads on screen, and the command's answer when it did not run.
+        void Do(string line)
+        {
+            var answer = game.Run(line);
+            Assert.DoesNotContain("no active", answer);
+            Assert.DoesNotContain("exception", answer);
+        }
+
+        bool Shows(string text) => Commands.Texts().Any(line => line.Contains(text));
+
+        [Fact]
+        public void OpenTheChatTalkInAOneToOneRoomAndClose()
+        {
+            SignIn();
+            other.Call("chat", "createPrivateRoom", new JObject { ["userId"] = UserInfo.ID });
+            string roomId = FIZZSDK.GetPrivateChatRoom("bob").RoomId;
+            bool closed = false;
+            Game.Until(() => FIZZUISDK.Instance != null);
+            FIZZUISDK.Instance.onElvonoClose.AddListener(() => closed = true);
+
+            Do("tap FIZZUISDK.LaunchElvono");
+            Game.Until(() => Shows("titleLabel: Bob"));
+            Assert.Contains("titleLabel: Bob", Commands.Texts());
+            Do("press GroupCellView(Clone)");
+            Game.Until(() => Shows("UIGroupChatView"));
+            Do("type inputField hello Bob");
+            Do("press sendButton");
+            Game.Until(() => otherHeard.Any(heard => heard.Contains("hello Bob")) && Shows(": hello Bob"));
+            other.Call("chat", "chatMessage", new JObject { ["roomId"] = roomId, ["message"] = "hi there" });
+            Game.Until(() => Shows("Bob: hi there"));
+            Assert.Contains(Commands.Texts(), line => line.EndsWith("Bob: hi there"));
+
+            Do("tap FIZZUISDK.Close");
+            Assert.True(closed);
+            Assert.DoesNotContain(Commands.Texts(), line => line.Contains("hi there"));
+        }
+    
+
+        void Launch()
+        {
+            SignIn();
+            Game.Until(() => FIZZUISDK.Instance != null);
+            Do("tap FIZZUISDK.LaunchElvono");
+        }
+
+        [Fact]
+        public void SearchTheOtherUserToTalkAndChangeTheNickInUserSettings()
+        {
+            Launch();
+            Do("press createButton");
+            Do("type searchInput/inputField bo");
+            Game.Until(() => Shows("user Bob"));
+            Do("press user Bob");
+            Game.Until(() => FIZZSDK.GetPrivateChatRoom("bob") != null && Shows("titleLabel: Bob"));
+
+            // The settings button of the chat window (UIChatWindow) shows the user settings.
+            FIZZUISDK.Instance.UserSettingsView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
+            EngineHost.Step();
+            Do("type userNickSettings/inputField Ann");
+            Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onUpdateProfileAction") && heard.Contains("Ann")));
+            Assert.Equal("Ann", FIZZSDK.GetUserNick());
+        }
+
+        [Fact]
+        public void AGroupIsNamedAnInviteAcceptedAndAMemberKicked()
+        {
+            Launch();
+            ELVONO.Requests.IFIZZCreateRoomRequest request;
+            FIZZSDK.CreateChatRoomCreationRequest("Golfers", ELVONO.ELVONOEnum.ELVONORoomPrivacySetting.RoomPrivacySettingPublic, new List<string>(), null, null, 0, out request);
+            string roomId = null;
+            FIZZSDK.ProcessChatRoomCreationRequest(request, (created, error) => roomId = created.RoomId);
+            Game.Until(() => roomId != null);
+            // A group's row opens it as a conversation's row does (UIMessageView.OnMessageSelected).
+            FIZZUISDK.Instance.GroupChatView.SetData(FIZZSDK.GetRoom(roomId));
+            FIZZUISDK.Instance.GroupChatView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
+            EngineHost.Step();
+
+            Do("press settingsButton");
+            Do("type nameSettingsInput/inputField Putters");
+            Game.Until(() => FIZZSDK.GetRoom(roomId).Name == "Putters");
+            Do("press membersButton");
+            Do("press addButton");
+            Do("type searchInput/inputField bo");
+            Game.Until(() => Shows("user Bob"));
+            Do("press user Bob/rightActionButton");
+            Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onRoomInviteReceived")));
+            other.Call("chat", "acceptInvite", new JObject { ["roomId"] = roomId });
+            Do("press UISearchView/backButton");
+            Game.Until(() => Shows(": Bob") && FIZZSDK.GetRoom(roomId).MembersList.Count == 2);
+
+            var bobRow = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().First(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
+            bobRow.onClick.Invoke();
+            Do("press action MemberAction_Kick");
+            Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onKickUserAction")));
+            Assert.Equal(ELVONO.ELVONOEnum.ELVONORoomUserStatus.RoomUserStatusKicked, FIZZSDK.GetRoom(roomId).MembersList.Find(m => m.ProfileId == "bob")?.UserStatus ?? ELVONO.ELVONOEnum.ELVONORoomUserStatus.RoomUserStatusKicked);
+        }
+    }
+}

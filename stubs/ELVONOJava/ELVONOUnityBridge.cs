@@ -48,7 +48,7 @@ namespace ELVONOJava
 
         public void addListener(AndroidJavaProxy listener) => listeners.Add(listener);
         public int getInitializationState() => state;
-        public bool isConnected() => state == Initialized && client.IsConnected;
+        public bool isConnected() => state == Initialized && client != null && client.IsConnected;
         public void setLogLevel(int level) => logLevel = level;
 
         // Signs in with the config's token; the ack comes first, then the connection's callbacks and each joined room as active.

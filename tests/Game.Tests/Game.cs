@@ -3,6 +3,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using Host;
 using UnityEngine;
@@ -20,6 +21,9 @@ namespace Game.Tests
             File.Delete(PlayerPrefs.FilePath);
             // The online check's fixed address goes to the test's stand-in server, as http_proxy sends it in the start.
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + StandIn.ServerClient.Port);
+            // As a new game process: no PlayFab login yet, no chat sign-in under way.
+            typeof(UserInfo).GetProperty("ID").SetValue(null, null);
+            typeof(ELVONOInitializer).GetField("_isInitializing", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             var commands = new Commands();
             commands.Start(scene);
             return commands;

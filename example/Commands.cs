@@ -1,4 +1,4 @@
-// The typed commands of the start (tap, wait, screen, load, key, drag, quit), as the device's input would arrive; the tests
+// The typed commands of the start (tap, wait, screen, load, key, drag, type, quit), as the device's input would arrive; the tests
 // drive the game through the same class.
 using System;
 using System.Collections.Generic;
@@ -54,6 +54,7 @@ namespace Host
                         answer = "pressed " + key;
                         break;
                     case "drag": answer = Drag(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+                    case "type": answer = Type(words[1], string.Join(" ", words.Skip(2))); break;
                     default: answer = "unknown command: " + words[0]; break;
                 }
             }
@@ -90,6 +91,16 @@ namespace Host
                 EngineHost.Step();
             }
             return "dragged " + dx.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Typing into a text field: the active input field of that name takes the text.</summary>
+        static string Type(string field, string text)
+        {
+            var input = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.InputField>().FirstOrDefault(f => f.name == field);
+            if (input == null) return "no active input field " + field + " in " + SceneManager.GetActiveScene().name;
+            input.text = text;
+            EngineHost.Step();
+            return "typed " + text + " into " + field;
         }
 
         static object Convert(string value, Type type) =>

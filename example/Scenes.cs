@@ -1,5 +1,6 @@
 // The host's part of the game: the build list, and what each scene holds (its root objects and the few inspector values
 // that a job needs). A scene whose scripts are not in the build yet holds nothing.
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,9 +15,9 @@ namespace Host
         {
             Resources.Register("River1_1", PlaceholderLevel("River1_1", 4, "River1_2", 2));
             EngineHost.AddScene(0, "Loader", () => { });
-            EngineHost.AddScene(1, "MainMenu", Managers);
+            EngineHost.AddScene(1, "MainMenu", () => { Managers(); MainMenu(); });
             EngineHost.AddScene(2, "SingleMatchMode", () => { SingleMatchMode(); LevelLeaderboardWindow(); });
-            EngineHost.AddScene(3, "MultiplayerMatchMode", () => { });
+            EngineHost.AddScene(3, "MultiplayerMatchMode", MultiplayerMatchMode);
             EngineHost.AddScene(4, "Map", LevelLeaderboardWindow);
             EngineHost.AddScene(5, "TournamentLobby", () => { });
             EngineHost.AddScene(6, "HoleNOneMode", Ladder);
@@ -30,6 +31,14 @@ namespace Host
             new GameObject("FacebookController", typeof(FacebookController));
             new GameObject("AvatarController", typeof(AvatarController));
             new GameObject("PlayFabManager", typeof(PlayFabManager));
+        }
+
+        // The menu (its multiplayer container picks a 1-vs-1 match type: MainMenu.PlayOneVsOne) and the direct-play
+        // button with its room name field.
+        static void MainMenu()
+        {
+            new GameObject("MainMenu", typeof(MainMenu), typeof(StoreManager));
+            new GameObject("DirectMatchButton", typeof(DirectMatchButton));
         }
 
         // The level's leaderboard window (hidden until shown): five slots, each a friend's name, strokes, seconds and
@@ -93,16 +102,108 @@ namespace Host
         {
             Physics.FloorHeight = 0f;
             new GameObject("GameController", typeof(GameStart), typeof(MatchManager), typeof(BallsManager));
-            var ball = new GameObject("Ball", typeof(Rigidbody), typeof(SphereCollider), typeof(BallBehaviour)) { tag = "ball" };
+            Ball("Ball", "ball");
+            Cameras();
+            new GameObject("SkyCam", typeof(Camera), typeof(birdsEyeCamera));
+            PopUps();
+        }
+
+        static GameObject Ball(string name, string tag)
+        {
+            var ball = new GameObject(name, typeof(Rigidbody), typeof(SphereCollider), typeof(BallBehaviour)) { tag = tag };
             ball.GetComponent<Rigidbody>().drag = 1.5f;
             ball.GetComponent<SphereCollider>().radius = 0.1f;
+            return ball;
+        }
+
+        static void Cameras()
+        {
             new GameObject("Aim", typeof(CameraManager), typeof(CameraRotationInput));
             new GameObject("Main Camera", typeof(Camera), typeof(CameraHolder)) { tag = "MainCamera" };
-            new GameObject("SkyCam", typeof(Camera), typeof(birdsEyeCamera));
+        }
+
+        static void PopUps()
+        {
             var window = new GameObject("PopUpWindow", typeof(PopUpWindow));
             window.SetActive(false);
             window.transform.SetParent(new GameObject("PopUps", typeof(PopUpsManger)).transform);
         }
+
+        // A 1-vs-1 match on the level its match type gives: the connection, the match's rules (whose PhotonView
+        // carries the turns and shots), both balls, the hit button and the three boosters, the connecting screen,
+        // the score and the turn timers, the emoji chat and the end-of-match window with its rematch button.
+        static void MultiplayerMatchMode()
+        {
+            Physics.FloorHeight = 0f;
+            var match = new GameObject("MatchManager", typeof(PhotonView), typeof(MultiplayerMatchManager), typeof(BallsManager),
+                typeof(LevelsManager), typeof(TimeManager), typeof(StoreManager));
+            match.GetComponent<PhotonView>().viewID = 1;
+            Set(new GameObject("Connection", typeof(OneVsOneConnectionManager)).GetComponent<OneVsOneConnectionManager>(), "photonVersion", "1");
+            Set(match.GetComponent<BallsManager>(), "myBall", Ball("Ball", "ball").GetComponent<BallBehaviour>());
+            Set(match.GetComponent<BallsManager>(), "otherBall", Ball("EnemyBall", "Untagged").GetComponent<BallBehaviour>());
+            Cameras();
+            PopUps();
+
+            var hitButton = new GameObject("HitButton", typeof(HitButton)).GetComponent<HitButton>();
+            Set(hitButton, "powerBarSpeed", 1f);
+            Set(hitButton, "finalFillAmount", 1f);
+            var boosters = new GameObject("Boosters", typeof(MultiPlayerBoostersPanel));
+            var boosterObject = Child(boosters, "boosterObject");
+            var buttons = new[] { BoostersInfo.BoosterType.chipBall, BoostersInfo.BoosterType.restart, BoostersInfo.BoosterType.speedBoost }
+                .Select(type =>
+                {
+                    var button = Child(boosterObject, type.ToString()).AddComponent<InGameBoosterButton>();
+                    button.boosterType = type;
+                    return button;
+                }).ToArray();
+            Set(boosters.GetComponent<MultiPlayerBoostersPanel>(), "boosterObject", boosterObject);
+            Set(boosters.GetComponent<MultiPlayerBoostersPanel>(), "buttons", buttons);
+            new GameObject("BoosterHints", typeof(BoosterHintsPanel));
+
+            var connecting = new GameObject("ConnectingCanvas", typeof(ConnectingCanvas)).GetComponent<ConnectingCanvas>();
+            var background = Child(connecting.gameObject, "background");
+            var backButton = Child(background, "backButton");
+            Child(backButton, "label").AddComponent<Text>().text = "Cancel";
+            var spinner = Child(background, "spinner").AddComponent<OppAvatarSpinner>();
+            Set(spinner, "_spinSpeed", 2f);
+            Set(spinner, "_minSpeed", 0.2f);
+            Set(spinner, "_stopTime", 1f);
+            var avatar = Child(spinner.gameObject, "_avatar");
+            avatar.SetActive(false);
+            Set(spinner, "_avatar", avatar.AddComponent<Image>());
+            Set(connecting, "backgroundObject", background);
+            Set(connecting, "text", Child(background, "text").AddComponent<Text>());
+            Set(connecting, "backButton", backButton);
+            Set(connecting, "_avatarSpinner", spinner);
+
+            var canvas = new GameObject("InGameCanvas", typeof(InGameCanvas)).GetComponent<InGameCanvas>();
+            Set(canvas, "myTrophy", Trophies(canvas.gameObject, "myTrophy"));
+            Set(canvas, "opponentTrophy", Trophies(canvas.gameObject, "opponentTrophy"));
+            new GameObject("MyTimer", typeof(MyTimer));
+            new GameObject("OppTimer", typeof(OppTimer));
+
+            var chat = new GameObject("ChatPanel", typeof(ChatPanel)).GetComponent<ChatPanel>();
+            Set(chat, "chatItems", new[] { "smile", "laugh", "wow", "angry" }
+                .Select((name, i) => new ChatItem { index = i, sprite = new Sprite { name = name } }).ToList());
+            var chatManager = new GameObject("InGameChatManager", typeof(PhotonView), typeof(InGameChatManager));
+            chatManager.GetComponent<PhotonView>().viewID = 2;
+
+            var ended = new GameObject("MatchEndedCanvas", typeof(MatchEndedCanvas)).GetComponent<MatchEndedCanvas>();
+            var window = Child(ended.gameObject, "WinGameWindow");
+            window.SetActive(false);
+            window.AddComponent<PhotonView>().viewID = 3;
+            Set(ended, "multiplayerWinWindow", window.AddComponent<WinGameWindow>());
+            window.AddComponent<RestartMatchLogic>();
+        }
+
+        // Two trophies a player, shown one a game won.
+        static GameObject[] Trophies(GameObject canvas, string name) => Enumerable.Range(0, 2).Select(i =>
+        {
+            var trophy = Child(canvas, name + i);
+            trophy.AddComponent<Text>().text = "Trophy";
+            trophy.SetActive(false);
+            return trophy;
+        }).ToArray();
 
         // A straight hole along +z from the tee at the origin: the cup 8 ahead, which a shot of about 0.8 power or more
         // reaches; out of bounds at both sides and beyond the cup.

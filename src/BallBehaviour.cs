@@ -19,17 +19,24 @@ public class BallBehaviour : MonoBehaviour
     private float chipLift = 0.6f;
     [SerializeField]
     private float stopSpeed = 0.2f;
+    [SerializeField]
+    private float speedUpFactor = 2f;
 
     [HideInInspector]
     public string ownerServerId = string.Empty;
     public bool isShot;
 
     public Rigidbody cachedRigidbody { get; private set; }
+    public Transform cachedTransform { get; private set; }
     public Vector3 LastSafePosition { get; set; }
+
+    // Where the last shot was hit from: the restart booster takes the shot back to it.
+    private Vector3 shotPosition;
 
     void Awake()
     {
         cachedRigidbody = GetComponent<Rigidbody>();
+        cachedTransform = transform;
     }
 
     void Start()
@@ -41,7 +48,7 @@ public class BallBehaviour : MonoBehaviour
 
     /// <summary>
     /// Power runs from 0 to 1 of the strongest shot; a chip also lifts the ball by chipLift of its
-    /// speed. The shot leaves from the last safe point.
+    /// speed. The shot leaves from the last safe point, and the match manager hears of it.
     /// </summary>
     public void MakeShot(Vector3 direction, float power, bool isChip, string ownerId = null)
     {
@@ -52,11 +59,21 @@ public class BallBehaviour : MonoBehaviour
         if (isChip)
             shot += Vector3.up * (shot.magnitude * chipLift);
 
+        MakeShadowShot(shot);
+        shotPosition = LastSafePosition;
+        noOfHits++;
+        MatchManager.Instance.BallWasShooted(BallsManager.GetOwnerId(this), shot, isChip);
+    }
+
+    /// <summary>
+    /// The other player's shot, replayed: the ball leaves from where it lies with the shot's velocity.
+    /// </summary>
+    public void MakeShadowShot(Vector3 shotVector)
+    {
         LastSafePosition = transform.position;
-        cachedRigidbody.velocity = shot;
+        cachedRigidbody.velocity = shotVector;
         isShot = true;
         zeroVelocity = false;
-        noOfHits++;
     }
 
     void FixedUpdate()
@@ -69,6 +86,7 @@ public class BallBehaviour : MonoBehaviour
             LastSafePosition = transform.position;
             if (onBallStopped != null)
                 onBallStopped(ownerServerId);
+            MatchManager.Instance.BallStoppedMoving(BallsManager.GetOwnerId(this));
         }
     }
 
@@ -92,6 +110,13 @@ public class BallBehaviour : MonoBehaviour
         LastSafePosition = startingPosition;
     }
 
+    public void ResetBallPostiton(Vector3 position)
+    {
+        transform.position = position;
+        LastSafePosition = position;
+        StopBall();
+    }
+
     public void ResetBall()
     {
         RepositionToStartingPoint();
@@ -104,5 +129,65 @@ public class BallBehaviour : MonoBehaviour
     public void BallFellInHole()
     {
         StopBall();
+    }
+
+    // The opponent's boosters, as his ball took them.
+
+    public void RestartBallByBooster(Vector3 position)
+    {
+        ResetBallPostiton(position);
+    }
+
+    public void SpeedUpBallByBooster(Vector3 position, Vector3 newVelocity, float activationTime)
+    {
+        transform.position = position;
+        cachedRigidbody.velocity = newVelocity;
+    }
+
+    public void StopBallByBooster(Vector3 position, float activationTime)
+    {
+        transform.position = position;
+        StopBall();
+    }
+
+    // The player's boosters: each is charged, and in a match the opponent's copy of the ball follows.
+
+    /// <summary>
+    /// Restart takes the last shot back: the ball returns to where it was hit from.
+    /// </summary>
+    public void ActiveRestartBooster()
+    {
+        ResetBallPostiton(shotPosition);
+        noOfHits--;
+        BoosterWasUsed(BoostersInfo.BoosterType.restart);
+        if (!MatchInfo.ItIsSingleplayer)
+        {
+            MultiplayerMatchManager.InstanceMultiplayer.RestartBallByBooster(true, shotPosition, (float)PhotonNetwork.time);
+            MultiplayerMatchManager.InstanceMultiplayer.UpdateStatsForRestartBooster();
+        }
+    }
+
+    public void ActivateSpeedUpBooster()
+    {
+        cachedRigidbody.velocity *= speedUpFactor;
+        BoosterWasUsed(BoostersInfo.BoosterType.speedBoost);
+        if (!MatchInfo.ItIsSingleplayer)
+            MultiplayerMatchManager.InstanceMultiplayer.SpeedUpBallByBooster(true, transform.position, cachedRigidbody.velocity, (float)PhotonNetwork.time);
+    }
+
+    public void ActivateStopBallBooster()
+    {
+        StopBall();
+        BoosterWasUsed(BoostersInfo.BoosterType.stopBall);
+        if (!MatchInfo.ItIsSingleplayer)
+            MultiplayerMatchManager.InstanceMultiplayer.StopBallByBooster(true, transform.position, (float)PhotonNetwork.time);
+    }
+
+    private void BoosterWasUsed(BoostersInfo.BoosterType booster)
+    {
+        if (MatchInfo.ItIsSingleplayer)
+            InGameBoostersPanel.Instance.BoosterWasUsed(booster);
+        else
+            MultiPlayerBoostersPanel.Instance.BoosterWasUsed(booster);
     }
 }

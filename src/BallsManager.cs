@@ -9,11 +9,22 @@ public class BallsManager : MonoBehaviour
 
     [SerializeField]
     private BallBehaviour myBall;
+    [SerializeField]
+    private BallBehaviour otherBall;
 
     void Awake()
     {
         Instance = this;
         MyBall = myBall;
+        OtherBall = otherBall;
+    }
+
+    /// <summary>
+    /// The opponent's ball, waiting on the tee, becomes his.
+    /// </summary>
+    public void CreateEnemyBall(int ballSkinId, int aimPointerId)
+    {
+        OtherBall.ownerServerId = MatchManager.Instance.OtherPlayer.playerServerId;
     }
 
     public static BallBehaviour GetBall(string ownerId)
@@ -25,6 +36,6 @@ public class BallsManager : MonoBehaviour
 
     public static string GetOwnerId(BallBehaviour ball)
     {
-        return ball.ownerServerId;
+        return ball == MyBall ? UserInfo.ID : ball.ownerServerId;
     }
 }

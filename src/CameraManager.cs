@@ -29,6 +29,14 @@ public class CameraManager : MonoBehaviour
         transform.rotation = Quaternion.LookRotation(lookDirection);
     }
 
+    /// <summary>
+    /// The player whose turn it is takes the aim. Each player turns his own camera here; the shot,
+    /// aim included, reaches the other side whole.
+    /// </summary>
+    public void RequestOwnership()
+    {
+    }
+
     public void ResetCamera()
     {
         lookDirection = startDirection;

@@ -47,11 +47,7 @@ public class FacebookController : MonoBehaviour
         }
 
         FB.API("/me?fields=name", HttpMethod.GET, OnMe);
-        DownloadFacebookProfilePic(AccessToken.CurrentAccessToken.UserId, picture =>
-        {
-            if (picture.Texture != null)
-                AvatarController.Instance.Avatar = Sprite.Create(picture.Texture, new Rect(0, 0, picture.Texture.width, picture.Texture.height), new Vector2(0.5f, 0.5f));
-        });
+        DownloadFacebookProfilePic(AccessToken.CurrentAccessToken.UserId, picture => AvatarController.Instance.Avatar = Picture(picture));
         PlayFabManager.instance.LoginWithFBIfPossible();
     }
 
@@ -79,12 +75,26 @@ public class FacebookController : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the default enemy avatar until the opponent's picture arrives. Sending this player's Facebook id to the
-    /// opponent goes through the match's Photon room, which this class does not reach yet.
+    /// Shows the default enemy avatar until the opponent's picture arrives, and sends this player's Facebook id to the
+    /// opponent through the match's room (MatchManager's LoadOppAvatar).
     /// </summary>
     public void InformOppToLoadAvatar()
     {
         AvatarController.Instance.ResetEnemyAvatar();
+        if (IsLoggedIn)
+            MatchManager.Instance.photonView.RPC("LoadOppAvatar", PhotonTargets.Others, AccessToken.CurrentAccessToken.UserId);
+    }
+
+    public void LoadOppAvatar(string facebookId)
+    {
+        DownloadFacebookProfilePic(facebookId, picture => AvatarController.Instance.EnemyAvatar = Picture(picture));
+    }
+
+    private static Sprite Picture(IGraphResult picture)
+    {
+        if (picture.Texture == null)
+            return null;
+        return Sprite.Create(picture.Texture, new Rect(0, 0, picture.Texture.width, picture.Texture.height), new Vector2(0.5f, 0.5f));
     }
 
     public void DownloadFacebookProfilePic(string facebookId, FacebookDelegate<IGraphResult> callback)

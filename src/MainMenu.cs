@@ -222,6 +222,19 @@ public class MainMenu : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// A match type picked in the multiplayer container: a random level of it, against a player who picked the same.
+    /// </summary>
+    public void PlayOneVsOne(int matchTypeId)
+    {
+        LevelToLoad level = MatchInfo.GetMatch(matchTypeId).GetRandomUnusedLevel();
+        MatchInfo.ClearInfo();
+        MatchInfo.LastMatchTypeId = matchTypeId;
+        MatchInfo.LastLevelLocation = level.location;
+        MatchInfo.LastLevelNumber = level.levelString;
+        SceneManager.LoadSceneAsync("MultiplayerMatchMode");
+    }
+
     public void MainShop()
     {
         ShowMainMenu(false);

@@ -28,6 +28,12 @@ public static class MatchInfo
 	public static List<Match> oneVsOneMatches;
 	public static List<Match> tournamentMatches;
 
+	// The match types ship with the game (Resources/MatchTypes).
+	static MatchInfo()
+	{
+		ParseMatchTypes(JSON.Parse(UnityEngine.Resources.Load<UnityEngine.TextAsset>("MatchTypes").text));
+	}
+
 	public static bool ItIsSingleplayer{
 		get{return LastMultiplayerType == MultiplayerType.singlePlayer;}
 	}

@@ -145,9 +145,10 @@ public class OneVsOneConnectionManager : Photon.MonoBehaviour
 
     public virtual void OnPhotonJoinRoomFailed()
     {
-        if(RestartMatchLogic.RestartIsStarted)
+        if(RestartMatchLogic.RestartIsStarted || PlayerPrefs.GetInt("DirectChallengeMode") == 1)
         {
-            // During a restart the old room is recreated, hidden from random matchmaking.
+            // During a restart the old room is recreated, and a direct challenge's room created, hidden from random
+            // matchmaking.
             PhotonNetwork.CreateRoom(MatchInfo.LastRoomName, GetRoomOptions(false), null);
         }
         else

@@ -1,0 +1,192 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Host;
+using StandIn;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Jobs 15 to 19 on an in-process stand-in server: this process plays Ann, the other player (Bob) is a second game
+    // process, the start, fed typed commands. Ann's game, here, runs first and so holds the room (the master client).
+    public class MultiplayerTests : IDisposable
+    {
+        readonly Server server = new Server();
+        readonly Commands ann;
+        readonly Process bob;
+
+        public MultiplayerTests()
+        {
+            server.Start(0);
+            ServerClient.Port = server.Port;
+            ServerClient.Reset();
+            ann = Game.Start();
+            var prefs = Path.Combine(Path.GetTempPath(), "game-tests-bob.txt");
+            File.Delete(prefs);
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "GameStart.dll"))
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+            };
+            start.Environment["GAME_SERVER_PORT"] = server.Port.ToString();
+            start.Environment["GAME_PREFS"] = prefs;
+            bob = Process.Start(start);
+            bob.StandardOutput.ReadLine();
+            var accounts = server.Get<PlayFabService>("playfab").Accounts;
+            Until(() => UserInfo.ID != null && accounts.ContainsKey(UserInfo.ID) && Bob("screen").Contains("PlayerIDField: "));
+        }
+
+        public void Dispose()
+        {
+            bob.Kill();
+            ServerClient.Reset();
+            server.Stop();
+        }
+
+        // One typed command to Bob's game and what it printed (up to the answer to an unknown command).
+        string Bob(string command)
+        {
+            bob.StandardInput.WriteLine(command);
+            bob.StandardInput.WriteLine("end");
+            var answer = "";
+            for (string line; (line = bob.StandardOutput.ReadLine()) != "unknown command: end";) answer += line + "\n";
+            return answer;
+        }
+
+        // Both games play on, a frame at a time, until the condition holds: the server's messages take real time.
+        void Until(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < 15000) Frame();
+            Assert.True(done(), string.Join("\n", Commands.Texts()) + "\n--- bob:\n" + Bob("screen") + PhotonNetwork.room?.name + " " + UserInfo.ID + " " + string.Join(",", EngineHost.Exceptions.Select(e => e.Message)));
+        }
+
+        void Frame()
+        {
+            EngineHost.Step();
+            Bob("wait 0.02");
+        }
+
+        void Both(float seconds)
+        {
+            for (int i = 0; i < seconds / EngineHost.FrameTime; i++) Frame();
+        }
+
+        static bool Ann(string text) => Commands.Texts().Contains(text);
+
+        // The hit button's two taps, the power bar running between them.
+        void Shoot(Func<string, string> player, float bar, bool chip = false)
+        {
+            player("tap HitButton.HitButtonPressed " + chip);
+            Both(bar);
+            player("tap HitButton.HitButtonPressed " + chip);
+        }
+
+        // Both pick match type 2 in the main menu's multiplayer container, Ann first.
+        void Meet()
+        {
+            ann.Run("tap MainMenu.PlayOneVsOne 2");
+            Until(() => PhotonNetwork.room != null);
+            Bob("tap MainMenu.PlayOneVsOne 2");
+            Until(() => MatchManager.MatchIsPlayed && Bob("screen").Contains("myOneVsOneShots: 0"));
+        }
+
+        [Fact]
+        public void TwoPlayersMeetTakeTurnsSeeEachOthersShotsAndTwoHolesWonEndTheMatchWithThePrize()
+        {
+            Meet();
+            for (int game = 1; game <= 2; game++)
+            {
+                Until(() => MatchManager.ItIsMyTurn && GameInputController.IsEnabled);
+                Shoot(ann.Run, 0.88f);
+                Until(() => !MatchManager.ItIsMyTurn);
+                Both(0.5f);
+                Assert.Contains("opponentOneVsOneShots: 1", Bob("screen"));
+
+                Shoot(Bob, 0.3f);
+                Until(() => BallsManager.OtherBall.transform.position.z > 2f);
+                Until(() => Ann("myTrophy" + (game - 1) + ": Trophy"));
+            }
+
+            Until(() => Ann("titleText: You won!") && Bob("screen").Contains("titleText: You lost!"));
+            Assert.True(Ann("prizeText: +180"));
+            Assert.Equal(250 + 180, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
+        }
+
+        [Fact]
+        public void ATurnLeftToTheTimerIsSkippedWithAWarningAndASecondSkipLosesTheMatch()
+        {
+            Meet();
+            Both(3.5f);
+            Assert.True(MyTimer.instance.coolingDown);
+            Both(15f);
+            Assert.True(Ann("titleText: Warning!"));
+            Assert.True(OppTimer.Instance.coolingDown);
+
+            Both(18.5f);
+            Assert.Contains("titleText: Warning!", Bob("screen"));
+            Both(18.5f);
+            Until(() => Ann("descriptionText: You skipped two turns.") && Bob("screen").Contains("titleText: You won!"));
+            Assert.True(Ann("titleText: You lost!"));
+        }
+
+        [Fact]
+        public void AfterTheMatchBothAskForARematchAndPlayANewLevelInTheSameRoom()
+        {
+            Meet();
+            var room = PhotonNetwork.room.name;
+            var level = Level.Instance;
+            Bob("tap MultiplayerMatchManager.ExitGame");
+            Until(() => Ann("descriptionText: Your opponent left the match."));
+
+            ann.Run("tap RestartMatchLogic.RestartButtonPressed");
+            Until(() => Bob("screen").Contains("opponentChatboxText: Want to play again?"));
+            Bob("tap RestartMatchLogic.RestartButtonPressed");
+            Until(() => Ann("opponentChatboxText: Yes, sure!"));
+            Until(() => MatchManager.MatchIsPlayed && Level.Instance != level && Bob("screen").Contains("myOneVsOneShots: 0"));
+            Assert.Equal(room, PhotonNetwork.room.name);
+            Assert.DoesNotContain(Commands.Texts(), t => t.StartsWith("titleText"));
+        }
+
+        [Fact]
+        public void DirectPlayByOneRoomNameBringsBothIntoThatRoom()
+        {
+            ann.Run("type ServerIDField duel");
+            ann.Run("tap DirectMatchButton.LaunchDirectPlay");
+            Until(() => PhotonNetwork.room != null);
+            Bob("type ServerIDField duel");
+            Bob("tap DirectMatchButton.LaunchDirectPlay");
+            Until(() => MatchManager.MatchIsPlayed && Bob("screen").Contains("myOneVsOneShots: 0"));
+            Assert.Equal("duel", PhotonNetwork.room.name);
+        }
+
+        [Fact]
+        public void AnEmojiSentShowsOnTheOtherSide()
+        {
+            Meet();
+            Bob("tap ChatPanel.SendSmile 2");
+            var smile = GameObject.Find("smile").GetComponent<UnityEngine.UI.Image>();
+            Until(() => smile.sprite != null && smile.sprite.name == "wow");
+        }
+
+        [Fact]
+        public void ABoosterUsedByOnePlayerIsSeenByTheOther()
+        {
+            Meet();
+            Until(() => GameInputController.IsEnabled);
+            Shoot(ann.Run, 0.3f);
+            Until(() => !MatchManager.ItIsMyTurn);
+            Both(0.5f);
+            Shoot(Bob, 0.3f);
+            Until(() => MatchManager.ItIsMyTurn);
+
+            UnityEngine.Object.FindObjectsOfType<InGameBoosterButton>().First(b => b.boosterType == BoostersInfo.BoosterType.restart).TriggerBooster();
+
+            Assert.Equal(0f, BallsManager.MyBall.transform.position.z, 2);
+            Assert.Equal(9, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Boosters.balance"));
+            Until(() => Bob("screen").Contains("hintText: Opponent used Restart Ball booster!") && Bob("screen").Contains("opponentOneVsOneShots: 0"));
+        }
+    }
+}

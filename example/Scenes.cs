@@ -29,7 +29,7 @@ namespace Host
             EngineHost.AddScene(0, "Loader", () => { });
             EngineHost.AddScene(1, "MainMenu", () => { Managers(); Screens(); Menu(); });
             EngineHost.AddScene(2, "SingleMatchMode", () => { Screens(); SingleMatchMode(); LevelLeaderboardWindow(); });
-            EngineHost.AddScene(3, "MultiplayerMatchMode", () => { });
+            EngineHost.AddScene(3, "MultiplayerMatchMode", () => { Screens(); MultiplayerMatchMode(); });
             EngineHost.AddScene(4, "Map", () => { Screens(); Map(); LevelLeaderboardWindow(); });
             EngineHost.AddScene(5, "TournamentLobby", () => { });
             EngineHost.AddScene(6, "HoleNOneMode", () => { Screens(); HoleNOneMode(); });
@@ -174,6 +174,7 @@ namespace Host
             var options = Child(root, "Options").AddComponent<MenuOptionsPanel>();
             Set(options, "menuWindow", Label(Hidden(options.gameObject, "menuWindow"), "title", "Options"));
             root.AddComponent<ExitWindowManager>();
+            new GameObject("DirectMatchButton", typeof(DirectMatchButton));
 
             var progress = new GameObject("LevelProgress", typeof(LevelProgressController)).GetComponent<LevelProgressController>();
             Set(progress, "_rewardData", Rewards());
@@ -402,11 +403,88 @@ namespace Host
         static GameObject HoleParts()
         {
             Physics.FloorHeight = 0f;
-            var ball = new GameObject("Ball", typeof(Rigidbody), typeof(SphereCollider), typeof(BallBehaviour)) { tag = "ball" };
-            ball.GetComponent<Rigidbody>().drag = 1.5f;
-            ball.GetComponent<SphereCollider>().radius = 0.1f;
+            Ball("Ball", "ball");
             new GameObject("Aim", typeof(CameraManager), typeof(CameraRotationInput));
             return new GameObject("Main Camera", typeof(Camera), typeof(CameraHolder)) { tag = "MainCamera" };
+        }
+
+        // A 1-vs-1 match on the level its match type gives: the connection, the match's rules (whose PhotonView
+        // carries the turns and shots), both balls, the hit button and the three boosters, the connecting screen,
+        // the score and the turn timers, the emoji chat and the end-of-match window with its rematch button.
+        static void MultiplayerMatchMode()
+        {
+            var match = new GameObject("MatchManager", typeof(PhotonView), typeof(MultiplayerMatchManager), typeof(BallsManager),
+                typeof(LevelsManager), typeof(TimeManager));
+            match.GetComponent<PhotonView>().viewID = 1;
+            Set(new GameObject("Connection", typeof(OneVsOneConnectionManager)).GetComponent<OneVsOneConnectionManager>(), "photonVersion", "1");
+            HoleParts();
+            Set(match.GetComponent<BallsManager>(), "myBall", GameObject.Find("Ball").GetComponent<BallBehaviour>());
+            Set(match.GetComponent<BallsManager>(), "otherBall", Ball("EnemyBall", "Untagged").GetComponent<BallBehaviour>());
+            HitButton(new GameObject("HUD"));
+            var boosters = new GameObject("Boosters", typeof(MultiPlayerBoostersPanel));
+            var boosterObject = Child(boosters, "boosterObject");
+            var buttons = new[] { BoostersInfo.BoosterType.chipBall, BoostersInfo.BoosterType.restart, BoostersInfo.BoosterType.speedBoost }
+                .Select(type =>
+                {
+                    var button = Child(boosterObject, type.ToString()).AddComponent<InGameBoosterButton>();
+                    button.boosterType = type;
+                    return button;
+                }).ToArray();
+            Set(boosters.GetComponent<MultiPlayerBoostersPanel>(), "boosterObject", boosterObject);
+            Set(boosters.GetComponent<MultiPlayerBoostersPanel>(), "buttons", buttons);
+            new GameObject("BoosterHints", typeof(BoosterHintsPanel));
+
+            var connecting = new GameObject("ConnectingCanvas", typeof(ConnectingCanvas)).GetComponent<ConnectingCanvas>();
+            var background = Child(connecting.gameObject, "background");
+            var backButton = Child(background, "backButton");
+            Child(backButton, "label").AddComponent<Text>().text = "Cancel";
+            var spinner = Child(background, "spinner").AddComponent<OppAvatarSpinner>();
+            Set(spinner, "_spinSpeed", 2f);
+            Set(spinner, "_minSpeed", 0.2f);
+            Set(spinner, "_stopTime", 1f);
+            var avatar = Child(spinner.gameObject, "_avatar");
+            avatar.SetActive(false);
+            Set(spinner, "_avatar", avatar.AddComponent<Image>());
+            Set(connecting, "backgroundObject", background);
+            Set(connecting, "text", Child(background, "text").AddComponent<Text>());
+            Set(connecting, "backButton", backButton);
+            Set(connecting, "_avatarSpinner", spinner);
+
+            var canvas = new GameObject("InGameCanvas", typeof(InGameCanvas)).GetComponent<InGameCanvas>();
+            Set(canvas, "myTrophy", Trophies(canvas.gameObject, "myTrophy"));
+            Set(canvas, "opponentTrophy", Trophies(canvas.gameObject, "opponentTrophy"));
+            new GameObject("MyTimer", typeof(MyTimer));
+            new GameObject("OppTimer", typeof(OppTimer));
+
+            var chat = new GameObject("ChatPanel", typeof(ChatPanel)).GetComponent<ChatPanel>();
+            Set(chat, "chatItems", new[] { "smile", "laugh", "wow", "angry" }
+                .Select((name, i) => new ChatItem { index = i, sprite = new Sprite { name = name } }).ToList());
+            var chatManager = new GameObject("InGameChatManager", typeof(PhotonView), typeof(InGameChatManager));
+            chatManager.GetComponent<PhotonView>().viewID = 2;
+
+            var ended = new GameObject("MatchEndedCanvas", typeof(MatchEndedCanvas)).GetComponent<MatchEndedCanvas>();
+            var window = Child(ended.gameObject, "WinGameWindow");
+            window.SetActive(false);
+            window.AddComponent<PhotonView>().viewID = 3;
+            Set(ended, "multiplayerWinWindow", window.AddComponent<WinGameWindow>());
+            window.AddComponent<RestartMatchLogic>();
+        }
+
+        // Two trophies a player, shown one a game won.
+        static GameObject[] Trophies(GameObject canvas, string name) => Enumerable.Range(0, 2).Select(i =>
+        {
+            var trophy = Child(canvas, name + i);
+            trophy.AddComponent<Text>().text = "Trophy";
+            trophy.SetActive(false);
+            return trophy;
+        }).ToArray();
+
+        static GameObject Ball(string name, string tag)
+        {
+            var ball = new GameObject(name, typeof(Rigidbody), typeof(SphereCollider), typeof(BallBehaviour)) { tag = tag };
+            ball.GetComponent<Rigidbody>().drag = 1.5f;
+            ball.GetComponent<SphereCollider>().radius = 0.1f;
+            return ball;
         }
 
         // A straight hole along +z from the tee at the origin: the cup 8 ahead, which a shot of about 0.8 power or more

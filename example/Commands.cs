@@ -13,11 +13,12 @@ namespace Host
 {
     public class Commands
     {
-        /// <summary>Registers the scenes, loads the first one and runs its first frame.</summary>
+        /// <summary>Registers the scenes, loads the loader and then the first scene, and runs its first frame.</summary>
         public string Start(string firstScene = Scenes.First)
         {
             EngineHost.Reset();
             Scenes.Register();
+            EngineHost.LoadSceneNow("Loader"); // the scene the device opens first; what it keeps lives on
             EngineHost.LoadSceneNow(firstScene);
             EngineHost.Step();
             return "started: " + SceneManager.GetActiveScene().name;

@@ -2,7 +2,9 @@
 // that a job needs). A scene whose scripts are not in the build yet holds nothing.
 using System.Linq;
 using System.Reflection;
+using ExaGames.Common;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Host
@@ -15,7 +17,7 @@ namespace Host
         {
             for (int i = 1; i <= 4; i++)
                 Resources.Register("River1_" + i, PlaceholderLevel("River1_" + i, 4, "River1_" + (i + 1), i + 1));
-            EngineHost.AddScene(0, "Loader", () => { });
+            EngineHost.AddScene(0, "Loader", Loader);
             EngineHost.AddScene(1, "MainMenu", () => { Managers(); Screens(); Menu(); });
             EngineHost.AddScene(2, "SingleMatchMode", () => { Screens(); SingleMatchMode(); LevelLeaderboardWindow(); });
             EngineHost.AddScene(3, "MultiplayerMatchMode", () => { });
@@ -26,6 +28,14 @@ namespace Host
             EngineHost.AddScene(8, "BotScene", () => { });
         }
 
+        // The scene the device opens first: the ad and Seeds listeners, which live on through every scene (they keep no
+        // single copy of themselves, so only this scene, built once, holds them).
+        static void Loader()
+        {
+            new GameObject("MasterAdLister", typeof(MasterAdLister));
+            new GameObject("SeedsObject", typeof(SeedsObject));
+        }
+
         // The persistent managers; on entering the menu again each keeps its first copy.
         static void Managers()
         {
@@ -34,18 +44,47 @@ namespace Host
             new GameObject("PlayFabManager", typeof(PlayFabManager));
         }
 
-        // What every screen holds: the balances, the popup window and the shop (a hidden window with a titled panel per
-        // tab; the tabs' contents come with the shop).
+        // What every screen holds: the lives, the balances, the store's purchaser, the popup window and the shop (a hidden
+        // window with a titled panel per tab: the star products; the star exchange and the products for boosters, and for
+        // lives with the lives wheel; the balls and lazer tabs sell nothing here).
         static void Screens()
         {
+            new GameObject("LivesManager", typeof(LivesManager));
             new GameObject("StoreManager", typeof(StoreManager));
+            new GameObject("Purchaser", typeof(Purchaser));
             var window = new GameObject("PopUpWindow", typeof(PopUpWindow));
             window.SetActive(false);
             window.transform.SetParent(new GameObject("PopUps", typeof(PopUpsManger)).transform);
-            var shop = new GameObject("Shop", typeof(ShopPanel)).GetComponent<ShopPanel>();
+            var shop = new GameObject("Shop", typeof(ShopPanel), typeof(Shop)).GetComponent<ShopPanel>();
             var shopWindow = Hidden(shop.gameObject, "ShopWindow");
             Set(shop, "mainShopWindow", shopWindow);
-            Set(shop, "tabPanels", new[] { "Stars", "Boosters", "Lives", "Balls", "Lazer" }.Select(tab => Label(Hidden(shopWindow, tab), "tab", tab)).ToArray());
+            var tabs = new[] { "Stars", "Boosters", "Lives", "Balls", "Lazer" }.Select(tab => Label(Hidden(shopWindow, tab), "tab", tab)).ToArray();
+            Set(shop, "tabPanels", tabs);
+            ShopElements(tabs[0], ShopElement.ElementType.buyCoins, "com.gm.50stars", "com.gm.125stars", "com.gm.500stars", "com.gm.15000stars", "com.gm.100000stars");
+            ShopElements(tabs[1], ShopElement.ElementType.convertCoins, "BoostersStars");
+            ShopElements(tabs[1], ShopElement.ElementType.buyTokens, "com.gm.10boosters", "com.gm.20boosters", "com.gm.50boosters", "com.gm.infiniteboosters");
+            ShopElements(tabs[2], ShopElement.ElementType.convertCoins, "LivesStars");
+            ShopElements(tabs[2], ShopElement.ElementType.buyLives, "com.gm.15lives", "com.gm.30lives", "com.gm.infinitelives", "com.gm.doublelives");
+            var wheel = Child(tabs[2], "LivesWheel").AddComponent<LivesWheelManager>();
+            wheel.Sectors = new UnityAction[] { wheel.RewardRefill, wheel.RewardHours }.Select(reward =>
+            {
+                var sector = new LivesWheelSector { RewardCallback = new UnityEvent() };
+                sector.RewardCallback.AddListener(reward);
+                return sector;
+            }).ToArray();
+        }
+
+        // A tab's shop elements: each shows its id, on an object named after the id's last part (com.gm.50stars: 50stars).
+        static void ShopElements(GameObject tab, ShopElement.ElementType type, params string[] ids)
+        {
+            foreach (var id in ids)
+            {
+                var element = Child(tab, id.Substring(id.LastIndexOf('.') + 1));
+                element.AddComponent<Text>().text = id;
+                var shopElement = element.AddComponent<ShopElement>();
+                shopElement.elementType = type;
+                shopElement.shopId = id;
+            }
         }
 
         // The main menu: the balances, the mode buttons and the player's level shown; the mode containers, settings,

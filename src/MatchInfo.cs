@@ -10,7 +10,7 @@ public static class MatchInfo
 	public const string matchLocation3Name = "River";
 	public const string matchLocation4Name = "Castle";
 	public const string matchLocation5Name = "Space";
-	public enum MultiplayerType { oneVsOne, tournament, singlePlayer  };
+	public enum MultiplayerType { oneVsOne, tournament, singlePlayer, holeOne, threeStar  };
 	public enum LevelLocation {River=1, Beach, Desert, Castle, Space, None}
 	public enum TournamentStage { START, SEMI_FINAL, FINAL, PRIZE };
 

@@ -350,9 +350,14 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
-        // A product purchase attempt did not succeed. Check failureReason for more detail. Consider sharing 
-        // this reason with the user to guide their troubleshooting actions.
+        // A product purchase attempt did not succeed. The reason is logged and shown to the player.
         Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));
+        PopUpsManger.Instance.ShowPopUp(new PopUpWindow.Info()
+        {
+            description = "The store did not take the payment (" + failureReason + ").",
+            title = "Purchase Failed",
+            type = PopUpWindow.Type.ok
+        }, null);
     }
 
     void TextUpdate(){
@@ -366,7 +371,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
             MapCanvasGUI.Instance.UpdateText ();
             break;
 
-        case "SinlgeMatchMode":
+        case "SingleMatchMode":
             GameController.Instance.UpdateText ();
             break;
         

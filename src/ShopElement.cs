@@ -71,6 +71,7 @@ public class ShopElement : MonoBehaviour
                         }
                             );
                     }
+                    StoreManager.instance.DebitBalance("Stars", 100);
                     AudioController.Play("Exchange");
                 }
                 else if (shopId == "BoostersStars")
@@ -98,14 +99,10 @@ public class ShopElement : MonoBehaviour
             else
             {
                 // With fewer than 100 stars, the tournament message is shown if it is loaded.
-                // Otherwise ButtonPressed runs again with the same star count, so it keeps
-                // recursing for as long as the message stays unloaded.
                 if (Seeds.Instance.IsInAppMessageLoaded("500-stars-tournament"))
                 {
                     Seeds.Instance.ShowInAppMessage("500-stars-tournament");
                 }
-                else
-                    ButtonPressed();
             }
         }
     }

@@ -1,4 +1,5 @@
 // Stand-in for ExaGames' Lives Manager: the player's lives, one back each refill period up to the maximum, and timed unlimited lives, kept in PlayerPrefs; slots and periods from the game's LMConfig.
+// The lives are the game's Lives balance (the key StoreManager credits bought and ad lives to), so those lives count here.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -8,7 +9,7 @@ namespace ExaGames.Common
 {
     public class LivesManager : MonoBehaviour
     {
-        const string LivesKey = "LivesManager.Lives", RecoveryKey = "LivesManager.RecoveryStart", UnlimitedKey = "LivesManager.UnlimitedUntil";
+        const string LivesKey = "com.outlinegames.unibill.currencies.Lives.balance", RecoveryKey = "LivesManager.RecoveryStart", UnlimitedKey = "LivesManager.UnlimitedUntil";
         static readonly DateTime processStart = DateTime.UtcNow;
         static Type config;
 
@@ -35,7 +36,7 @@ namespace ExaGames.Common
             get
             {
                 int lives = PlayerPrefs.GetInt(LivesKey, MaxLives);
-                if (lives >= MaxLives) return MaxLives;
+                if (lives >= MaxLives) { PlayerPrefs.DeleteKey(RecoveryKey); return MaxLives; } // raised to full elsewhere: no refill runs
                 var start = ReadTime(RecoveryKey);
                 if (start > Now) start = Now;
                 int period = Config("REFILL_LIFE_SECONDS", 600), back = (int)((Now - start).TotalSeconds / period);

@@ -7,7 +7,9 @@ using System.Reflection;
 using ELVONO;
 using ELVONO.UI.Components;
 using ELVONO.UI.Core;
+using ExaGames.Common;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Host
@@ -26,7 +28,7 @@ namespace Host
                     Resources.Register(course + "_" + i, PlaceholderLevel(course + "_" + i, 4, course + "_" + (i + 1), i + 1));
             foreach (var sky in new[] { "Space", "Beach" }) Resources.Register(sky, new Material { name = sky });
             ChatCells();
-            EngineHost.AddScene(0, "Loader", () => { });
+            EngineHost.AddScene(0, "Loader", Loader);
             EngineHost.AddScene(1, "MainMenu", () => { Managers(); Screens(); Menu(); });
             EngineHost.AddScene(2, "SingleMatchMode", () => { Screens(); SingleMatchMode(); LevelLeaderboardWindow(); });
             EngineHost.AddScene(3, "MultiplayerMatchMode", () => { Screens(); MultiplayerMatchMode(); });
@@ -35,6 +37,15 @@ namespace Host
             EngineHost.AddScene(6, "HoleNOneMode", () => { Screens(); HoleNOneMode(); });
             EngineHost.AddScene(7, "ThreeStarMode", () => { Screens(); ThreeStarMode(); });
             EngineHost.AddScene(8, "BotScene", () => { });
+        }
+
+        // The scene the device opens first: the ad and Seeds listeners, which live on through every scene (they keep no
+        // single copy of themselves, so only this scene, built once, holds them).
+        static void Loader()
+        {
+            new GameObject("MasterAdLister", typeof(MasterAdLister));
+            new GameObject("MasterAdListener", typeof(MasterAdListener));
+            new GameObject("SeedsObject", typeof(SeedsObject));
         }
 
         // The persistent managers; on entering the menu again each keeps its first copy.
@@ -139,18 +150,47 @@ namespace Host
             return owner;
         }
 
-        // What every screen holds: the balances, the popup window and the shop (a hidden window with a titled panel per
-        // tab; the tabs' contents come with the shop).
+        // What every screen holds: the lives, the balances, the store's purchaser, the popup window and the shop (a hidden
+        // window with a titled panel per tab: the star products; the star exchange and the products for boosters, and for
+        // lives with the lives wheel; the balls and lazer tabs sell nothing here).
         static void Screens()
         {
+            new GameObject("LivesManager", typeof(LivesManager));
             new GameObject("StoreManager", typeof(StoreManager));
+            new GameObject("Purchaser", typeof(Purchaser));
             var window = new GameObject("PopUpWindow", typeof(PopUpWindow));
             window.SetActive(false);
             window.transform.SetParent(new GameObject("PopUps", typeof(PopUpsManger)).transform);
-            var shop = new GameObject("Shop", typeof(ShopPanel)).GetComponent<ShopPanel>();
+            var shop = new GameObject("Shop", typeof(ShopPanel), typeof(Shop)).GetComponent<ShopPanel>();
             var shopWindow = Hidden(shop.gameObject, "ShopWindow");
             Set(shop, "mainShopWindow", shopWindow);
-            Set(shop, "tabPanels", new[] { "Stars", "Boosters", "Lives", "Balls", "Lazer" }.Select(tab => Label(Hidden(shopWindow, tab), "tab", tab)).ToArray());
+            var tabs = new[] { "Stars", "Boosters", "Lives", "Balls", "Lazer" }.Select(tab => Label(Hidden(shopWindow, tab), "tab", tab)).ToArray();
+            Set(shop, "tabPanels", tabs);
+            ShopElements(tabs[0], ShopElement.ElementType.buyCoins, "com.gm.50stars", "com.gm.125stars", "com.gm.500stars", "com.gm.15000stars", "com.gm.100000stars");
+            ShopElements(tabs[1], ShopElement.ElementType.convertCoins, "BoostersStars");
+            ShopElements(tabs[1], ShopElement.ElementType.buyTokens, "com.gm.10boosters", "com.gm.20boosters", "com.gm.50boosters", "com.gm.infiniteboosters");
+            ShopElements(tabs[2], ShopElement.ElementType.convertCoins, "LivesStars");
+            ShopElements(tabs[2], ShopElement.ElementType.buyLives, "com.gm.15lives", "com.gm.30lives", "com.gm.infinitelives", "com.gm.doublelives");
+            var wheel = Child(tabs[2], "LivesWheel").AddComponent<LivesWheelManager>();
+            wheel.Sectors = new UnityAction[] { wheel.RewardRefill, wheel.RewardHours }.Select(reward =>
+            {
+                var sector = new LivesWheelSector { RewardCallback = new UnityEvent() };
+                sector.RewardCallback.AddListener(reward);
+                return sector;
+            }).ToArray();
+        }
+
+        // A tab's shop elements: each shows its id, on an object named after the id's last part (com.gm.50stars: 50stars).
+        static void ShopElements(GameObject tab, ShopElement.ElementType type, params string[] ids)
+        {
+            foreach (var id in ids)
+            {
+                var element = Child(tab, id.Substring(id.LastIndexOf('.') + 1));
+                element.AddComponent<Text>().text = id;
+                var shopElement = element.AddComponent<ShopElement>();
+                shopElement.elementType = type;
+                shopElement.shopId = id;
+            }
         }
 
         // The main menu: the balances, the mode buttons and the player's level shown; the mode containers, settings,
@@ -277,7 +317,7 @@ namespace Host
         // The hole-in-one challenge: HNOChallengeControl loads a course; three balls a hole (the ball icons), its tutorial.
         static void HoleNOneMode()
         {
-            var (control, hud) = Challenge<HNOChallengeControl, HNOUIControlScript>(100, "Hole in one!", "RetryObject", "_finishLeaderboard", "boosterText");
+            var (control, hud) = Challenge<HNOChallengeControl, HNOUIControlScript>(MatchInfo.MultiplayerType.holeOne, 100, "Hole in one!", "RetryObject", "_finishLeaderboard", "boosterText");
             Set(control, "ballImages", Enumerable.Range(0, 3).Select(i => Label(Child(hud, "balls"), "ball", "o")).ToArray());
             Label(new GameObject("Tutorial", typeof(HoleOneTut)), "tutorial", "Hole each course in one shot; you have three balls");
         }
@@ -285,16 +325,19 @@ namespace Host
         // The three-star challenge: StarChallengeControl loads a course; the shots and the limit (par - 1) shown.
         static void ThreeStarMode()
         {
-            var (control, hud) = Challenge<StarChallengeControl, ThreeStarControlScript>(50, "Three stars!", "_retryObject", "_finishLeader", "inGameboosterText");
+            var (control, hud) = Challenge<StarChallengeControl, ThreeStarControlScript>(MatchInfo.MultiplayerType.threeStar, 50, "Three stars!", "_retryObject", "_finishLeader", "inGameboosterText");
             Under(hud, control, "shotTextMesh", "levelParText");
         }
 
-        // A challenge scene: its loader and controller on the match's object (MatchManager sends GameOver there), the prize
+        // A challenge scene: the match type its ad rescue asks for (SettingsOverride), its loader and controller on the match's object (MatchManager sends GameOver there), the prize
         // table (each stage doubles, from the first amount), the hole parts, and the controller's panels: the HUD (streak,
         // prize, bird's-eye buttons, the hit button's panel), and hidden: the balances, the rescue offer, the retry banner,
         // the finish (title, streak, prize, double-up offer; the ladder is its leaderboard) and the fail screen.
-        static (Component control, GameObject hud) Challenge<TLoader, TControl>(int firstAmount, string title, string retry, string ladder, string boosters)
+        static (Component control, GameObject hud) Challenge<TLoader, TControl>(MatchInfo.MultiplayerType type, int firstAmount, string title, string retry, string ladder, string boosters)
         {
+            var settings = new GameObject("SettingsOverride").AddComponent<SettingsOverride>();
+            settings.MultiplayerTypeOverride = true;
+            settings.MultiplayerType = type;
             var control = new GameObject("Challenge", typeof(MatchManager), typeof(BallsManager), typeof(TLoader), typeof(TControl)).GetComponent(typeof(TControl));
             var root = control.gameObject;
             var amounts = ScriptableObject.CreateInstance<StageAmounts>();

@@ -12,6 +12,8 @@ namespace Tapdaq
         // Loaded ads by kind and tag; a shown ad is used up, the game loads the next one itself.
         static readonly HashSet<string> ready = new HashSet<string>();
 
+        static AdManager() => EngineHost.Resetting += ready.Clear;
+
         public static void Init() => EngineHost.Later(ConfigSeconds, TDCallbacks.RaiseConfigLoaded);
 
         public static void LoadRewardedVideo(string tag) => EngineHost.Later(LoadSeconds, () => ready.Add("video:" + tag));

@@ -9,6 +9,8 @@ namespace Tapdaq
         public static event Action<TDVideoReward> RewardVideoValidated;
         public static event Action<TDAdEvent> AdClosed;
 
+        static TDCallbacks() => UnityEngine.EngineHost.Resetting += () => { TapdaqConfigLoaded = null; RewardVideoValidated = null; AdClosed = null; };
+
         internal static void RaiseConfigLoaded() => TapdaqConfigLoaded?.Invoke();
         internal static void RaiseRewardVideoValidated(TDVideoReward reward) => RewardVideoValidated?.Invoke(reward);
         internal static void RaiseAdClosed(TDAdEvent e) => AdClosed?.Invoke(e);

@@ -42,8 +42,12 @@ namespace UnityEngine
             finally { BuildingAsset = false; }
         }
 
+        /// <summary>Raised when the host starts the game anew (a test): stand-ins drop what a new process would not have.</summary>
+        public static event Action Resetting;
+
         public static void Reset()
         {
+            Resetting?.Invoke();
             foreach (var go in objects.ToArray()) DestroyNow(go);
             objects.Clear();
             destroyQueue.Clear();

@@ -84,8 +84,7 @@ namespace Game.Tests
             Assert.Contains("title: Save your streak?", Commands.Texts());
 
             game.Run("tap HNOUIControlScript.LifeSaver");
-            Assert.Equal("lifesaver", PlayerPrefs.GetString("AdZone"));
-            game.Run("tap HNOUIControlScript.RestartFromAd");
+            game.Run("wait 1.5");          // the rescue ad plays; when it closes MasterAdListener restarts the streak
             Assert.Equal(3, Count("ball: o"));
             for (int i = 0; i < 3; i++) HoleTests.Shoot(game, 0.3f);
 

@@ -95,7 +95,7 @@ public class OneVsOneConnectionManager : Photon.MonoBehaviour
 
     ExitGames.Client.Photon.Hashtable GetOneVsOneHastable()
     {
-        int matchTypeId = MatchInfo.LastMatchId;
+        int matchTypeId = MatchInfo.LastMatchTypeId;
         ExitGames.Client.Photon.Hashtable gameProperties = new ExitGames.Client.Photon.Hashtable();
         gameProperties.Add(matchTypeIdKey, matchTypeId);
         return gameProperties;

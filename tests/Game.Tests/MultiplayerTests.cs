@@ -96,6 +96,20 @@ namespace Game.Tests
             Until(() => MatchManager.MatchIsPlayed && Bob("screen").Contains("myOneVsOneShots: 0"));
         }
 
+        // A random room is filtered on the chosen match type: other prizes, other rooms.
+        [Fact]
+        public void PlayersWhoPickDifferentMatchTypesDoNotMeet()
+        {
+            ann.Run("tap MainMenu.playButton 2");
+            ann.Run("tap MainMenu.PlayOneVsOne 2");
+            Until(() => PhotonNetwork.room != null);
+            Bob("tap MainMenu.playButton 2");
+            Bob("tap MainMenu.PlayOneVsOne 4");
+            Both(2f);
+
+            Assert.Single(PhotonNetwork.playerList);
+        }
+
         [Fact]
         public void TwoPlayersMeetTakeTurnsSeeEachOthersShotsAndTwoHolesWonEndTheMatchWithThePrize()
         {

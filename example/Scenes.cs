@@ -33,7 +33,7 @@ namespace Host
             EngineHost.AddScene(2, "SingleMatchMode", () => { Screens(); SingleMatchMode(); LevelLeaderboardWindow(); });
             EngineHost.AddScene(3, "MultiplayerMatchMode", () => { Screens(); MultiplayerMatchMode(); });
             EngineHost.AddScene(4, "Map", () => { Screens(); Map(); LevelLeaderboardWindow(); });
-            EngineHost.AddScene(5, "TournamentLobby", () => { });
+            EngineHost.AddScene(5, "TournamentLobby", () => { Screens(); TournamentLobby(); });
             EngineHost.AddScene(6, "HoleNOneMode", () => { Screens(); HoleNOneMode(); });
             EngineHost.AddScene(7, "ThreeStarMode", () => { Screens(); ThreeStarMode(); });
             EngineHost.AddScene(8, "BotScene", () => { });
@@ -451,7 +451,8 @@ namespace Host
             return new GameObject("Main Camera", typeof(Camera), typeof(CameraHolder)) { tag = "MainCamera" };
         }
 
-        // A 1-vs-1 match on the level its match type gives: the connection, the match's rules (whose PhotonView
+        // A 1-vs-1 match on the level its match type gives: the connection (a tournament match's, with its timer, when the
+        // lobby sent the player), the match's rules (whose PhotonView
         // carries the turns and shots), both balls, the hit button and the three boosters, the connecting screen,
         // the score and the turn timers, the emoji chat and the end-of-match window with its rematch button.
         static void MultiplayerMatchMode()
@@ -459,7 +460,10 @@ namespace Host
             var match = new GameObject("MatchManager", typeof(PhotonView), typeof(MultiplayerMatchManager), typeof(BallsManager),
                 typeof(LevelsManager), typeof(TimeManager));
             match.GetComponent<PhotonView>().viewID = 1;
-            Set(new GameObject("Connection", typeof(OneVsOneConnectionManager)).GetComponent<OneVsOneConnectionManager>(), "photonVersion", "1");
+            if (BoostersInfo.LastSelectedGameIsTournament)
+                Set(new GameObject("Connection", typeof(TournamentConnectionManager), typeof(TournamentMatchTimer)).GetComponent<TournamentConnectionManager>(), "_gameVersion", "1");
+            else
+                Set(new GameObject("Connection", typeof(OneVsOneConnectionManager)).GetComponent<OneVsOneConnectionManager>(), "photonVersion", "1");
             HoleParts();
             Set(match.GetComponent<BallsManager>(), "myBall", GameObject.Find("Ball").GetComponent<BallBehaviour>());
             Set(match.GetComponent<BallsManager>(), "otherBall", Ball("EnemyBall", "Untagged").GetComponent<BallBehaviour>());
@@ -511,6 +515,37 @@ namespace Host
             window.AddComponent<PhotonView>().viewID = 3;
             Set(ended, "multiplayerWinWindow", window.AddComponent<WinGameWindow>());
             window.AddComponent<RestartMatchLogic>();
+        }
+
+        // The tournament lobby (LobbyController, LobbyModel and LobbyView with its PhotonView): two players start, paired into
+        // one match; its winner is alone in the next stages' two slots, so each round timer (5 s) runs out and he passes on,
+        // to the prize after the final's. The ladder's slots of each stage; the timers and the win panel hidden.
+        static void TournamentLobby()
+        {
+            var lobby = new GameObject("Lobby", typeof(PhotonView), typeof(LobbyModel), typeof(LobbyView), typeof(LobbyController));
+            var model = lobby.GetComponent<LobbyModel>();
+            Set(model, "_gameVesion", "1");
+            Set(model, "_tournamentKey", "tkey");
+            model._maxPlayers = model._semiFinalPlayers = model._finalPlayers = 2;
+            model._startMatchTimeout = 3f;
+            model._waitMessage = "Waiting...";
+            var view = lobby.GetComponent<LobbyView>();
+            foreach (var stage in new[] { "start", "semiFinal", "final" })
+                Set(view, "_" + stage + "Positions", Enumerable.Range(0, 2).Select(i =>
+                {
+                    var slot = Child(lobby, stage + i).AddComponent<LadderPositionView>();
+                    Set(slot, "_username", slot.gameObject.AddComponent<Text>());
+                    return slot;
+                }).ToArray());
+            var round = Hidden(lobby, "roundTimer").AddComponent<RoundTimer>();
+            Set(round, "_defaultTimeout", 5f);
+            Set(round, "_timerLable", round.gameObject.AddComponent<Text>());
+            Set(view, "_roundStartTimer", round.gameObject);
+            var start = Hidden(lobby, "matchStartTimer");
+            start.AddComponent<Text>();
+            Set(view, "_matchStartTimer", start.AddComponent<MatchStartTimer>());
+            Set(view, "_bakcButton", Label(Child(lobby, "backButton"), "label", "Back"));
+            Set(view, "_winPanel", Label(Hidden(lobby, "winPanel"), "title", "You won the tournament!"));
         }
 
         // Two trophies a player, shown one a game won.

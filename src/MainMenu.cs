@@ -243,12 +243,27 @@ public class MainMenu : MonoBehaviour {
     /// </summary>
     public void PlayOneVsOne(int matchTypeId)
     {
+        PickMatch(matchTypeId);
+        SceneManager.LoadSceneAsync("MultiplayerMatchMode");
+    }
+
+    /// <summary>
+    /// A tournament type picked in the tournament container: its lobby; the stage matches are played on a level of it.
+    /// </summary>
+    public void PlayTournament(int matchTypeId)
+    {
+        PickMatch(matchTypeId);
+        SceneManager.LoadSceneAsync(SceneInfo.TournamentModeSceneIndex);
+    }
+
+    void PickMatch(int matchTypeId)
+    {
         LevelToLoad level = MatchInfo.GetMatch(matchTypeId).GetRandomUnusedLevel();
         MatchInfo.ClearInfo();
+        BoostersInfo.ClearInfo();
         MatchInfo.LastMatchTypeId = matchTypeId;
         MatchInfo.LastLevelLocation = level.location;
         MatchInfo.LastLevelNumber = level.levelString;
-        SceneManager.LoadSceneAsync("MultiplayerMatchMode");
     }
 
     public void MainShop()

@@ -151,9 +151,8 @@ public class LobbyView : MonoBehaviour
   {
     for (int i = 0; i < _lobbyModel._startPlayerList.Count; i++)
     {
-      // Records are "name playfabId", so the first token is the display name. A name containing
-      // spaces is cut short.
-      string playerName = _lobbyModel._startPlayerList[i].Split()[0];
+      // Records are "name playfabId", so the display name is what comes before the last space.
+      string playerName = _lobbyModel._startPlayerList[i].Remove(_lobbyModel._startPlayerList[i].LastIndexOf(' '));
       _startPositions[i].SetName(playerName);
 
       if (_lobbyModel._playerNamesList.Contains(playerName))
@@ -173,7 +172,7 @@ public class LobbyView : MonoBehaviour
   {
     for (int i = 0; i < _lobbyModel._semiFinalPlayerList.Count; i++)
     {
-      string playerName = _lobbyModel._semiFinalPlayerList[i].Split()[0];
+      string playerName = _lobbyModel._semiFinalPlayerList[i].Remove(_lobbyModel._semiFinalPlayerList[i].LastIndexOf(' '));
       _semiFinalPositions[i].SetName(playerName);
 
       if (_lobbyModel._playerNamesList.Contains(playerName))

@@ -2,6 +2,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -38,6 +39,54 @@ namespace Game.Tests
                 Thread.Sleep(1);
                 EngineHost.Step();
             }
+        }
+    }
+
+    /// <summary>A second game process, the start, on the test's server with PlayerPrefs of its own, fed typed commands.</summary>
+    public sealed class SecondGame : IDisposable
+    {
+        public readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-tests-bob.txt");
+        readonly Process process;
+
+        public SecondGame(StandInServer.Server server, string facebookUser = null)
+        {
+            File.Delete(Prefs);
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "GameStart.dll"))
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+            };
+            start.Environment["GAME_SERVER_PORT"] = server.Port.ToString();
+            start.Environment["GAME_PREFS"] = Prefs;
+            start.Environment["GAME_FB_USER"] = facebookUser;
+            start.Environment["http_proxy"] = "http://127.0.0.1:" + server.Port;
+            process = Process.Start(start);
+            process.StandardOutput.ReadLine();
+        }
+
+        public void Dispose() => process.Kill();
+
+        /// <summary>One typed command and what it printed (up to the answer to an unknown command).</summary>
+        public string Run(string command)
+        {
+            process.StandardInput.WriteLine(command);
+            process.StandardInput.WriteLine("end");
+            var answer = "";
+            for (string line; (line = process.StandardOutput.ReadLine()) != "unknown command: end";) answer += line + "\n";
+            return answer;
+        }
+
+        /// <summary>Both games play on, a frame at a time, until the condition holds: the server's messages take real time.</summary>
+        public void Until(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < 15000) Frame();
+            Assert.True(done(), string.Join("\n", Host.Commands.Texts()) + "\n--- second game:\n" + Run("screen") + PhotonNetwork.room?.name + " " + UserInfo.ID + " " + string.Join(",", EngineHost.Exceptions.Select(e => e.Message)));
+        }
+
+        public void Frame()
+        {
+            EngineHost.Step();
+            Run("wait 0.02");
         }
     }
 }

@@ -10,6 +10,7 @@ using ELVONO.UI.Core;
 using ExaGames.Common;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
@@ -39,13 +40,15 @@ namespace Host
             EngineHost.AddScene(8, "BotScene", () => { });
         }
 
-        // The scene the device opens first: the ad and Seeds listeners, which live on through every scene (they keep no
-        // single copy of themselves, so only this scene, built once, holds them).
+        // The scene the device opens first: the ad and Seeds listeners and the chat window with its friend challenge, which
+        // live on through every scene (they keep no single copy of themselves, ElvonoChallenge taking its Instance in Start,
+        // so only this scene, built once, holds them).
         static void Loader()
         {
             new GameObject("MasterAdLister", typeof(MasterAdLister));
             new GameObject("MasterAdListener", typeof(MasterAdListener));
             new GameObject("SeedsObject", typeof(SeedsObject));
+            ChatWindow();
         }
 
         // The persistent managers; on entering the menu again each keeps its first copy.
@@ -54,34 +57,42 @@ namespace Host
             new GameObject("FacebookController", typeof(FacebookController));
             new GameObject("AvatarController", typeof(AvatarController));
             new GameObject("PlayFabManager", typeof(PlayFabManager));
-            ChatWindow();
-            ChatSignIn();
+            new GameObject("ElvonoManager", typeof(ElvonoManager));
+            ChallengePicker();
         }
 
-        // ElvonoManager (out of the build until ElvonoChallenge joins) signs in to chat once the PlayFab login has given
-        // UserInfo.ID; until it joins, the start takes that one step for it, as its Start does.
-        static void ChatSignIn()
-        {
-            Action signIn = null;
-            signIn = () =>
-            {
-                if (string.IsNullOrEmpty(UserInfo.ID)) return;
-                EngineHost.Frame -= signIn;
-                ELVONOInitializer.Init(UserInfo.ID);
-            };
-            EngineHost.Frame += signIn;
-        }
-
-        // The chat window (FIZZUISDK, kept across scenes): its screens start hidden; LaunchElvono shows the conversations.
+        // The chat window (FIZZUISDK, kept across scenes) with the friend challenge that its profile card passes users to:
+        // its screens start hidden; LaunchElvono shows the conversations. The profile card's buttons show their state in their
+        // image; its backdrop closes it on a touch.
         static void ChatWindow()
         {
-            var root = new GameObject("ChatWindow", typeof(FIZZUISDK), typeof(UICanvasScaler), typeof(UIEmojiHelper));
+            var root = new GameObject("ChatWindow", typeof(FIZZUISDK), typeof(UICanvasScaler), typeof(UIEmojiHelper), typeof(ElvonoChallenge));
             var sdk = root.GetComponent<FIZZUISDK>();
             Set(sdk, "mainView", Screen<UIMessageView>(root));
+            var profile = Screen<UIProfile>(root);
+            foreach (var button in profile.GetComponentsInChildren<Button>(true)) button.gameObject.AddComponent<Image>();
+            var overlay = Child(profile.gameObject, "overlayImage").AddComponent<EventTrigger>();
+            overlay.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerDown });
+            Set(profile, "overlayImage", overlay.gameObject.AddComponent<Image>());
+            Set(sdk, "profileView", profile);
             foreach (var field in new[] { "groupChatView", "userSettingsView", "blockedUsersView", "searchView", "avatarSelectionView",
                 "groupSettingsView", "groupMembersView", "groupPasswordView", "groupRequestsView", "alertView", "toastView", "actionMenu" })
                 Set(sdk, field, Screen(root, sdk.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).FieldType));
             Parts(sdk);
+        }
+
+        // The challenge's picker (kept across scenes; ElvonoSelectCanvas is its cancel), hidden until a challenge is made: a
+        // stake for each 1-vs-1 match type, on an object named after its price (Stake100).
+        static void ChallengePicker()
+        {
+            var picker = new GameObject("ChallengePicker", typeof(ElvonoChallengeSelectCanvas), typeof(ElvonoSelectCanvas)).GetComponent<ElvonoChallengeSelectCanvas>();
+            picker.Background = Hidden(picker.gameObject, "Background");
+            picker.HeadsUpScroll = Hidden(picker.gameObject, "HeadsUpScroll");
+            foreach (var match in MatchInfo.oneVsOneMatches)
+            {
+                var item = Label(Child(picker.HeadsUpScroll, "Stake" + match.price), "stake", match.price + " Stars").AddComponent<ElvonoChallengeSelectItem>();
+                item.matchTypeId = match.matchTypeId;
+            }
         }
 
         static bool Encloses(Component piece, Type type)
@@ -206,6 +217,7 @@ namespace Host
             foreach (var mode in new[] { "Single player", "Multiplayer", "Tournament" }) Label(menu.ButtonCenterContain, "button", mode);
             menu.LevelUpContainer = Child(root, "LevelUpContainer");
             menu.MultiplayerContainer = Label(Hidden(root, "MultiplayerContainer"), "title", "1 vs 1");
+            FriendSlots(menu.MultiplayerContainer);
             menu.TournamentContainer = Label(Hidden(root, "TournamentContainer"), "title", "Tournament");
             menu.SettingsContainer = Label(Hidden(root, "SettingsContainer"), "title", "Settings");
             menu.loadingPanel = Label(Hidden(root, "loadingPanel"), "label", "Loading...");
@@ -225,6 +237,20 @@ namespace Host
                 "_profileStarWindow", "_profileBarWindow", "_starsAmount", "_boostersAmount", "_starsCollectedLable", "_levelsPassedLable",
                 "_tournamentsWon", "_percentWon", "_longWinStreak", "_holeInOneCount");
             CongratsWindow(progress);
+        }
+
+        // The Facebook friends to challenge, in the 1-vs-1 container: a slot (copied for each further friend) with the friend's
+        // name, picture and online or offline mark, and the note shown while there are none.
+        static void FriendSlots(GameObject container)
+        {
+            var controller = Child(container, "FBChallengeSlots").AddComponent<FBChallengeSlotController>();
+            var slots = Child(controller.gameObject, "slots");
+            Set(controller, "m_SlotRoot", slots.transform);
+            Set(controller, "m_NoFacebookFriendsIndicator", Label(Hidden(controller.gameObject, "noFriends"), "label", "No Facebook friends yet"));
+            var slot = Child(slots, "FriendSlot").AddComponent<FBFriendSlotUI>();
+            Under(slot.gameObject, slot, "m_AvatarPic", "m_FacebookName");
+            Set(slot, "m_OnlineIndicator", Label(Hidden(slot.gameObject, "online"), "label", "online"));
+            Set(slot, "m_OfflineIndicator", Label(Hidden(slot.gameObject, "offline"), "label", "offline"));
         }
 
         // The player-level table: 10 XP a star; the next level needs 50 XP times the current one and pays 50 stars and 2 boosters.

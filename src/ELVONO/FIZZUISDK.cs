@@ -17,7 +17,7 @@ namespace ELVONO
 
         [SerializeField] private UITransitableComponent mainView;
         [SerializeField] private UIGroupChatView groupChatView;
-        [System.NonSerialized] private UITransitableComponent profileView;
+        [SerializeField] private UIProfile profileView;
         [SerializeField] private UIUserSettingsView userSettingsView;
         [SerializeField] private UIBlockedUsersView blockedUsersView;
         [SerializeField] private UISearchView searchView;
@@ -32,10 +32,7 @@ namespace ELVONO
         [SerializeField] private UICanvasScaler canvasScaler;
 
         public UIGroupChatView GroupChatView { get { return groupChatView; } }
-        /// <summary>
-        /// The profile screen (UIProfile): none until it joins the build with the friend challenge it passes profiles to.
-        /// </summary>
-        public UITransitableComponent ProfileView { get { return profileView; } }
+        public UIProfile ProfileView { get { return profileView; } }
         public UIUserSettingsView UserSettingsView { get { return userSettingsView; } }
         public UIBlockedUsersView BlockedUsersView { get { return blockedUsersView; } }
         public UISearchView SearchView { get { return searchView; } }

@@ -31,6 +31,14 @@ namespace ELVONO.UI
             return prefab != null ? prefab.GetComponent<T>() : null;
         }
 
+        /// <summary>
+        /// The chat SDK's server for an app and environment: every environment is the stand-in server on this machine.
+        /// </summary>
+        public static string GetServerUrl(string appId, FIZZSDKEnvironment environment)
+        {
+            return "http://127.0.0.1:" + StandIn.ServerClient.Port;
+        }
+
         public static string GetDownloadDirectoryPath()
         {
             return Path.Combine(Application.persistentDataPath, "ELVONO");

@@ -47,14 +47,6 @@ namespace ELVONO.UI.Components
             button.interactable = value;
         }
 
-        /// <summary>
-        /// Asks the profile screen to show a user's profile (by message: UIProfile joins the build with ElvonoChallenge).
-        /// </summary>
-        public static void ShowProfile(this UITransitableComponent profileView, string profileId)
-        {
-            profileView.SendMessage("ShowProfile", profileId);
-        }
-
         public static void SetLocalizedText(this Text text, string key)
         {
             text.text = Registry.localization.GetText(key);

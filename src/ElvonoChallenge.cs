@@ -403,7 +403,7 @@ public class ElvonoChallenge : MonoBehaviour
         else
         {
             string title = "Challenge Declined";
-            string message = string.Format("{0} cancelled the challenge", action.SenderNick);
+            string message = string.Format("{0} declined the challenge", action.SenderNick);
             string leftButtonTitle = "OK";
 
             FIZZUISDK.Instance.AlertView.SingleButtonPopup(title, message, leftButtonTitle, CloseAlert);

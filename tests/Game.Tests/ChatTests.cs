@@ -79,7 +79,7 @@ namespace Game.Tests
             Game.Until(() => FIZZUISDK.Instance != null);
             FIZZUISDK.Instance.onElvonoClose.AddListener(() => closed = true);
 
-            Do("tap FIZZUISDK.LaunchElvono");
+            Do("tap ElvonoManager.LaunchElvono");
             Game.Until(() => Shows("titleLabel: Bob"));
             Assert.Contains("titleLabel: Bob", Commands.Texts());
             Do("press GroupCellView(Clone)");
@@ -100,12 +100,12 @@ namespace Game.Tests
         void Launch()
         {
             SignIn();
-            Game.Until(() => FIZZUISDK.Instance != null);
-            Do("tap FIZZUISDK.LaunchElvono");
+            Do("tap ElvonoManager.LaunchElvono");
+            Game.Until(() => Shows("tab Message_All"));
         }
 
         [Fact]
-        public void SearchTheOtherUserToTalkAndChangeTheNickInUserSettings()
+        public void SearchTheOtherUserToTalkChangeTheNickInUserSettingsAndItBecomesTheGamesNameOnClose()
         {
             Launch();
             Do("press createButton");
@@ -120,6 +120,10 @@ namespace Game.Tests
             Do("type userNickSettings/inputField Ann");
             Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onUpdateProfileAction") && heard.Contains("Ann")));
             Assert.Equal("Ann", FIZZSDK.GetUserNick());
+
+            Do("tap FIZZUISDK.Close");
+            Game.Until(() => server.Get<PlayFabService>("playfab").Accounts[UserInfo.ID].DisplayName == "Ann");
+            Assert.Equal("Ann", UserInfo.UserName);
         }
 
         [Fact]
@@ -149,8 +153,8 @@ namespace Game.Tests
             Do("press UISearchView/backButton");
             Game.Until(() => Shows(": Bob") && FIZZSDK.GetRoom(roomId).MembersList.Count == 2);
 
-            var bobRow = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().First(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
-            bobRow.onClick.Invoke();
+            var bobRow = UnityEngine.Object.FindObjectsOfType<ELVONO.UI.Components.UIGroupMemberCellView>().First(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
+            bobRow.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             Do("press action MemberAction_Kick");
             Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onKickUserAction")));
             Assert.Equal(ELVONO.ELVONOEnum.ELVONORoomUserStatus.RoomUserStatusKicked, FIZZSDK.GetRoom(roomId).MembersList.Find(m => m.ProfileId == "bob")?.UserStatus ?? ELVONO.ELVONOEnum.ELVONORoomUserStatus.RoomUserStatusKicked);

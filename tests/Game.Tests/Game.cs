@@ -1,7 +1,8 @@
-// Test helper: starts the game through the start's own host code, on empty PlayerPrefs in a file of its own.
+// Test helpers: start the game through the start's own host code, on empty PlayerPrefs in a file of its own; a second game process.
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -38,6 +39,59 @@ namespace Game.Tests
                 Thread.Sleep(1);
                 EngineHost.Step();
             }
+        }
+    }
+
+    /// <summary>
+    /// A second game process (the start) on the test's server, fed typed commands: its own PlayerPrefs, and the Facebook user
+    /// its login names. Games run frames only while they are typed to, so waits step both.
+    /// </summary>
+    public sealed class SecondGame : IDisposable
+    {
+        readonly Process process;
+
+        public SecondGame(string name, string facebookUser = null)
+        {
+            var prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + name + ".txt");
+            File.Delete(prefs);
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "GameStart.dll"))
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+            };
+            start.Environment["GAME_SERVER_PORT"] = StandIn.ServerClient.Port.ToString();
+            start.Environment["GAME_PREFS"] = prefs;
+            start.Environment.Remove("GAME_FB_USER");
+            if (facebookUser != null) start.Environment["GAME_FB_USER"] = facebookUser;
+            start.Environment["http_proxy"] = "http://127.0.0.1:" + StandIn.ServerClient.Port;
+            process = Process.Start(start);
+            process.StandardOutput.ReadLine();
+        }
+
+        public void Dispose() => process.Kill();
+
+        /// <summary>One typed command and what it printed (up to the answer to an unknown command).</summary>
+        public string Run(string command)
+        {
+            process.StandardInput.WriteLine(command);
+            process.StandardInput.WriteLine("end");
+            var answer = "";
+            for (string line; (line = process.StandardOutput.ReadLine()) != "unknown command: end";) answer += line + "\n";
+            return answer;
+        }
+
+        public void Frame()
+        {
+            EngineHost.Step();
+            Run("wait 0.02");
+        }
+
+        /// <summary>Both games play on, a frame at a time, until the condition holds: the server's messages take real time.</summary>
+        public void Until(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < 15000) Frame();
+            Assert.True(done(), string.Join("\n", Commands.Texts()) + "\n--- second game:\n" + Run("screen") +
+                string.Join(",", EngineHost.Exceptions.Select(e => e.Message)));
         }
     }
 }

@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using Host;
 using StandIn;
@@ -16,7 +14,7 @@ namespace Game.Tests
     {
         readonly Server server = new Server();
         readonly Commands ann;
-        readonly Process bob;
+        readonly SecondGame bob;
 
         public MultiplayerTests()
         {
@@ -24,51 +22,23 @@ namespace Game.Tests
             ServerClient.Port = server.Port;
             ServerClient.Reset();
             ann = Game.Start();
-            var prefs = Path.Combine(Path.GetTempPath(), "game-tests-bob.txt");
-            File.Delete(prefs);
-            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "GameStart.dll"))
-            {
-                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
-            };
-            start.Environment["GAME_SERVER_PORT"] = server.Port.ToString();
-            start.Environment["GAME_PREFS"] = prefs;
-            start.Environment["http_proxy"] = "http://127.0.0.1:" + server.Port;
-            bob = Process.Start(start);
-            bob.StandardOutput.ReadLine();
+            bob = new SecondGame("bob");
             var accounts = server.Get<PlayFabService>("playfab").Accounts;
             Until(() => UserInfo.ID != null && accounts.ContainsKey(UserInfo.ID) && Bob("screen").Contains("PlayerIDField: "));
         }
 
         public void Dispose()
         {
-            bob.Kill();
+            bob.Dispose();
             ServerClient.Reset();
             server.Stop();
         }
 
-        // One typed command to Bob's game and what it printed (up to the answer to an unknown command).
-        string Bob(string command)
-        {
-            bob.StandardInput.WriteLine(command);
-            bob.StandardInput.WriteLine("end");
-            var answer = "";
-            for (string line; (line = bob.StandardOutput.ReadLine()) != "unknown command: end";) answer += line + "\n";
-            return answer;
-        }
+        string Bob(string command) => bob.Run(command);
 
-        // Both games play on, a frame at a time, until the condition holds: the server's messages take real time.
-        void Until(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < 15000) Frame();
-            Assert.True(done(), string.Join("\n", Commands.Texts()) + "\n--- bob:\n" + Bob("screen") + PhotonNetwork.room?.name + " " + UserInfo.ID + " " + string.Join(",", EngineHost.Exceptions.Select(e => e.Message)));
-        }
+        void Until(Func<bool> done) => bob.Until(done);
 
-        void Frame()
-        {
-            EngineHost.Step();
-            Bob("wait 0.02");
-        }
+        void Frame() => bob.Frame();
 
         void Both(float seconds)
         {

@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ELVONO;
+using ELVONO.ELVONOEnum;
+using ELVONO.UI;
+using Host;
+using Newtonsoft.Json.Linq;
+using StandIn;
+using StandInServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Job 26, and job 24's friend request through the profile, on an in-process stand-in server: this process plays Ann; Bob
+    // is a second game process, or a plain client of the server where his side is only chat actions.
+    public class FriendChallengeTests : IDisposable
+    {
+        readonly Server server = new Server();
+        readonly Commands ann;
+        SecondGame bob;
+
+        public FriendChallengeTests()
+        {
+            server.Start(0);
+            ServerClient.Port = server.Port;
+            ServerClient.Reset();
+            Environment.SetEnvironmentVariable("GAME_FB_USER", "Ann");
+            ann = Game.Start();
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GAME_FB_USER", null);
+            bob?.Dispose();
+            FIZZSDK.Shutdown();
+            ServerClient.Reset();
+            server.Stop();
+        }
+
+        static bool Shows(string text) => Commands.Texts().Any(line => line.Contains(text));
+
+        bool BobShows(string text) => bob.Run("screen").Contains(text);
+
+        void Do(string line)
+        {
+            var answer = ann.Run(line);
+            Assert.DoesNotContain("no active", answer);
+            Assert.DoesNotContain("exception", answer);
+        }
+
+        // Both games log in with Facebook (which names them) and open the chat from the menu.
+        void BothInTheChat()
+        {
+            bob = new SecondGame("bob", "Bob");
+            Do("tap FacebookController.Login");
+            bob.Run("tap FacebookController.Login");
+            bob.Until(() => UserInfo.UserName == "Ann" && FIZZSDK.IsConnected() && BobShows("_profileUsernameInfo: Bob"));
+            Do("tap ElvonoManager.LaunchElvono");
+            bob.Run("tap ElvonoManager.LaunchElvono");
+            bob.Until(() => Shows("tab Message_All") && BobShows("tab Message_All"));
+        }
+
+        // Presses the button once it is there: the server's replies take real time.
+        void Press(Func<string, string> player, string button) => bob.Until(() => !player("press " + button).StartsWith("no active"));
+
+        // A player finds the other by nick, opens their room and, by its title, the other's profile.
+        void OpensProfile(Func<string, string> player, string search, string nick)
+        {
+            player("press createButton");
+            player("type searchInput/inputField " + search);
+            Press(player, "user " + nick);
+            Press(player, "titleButton");
+            bob.Until(() => player("screen").Contains("nickText: " + nick));
+        }
+
+        // The profile's (or a friend slot's) challenge opens the picker; a stake sends the challenge.
+        void Challenge(string stake, string target = "ElvonoChallenge.SelectChallenge")
+        {
+            Do("tap " + target);
+            Do("tap " + stake + ".ElvonoChallengeSelectItem.ItemSelected");
+        }
+
+        [Fact]
+        public void AChallengeFromAProfileIsCheckedAgainstTheStarsThenAcceptedAndBothPlayOneMatch()
+        {
+            BothInTheChat();
+            OpensProfile(ann.Run, "bo", "Bob");
+
+            StoreManager.instance.CreditBalance("Stars", 250);   // Ann has 500 stars, Bob the first run's 250
+            Challenge("Stake500");
+            bob.Until(() => BobShows("messageLabel: You've been challenged by Ann for 500 Stars"));
+            bob.Run("press UIAlertView/rightButton");
+            bob.Until(() => Shows("messageLabel: Bob declined the challenge") && BobShows("messageLabel: You need 500 stars to accept this challenge."));
+            Assert.True(Shows("titleLabel: Challenge Declined"));
+            bob.Run("press UIAlertView/leftButton");
+            Do("press UIAlertView/rightButton");
+
+            Challenge("Stake100");
+            bob.Until(() => BobShows("messageLabel: You've been challenged by Ann for 100 Stars"));
+            bob.Run("press UIAlertView/rightButton");
+            bob.Until(() => SceneManager.GetActiveScene().name == "MultiplayerMatchMode" && MatchManager.MatchIsPlayed && BobShows("opponentOneVsOneName: Ann"));
+            Assert.StartsWith("DC_", PhotonNetwork.room.name);
+        }
+
+        [Fact]
+        public void AFriendSlotChallengesAFacebookFriendAndHisBusyAnswerShowsItsPopup()
+        {
+            // Bob, a Facebook friend who has just played, in the chat with his PlayFab account (as a game's chat is when it signs
+            // in after the Facebook login).
+            var other = new ServerClient(server.Port);
+            var heard = new List<JObject>();
+            other.Subscribe("chat", (op, args) => { if (op == "onCustomAction") heard.Add((JObject)args["args"][0]); });
+            var token = other.Call("facebook", "login", new { user = "Bob" });
+            string bobId = (string)other.Call("playfab", "LoginWithFacebook", new { AccessToken = (string)token["TokenString"], CreateAccount = true })["PlayFabId"];
+            other.Call("playfab", "UpdateUserTitleDisplayName", new { DisplayName = "Bob" });
+            other.Call("chat", "connect", new JObject { ["token"] = server.Get<ChatService>("chat").IssueToken(bobId) });
+
+            Do("tap FacebookController.Login");
+            Game.Until(() => PlayFabManager._friends.Any(f => f.FriendPlayFabId == bobId) && FIZZSDK.IsConnected());
+            Do("tap MainMenu.playButton 2");
+            Game.Until(() => Shows("label: online"));
+            Assert.True(Shows("m_FacebookName: Bob"));
+
+            Challenge("Stake1000", "FBFriendSlotUI.ChallengeButtonPressed");
+            Assert.True(Shows("messageLabel: You need 1000 stars to make this challenge."));
+            Do("press UIAlertView/leftButton");
+            Challenge("Stake100", "FBFriendSlotUI.ChallengeButtonPressed");
+            Game.Until(() => heard.Count > 0);
+            var challenge = JObject.Parse((string)heard[0]["data"]);
+            Assert.Equal(("Challenge", bobId, 2, "River1_1"), ((string)challenge["ActionType"], (string)challenge["TargetID"],
+                (int)challenge["LastMatchTypeID"], (string)challenge["LastLevelNumber"]));
+            Assert.True(Shows("messageLabel: Waiting for Bob to accept challenge"));
+
+            other.Call("chat", "custom", new JObject
+            {
+                ["roomId"] = heard[0]["roomId"],
+                ["data"] = new JObject { ["ActionType"] = "OpponentIsBusy", ["SenderID"] = bobId, ["SenderNick"] = "Bob" }.ToString()
+            });
+            Game.Until(() => Shows("messageLabel: Bob is busy"));
+            Assert.True(Shows("titleLabel: Unable to Challenge"));
+            other.Close();
+        }
+
+        [Fact]
+        public void AFriendRequestSentThroughTheProfileIsAcceptedInTheRequestsView()
+        {
+            BothInTheChat();
+            OpensProfile(bob.Run, "an", "Ann");
+            bob.Run("tap UIProfile.onFriendButtonClickedEvent");
+
+            // The requests view lists friend requests where a screen holds it (no screen of the game opens it for them).
+            FIZZUISDK.Instance.GroupRequestsView.ShowRequests("");
+            EngineHost.Step();
+            Do("tap UIRequestsView.ShowPendingFriendRequests");
+            bob.Until(() => GameObject.Find("RequestReceivedCell(Clone)") != null);
+            Do("press RequestReceivedCell(Clone)/acceptButtonImage");
+            string bobId = Utils.GetOneToOneRoomsWhereUserIsMember()[0].GetOneToOneRoomOtherUserId();
+            bob.Until(() => FIZZSDKWrapper.IsUserInRelationshipList(bobId, ELVONORelationshipListType.RelationshipListTypeFriends));
+        }
+    }
+}

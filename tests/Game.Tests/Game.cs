@@ -1,4 +1,4 @@
-// Test helper: starts the game through the start's own host code, on empty PlayerPrefs in a file of its own.
+// Test helpers: start the game through the start's own host code, on empty PlayerPrefs in a file of its own; a second game process.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -22,9 +22,10 @@ namespace Game.Tests
             File.Delete(PlayerPrefs.FilePath);
             // The online check's fixed address goes to the test's stand-in server, as http_proxy sends it in the start.
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + StandIn.ServerClient.Port);
-            // As a new game process: no PlayFab login yet, no chat sign-in under way.
+            // As a new game process: no PlayFab login yet, no chat sign-in under way, no tournament match chosen.
             typeof(UserInfo).GetProperty("ID").SetValue(null, null);
             typeof(ELVONOInitializer).GetField("_isInitializing", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            BoostersInfo.ClearInfo();
             var commands = new Commands();
             commands.Start(scene);
             return commands;
@@ -63,7 +64,11 @@ namespace Game.Tests
             process.StandardOutput.ReadLine();
         }
 
-        public void Dispose() => process.Kill();
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+        }
 
         /// <summary>One typed command and what it printed (up to the answer to an unknown command).</summary>
         public string Run(string command)

@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using Host;
 using StandIn;
@@ -39,6 +37,8 @@ namespace Game.Tests
         string Bob(string command) => bob.Run(command);
 
         void Until(Func<bool> done) => bob.Until(done);
+
+        void Frame() => bob.Frame();
 
         void Both(float seconds)
         {

@@ -36,7 +36,7 @@ namespace Host
             EngineHost.AddScene(5, "TournamentLobby", () => { });
             EngineHost.AddScene(6, "HoleNOneMode", () => { Screens(); HoleNOneMode(); });
             EngineHost.AddScene(7, "ThreeStarMode", () => { Screens(); ThreeStarMode(); });
-            EngineHost.AddScene(8, "BotScene", () => { });
+            EngineHost.AddScene(8, "BotScene", () => { Screens(); MultiplayerMatchMode(typeof(BotMatchManager)); Bot(); });
         }
 
         // The scene the device opens first: the ad and Seeds listeners, which live on through every scene (they keep no
@@ -454,9 +454,9 @@ namespace Host
         // A 1-vs-1 match on the level its match type gives: the connection, the match's rules (whose PhotonView
         // carries the turns and shots), both balls, the hit button and the three boosters, the connecting screen,
         // the score and the turn timers, the emoji chat and the end-of-match window with its rematch button.
-        static void MultiplayerMatchMode()
+        static void MultiplayerMatchMode(Type manager = null)
         {
-            var match = new GameObject("MatchManager", typeof(PhotonView), typeof(MultiplayerMatchManager), typeof(BallsManager),
+            var match = new GameObject("MatchManager", typeof(PhotonView), manager ?? typeof(MultiplayerMatchManager), typeof(BallsManager),
                 typeof(LevelsManager), typeof(TimeManager));
             match.GetComponent<PhotonView>().viewID = 1;
             Set(new GameObject("Connection", typeof(OneVsOneConnectionManager)).GetComponent<OneVsOneConnectionManager>(), "photonVersion", "1");
@@ -513,6 +513,16 @@ namespace Host
             window.AddComponent<RestartMatchLogic>();
         }
 
+        // The computer opponent (the bot match's other ball) and its one profile, a beginner.
+        static void Bot()
+        {
+            var profile = ScriptableObject.CreateInstance<GolfBotData>();
+            profile.Aggression = 0.5f;
+            profile.AimAccuracy = 0.8f;
+            profile.PowerAccuracy = 0.6f;
+            new GameObject("GolfBot", typeof(GolfBot), typeof(GolfBotManager)).GetComponent<GolfBotManager>().DefaultBot = profile;
+        }
+
         // Two trophies a player, shown one a game won.
         static GameObject[] Trophies(GameObject canvas, string name) => Enumerable.Range(0, 2).Select(i =>
         {
@@ -544,6 +554,13 @@ namespace Host
             Box<TerrainTrigger>(root, "OutLeft", new Vector3(-3f, 0f, 5f), new Vector3(2f, 2f, 30f));
             Box<GameOverTrigger>(root, "OutRight", new Vector3(3f, 0f, 5f), new Vector3(2f, 2f, 30f));
             Box<TerrainTrigger>(root, "OutFar", new Vector3(0f, 0f, 13f), new Vector3(8f, 2f, 2f));
+            // What the golf bot knows of the hole: one zone, whose one target is the cup.
+            var zone = Child(Child(root, "AI"), "Zone");
+            zone.transform.parent.gameObject.AddComponent<AI_LevelData>();
+            zone.AddComponent<AI_Zone>();
+            var cup = Child(zone, "CupTarget").AddComponent<AI_Target>();
+            cup.IsCup = true;
+            cup.transform.localPosition = new Vector3(0f, 0f, 8f);
             return root;
         });
 

@@ -148,7 +148,6 @@ public class BotMatchManager : MultiplayerMatchManager
         // still has an ID.
         string playerID = string.IsNullOrEmpty(UserInfo.ID) ? BotMatchPlayerID : UserInfo.ID;
 
-        TryAddPlayer(playerID, UserInfo.UserName, UserInfo.CurrentLP);
 
 
 
@@ -199,6 +198,8 @@ public class BotMatchManager : MultiplayerMatchManager
         else
 
             LevelsManager.Instance.LoadNewlevel(MatchInfo.LastLevelLocation, MatchInfo.LastLevelNumber);
+
+        TryAddPlayer(playerID, UserInfo.UserName, UserInfo.CurrentLP);
 
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using triggerControl = HoleController; // the cup's trigger
 
 /// <summary>
 /// Computer opponent: picks a target, turns the camera in several eased steps like a person aiming,
@@ -10,7 +11,7 @@ public class GolfBot : MonoBehaviour {
 
     public GolfBotData BotData;
 
-    public bool BotEnabled = true;
+    public bool BotEnabled = false;
     public float testSpeed = 0.6f;
 	private AI_LevelData m_AIData;
     private Vector3 m_ShotVector;
@@ -177,6 +178,8 @@ public class GolfBot : MonoBehaviour {
         yield return null;
 
         if (MatchInfo.ItIsSingleplayer == false) {
+            // The first turn comes while the connecting screen is still up: the shot waits for the match.
+            while (!MatchManager.MatchIsPlayed) yield return null;
             yield return new WaitForSeconds(Random.Range(0.5f, 3f));
         }
 
@@ -241,9 +244,9 @@ public class GolfBot : MonoBehaviour {
             /// 
             if (aim) {
                 currentAngleDifference = Vector3.Angle(aimVectorToProcess, CameraManager.Instance.lookDirection);
-                // Progress runs from 0 to 1 as the gap closes, so with QuartOut the turn starts
+                // The gap left runs from 1 down to 0 as it closes, so with QuartOut the turn starts
                 // fast and slows near the target.
-                rotateSpeed = Easer.Ease(EaserEase.QuartOut, 0f, aimData[aimDataIndex].AimSpeed, 1 - currentAngleDifference / initialAngleDifference);
+                rotateSpeed = Easer.Ease(EaserEase.QuartOut, 0f, aimData[aimDataIndex].AimSpeed, currentAngleDifference / initialAngleDifference);
                 CameraRotationInput.RotationValue = (IsTargetOnRight(aimVectorToProcess, cameraLookRight) ? 1 : -1) * rotateSpeed;
 
                 if (currentAngleDifference > lastAngleDifference) {

@@ -83,6 +83,11 @@ public class MatchEndedCanvas : MonoBehaviour
 		}
 	}
 
+    public void ShowWinWindow(bool shouldShow)
+    {
+        ShowWinWindow(shouldShow, false, 0, 0, 0);
+    }
+
 	/// <summary>
 	/// A draw window stays up for at least drawWindowMinTime, which is 1 second. A hide request
 	/// that arrives earlier is deferred to CloseDraw.

@@ -24,6 +24,7 @@ public static class MatchInfo
 	public static TournamentStage CurrentTournamentStage;
 	public static string TournamentRoomName;
 	public static string TournamentMatchRoomName;
+	public static bool IsBotMatch;
 
 	public static List<Match> oneVsOneMatches;
 	public static List<Match> tournamentMatches;

@@ -79,19 +79,21 @@ public class MultiplayerMatchManager : MatchManager
 
     public static string CurrentPlayerID;
 
-    private double turnTimer;
+    protected double turnTimer;
 
-    private bool shouldCountTimer;
+    protected bool shouldCountTimer;
 
     private double turnTimerLimit = 15.0;
 
     public static MultiplayerMatchManager InstanceMultiplayer;
 
-    private int myPlayerSkips;
+    public static bool IsRobotManager;
 
-    private int otherPlayerSkips;
+    protected int myPlayerSkips;
 
-    private List<PlayerInMatch> players;
+    protected int otherPlayerSkips;
+
+    protected List<PlayerInMatch> players;
 
     public override PlayerInMatch MyPlayer
     {
@@ -242,7 +244,7 @@ public class MultiplayerMatchManager : MatchManager
         }
     }
 
-    private void JoinedRoom()
+    public virtual void JoinedRoom()
     {
         TryAddPlayer(UserInfo.ID, UserInfo.UserName);
         if (PhotonNetwork.isMasterClient)
@@ -258,7 +260,7 @@ public class MultiplayerMatchManager : MatchManager
         }
     }
 
-    private IEnumerator EnableMatch()
+    protected virtual IEnumerator EnableMatch()
     {
         FacebookController.Instance.InformOppToLoadAvatar();
         ConnectingCanvas.Instance.OpponentFound();
@@ -285,7 +287,15 @@ public class MultiplayerMatchManager : MatchManager
         SendBoosterUsage();
     }
 
-    private void RestartTimer()
+    /// <summary>
+    /// The player pays the match type's entry price.
+    /// </summary>
+    protected void DebitAccounts()
+    {
+        StoreManager.instance.DebitBalance("Stars", MatchInfo.GetMatch(MatchInfo.LastMatchTypeId).price);
+    }
+
+    public virtual void RestartTimer()
     {
         if (CurrentPlayerID == MyPlayer.playerServerId)
         {
@@ -306,7 +316,7 @@ public class MultiplayerMatchManager : MatchManager
         shouldCountTimer = true;
     }
 
-    private void ChangeTurn(string newPlayerId, bool hardChange)
+    public virtual void ChangeTurn(string newPlayerId, bool hardChange)
     {
         if (!hardChange && CurrentPlayerID == newPlayerId)
         {
@@ -350,14 +360,14 @@ public class MultiplayerMatchManager : MatchManager
         return null;
     }
 
-    private void AddTimeForShot(PlayerInMatch player, double time)
+    protected void AddTimeForShot(PlayerInMatch player, double time)
     {
         player.timePerShots += (float)time;
     }
 
     // Events
 
-    private void ActionAfterBallWasStopped(string lastPlayedPlayerId)
+    protected void ActionAfterBallWasStopped(string lastPlayedPlayerId)
     {
         if (MatchManager.MatchIsPlayed)
         {
@@ -383,14 +393,14 @@ public class MultiplayerMatchManager : MatchManager
         PhotonNetwork.SendOutgoingCommands();
     }
 
-    private void ActionAfterBallFellInHole(string lastPlayedPlayerId)
+    protected void ActionAfterBallFellInHole(string lastPlayedPlayerId)
     {
         GetPlayer(lastPlayedPlayerId).playerBallInHole = true;
         matchWinningLogic.CheckEndGame();
         PhotonNetwork.SendOutgoingCommands();
     }
 
-    private void ActionAfterBallFellOut(string lastPlayedPlayerId)
+    protected void ActionAfterBallFellOut(string lastPlayedPlayerId)
     {
         matchWinningLogic.CheckEndGame();
         Debug.Log("ball fell out!!!" + lastPlayedPlayerId);
@@ -611,7 +621,7 @@ public class MultiplayerMatchManager : MatchManager
     }
 
     [PunRPC]
-    private void LoadNewLevelForNextGame(int location, string levelString)
+    protected virtual void LoadNewLevelForNextGame(int location, string levelString)
     {
         MatchInfo.LastLevelNumber = levelString;
         LevelsManager.Instance.LoadNewlevel((MatchInfo.LevelLocation)location, levelString);
@@ -792,7 +802,24 @@ public class MultiplayerMatchManager : MatchManager
         }
     }
 
-    private void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
+    /// <summary>
+    /// An online match keeps no player level: the player is added as above.
+    /// </summary>
+    public virtual void TryAddPlayer(string playerServerId, string playerName, int playerLevel)
+    {
+        TryAddPlayer(playerServerId, playerName);
+    }
+
+    /// <summary>
+    /// The match is no longer played against the computer.
+    /// </summary>
+    [PunRPC]
+    public virtual void RemoveRobotMode()
+    {
+        IsRobotManager = false;
+    }
+
+    public virtual void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
     {
         if (stream.isWriting)
         {

@@ -39,4 +39,9 @@ public class PlayerInMatch {
 		lastSafeBallPosition = BallBehaviour.startingPosition;
 	}
 
+	public PlayerInMatch (string playerServerId, string playerName, int playerLevel) : this(playerServerId, playerName)
+	{
+		this.playerLevel = playerLevel;
+	}
+
 }

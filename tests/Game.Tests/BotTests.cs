@@ -71,7 +71,7 @@ namespace Game.Tests
                 Thread.Sleep(1);
             }
 
-            Assert.True(botShots >= 2);
+            Assert.True(botShots >= 2, botShots + " " + string.Join("|", Commands.Texts()) + " " + MatchInfo.LastMultiplayerType + " " + MatchInfo.CurrentTournamentStage);
             Assert.Contains("opponentOneVsOneShots: 1", Commands.Texts());
             Assert.Contains("titleText: You won!", Commands.Texts());
             Assert.Contains("myTrophy1: Trophy", Commands.Texts());

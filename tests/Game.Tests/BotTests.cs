@@ -38,8 +38,6 @@ namespace Game.Tests
         {
             var game = Game.Start();
             Game.Until(() => UserInfo.ID != null);
-            MatchInfo.LastRoomName = null; // as a new game process: no room to rejoin, no match type chosen
-            MatchInfo.LastMatchTypeId = 0;
             game.Run("tap MainMenu.playButton 2");
             game.Run("load BotScene");
             Game.Until(() => Commands.Texts().Any(t => t.StartsWith("opponentOneVsOneName: ")));
@@ -71,7 +69,7 @@ namespace Game.Tests
                 Thread.Sleep(1);
             }
 
-            Assert.True(botShots >= 2, botShots + " " + string.Join("|", Commands.Texts()) + " " + MatchInfo.LastMultiplayerType + " " + MatchInfo.CurrentTournamentStage);
+            Assert.True(botShots >= 2, botShots + " " + string.Join("|", Commands.Texts()));
             Assert.Contains("opponentOneVsOneShots: 1", Commands.Texts());
             Assert.Contains("titleText: You won!", Commands.Texts());
             Assert.Contains("myTrophy1: Trophy", Commands.Texts());

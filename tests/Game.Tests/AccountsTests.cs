@@ -12,25 +12,20 @@ using Xunit;
 namespace Game.Tests
 {
     // Jobs 13 and 14 on an in-process stand-in server; the other player is a plain client of it.
-    public class AccountsTests : IDisposable
+    public class AccountsTests : ServerTest
     {
-        readonly Server server = new Server();
         readonly PlayFabService playfab;
 
         public AccountsTests()
         {
-            server.Start(0);
-            ServerClient.Port = server.Port;
-            ServerClient.Reset();
             playfab = server.Get<PlayFabService>("playfab");
             Environment.SetEnvironmentVariable("GAME_FB_USER", "Ann Lee");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Environment.SetEnvironmentVariable("GAME_FB_USER", null);
-            ServerClient.Reset();
-            server.Stop();
+            base.Dispose();
         }
 
         // Another player: logs in with Facebook, names himself and sends a statistic.

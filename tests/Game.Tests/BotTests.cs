@@ -12,23 +12,8 @@ namespace Game.Tests
 {
     // Job 20: a practice match against the computer in BotScene, which nothing in the game loads: the start's `load`
     // plays it, on an in-process stand-in server.
-    public class BotTests : IDisposable
+    public class BotTests : ServerTest
     {
-        readonly Server server = new Server();
-
-        public BotTests()
-        {
-            server.Start(0);
-            ServerClient.Port = server.Port;
-            ServerClient.Reset();
-        }
-
-        public void Dispose()
-        {
-            ServerClient.Reset();
-            server.Stop();
-        }
-
         static readonly Vector3 Cup = new Vector3(0f, 0f, 8f);
 
         static float Heading(Vector3 direction) => MathF.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;

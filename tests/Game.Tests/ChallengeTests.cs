@@ -11,23 +11,8 @@ namespace Game.Tests
 {
     // Jobs 11 and 12: the hole-in-one and three-star challenges, entered from the start (250 stars), logged in on the
     // in-process stand-in server. A shot of 0.9 power holes the placeholder course from the tee, 0.3 or less stops short.
-    public class ChallengeTests : IDisposable
+    public class ChallengeTests : ServerTest
     {
-        readonly Server server = new Server();
-
-        public ChallengeTests()
-        {
-            server.Start(0);
-            ServerClient.Port = server.Port;
-            ServerClient.Reset();
-        }
-
-        public void Dispose()
-        {
-            ServerClient.Reset();
-            server.Stop();
-        }
-
         static Commands Challenge(string scene)
         {
             var game = Game.Start();

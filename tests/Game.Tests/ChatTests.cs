@@ -13,9 +13,8 @@ namespace Game.Tests
 {
     // Jobs 22 to 25: the game signs in to chat after its PlayFab login and plays the chat screens; the other chat user is a
     // plain client of the in-process stand-in server.
-    public class ChatTests : IDisposable
+    public class ChatTests : ServerTest
     {
-        readonly Server server = new Server();
         readonly ChatService chat;
         readonly ServerClient other;
         readonly List<string> otherHeard = new List<string>();
@@ -23,9 +22,6 @@ namespace Game.Tests
 
         public ChatTests()
         {
-            server.Start(0);
-            ServerClient.Port = server.Port;
-            ServerClient.Reset();
             chat = server.Get<ChatService>("chat");
             other = new ServerClient(server.Port);
             other.Subscribe("chat", (op, args) => otherHeard.Add(op + " " + args["args"]));
@@ -33,12 +29,11 @@ namespace Game.Tests
             other.Call("chat", "updateProfile", new JObject { ["updatedProperties"] = 8, ["profileSettings"] = new JObject { ["nick"] = "Bob" } });
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             FIZZSDK.Shutdown();
             other.Close();
-            ServerClient.Reset();
-            server.Stop();
+            base.Dispose();
         }
 
         // The game starts, logs in to PlayFab and signs in to chat.

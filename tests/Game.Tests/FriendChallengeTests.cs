@@ -16,28 +16,23 @@ namespace Game.Tests
 {
     // Job 26, and job 24's friend request through the profile, on an in-process stand-in server: this process plays Ann; Bob
     // is a second game process, or a plain client of the server where his side is only chat actions.
-    public class FriendChallengeTests : IDisposable
+    public class FriendChallengeTests : ServerTest
     {
-        readonly Server server = new Server();
         readonly Commands ann;
         SecondGame bob;
 
         public FriendChallengeTests()
         {
-            server.Start(0);
-            ServerClient.Port = server.Port;
-            ServerClient.Reset();
             Environment.SetEnvironmentVariable("GAME_FB_USER", "Ann");
             ann = Game.Start();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Environment.SetEnvironmentVariable("GAME_FB_USER", null);
             bob?.Dispose();
             FIZZSDK.Shutdown();
-            ServerClient.Reset();
-            server.Stop();
+            base.Dispose();
         }
 
         static bool Shows(string text) => Commands.Texts().Any(line => line.Contains(text));

@@ -96,4 +96,23 @@ namespace Game.Tests
             Run("wait 0.02");
         }
     }
+
+    /// <summary>A test that plays against the stand-in server: started in the test process on a free port, stopped after.</summary>
+    public abstract class ServerTest : IDisposable
+    {
+        protected readonly StandInServer.Server server = new StandInServer.Server();
+
+        protected ServerTest()
+        {
+            server.Start(0);
+            StandIn.ServerClient.Port = server.Port;
+            StandIn.ServerClient.Reset();
+        }
+
+        public virtual void Dispose()
+        {
+            StandIn.ServerClient.Reset();
+            server.Stop();
+        }
+    }
 }

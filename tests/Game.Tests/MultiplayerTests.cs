@@ -10,28 +10,23 @@ namespace Game.Tests
 {
     // Jobs 15 to 19 on an in-process stand-in server: this process plays Ann, the other player (Bob) is a second game
     // process, the start, fed typed commands. Ann's game, here, runs first and so holds the room (the master client).
-    public class MultiplayerTests : IDisposable
+    public class MultiplayerTests : ServerTest
     {
-        readonly Server server = new Server();
         readonly Commands ann;
         readonly SecondGame bob;
 
         public MultiplayerTests()
         {
-            server.Start(0);
-            ServerClient.Port = server.Port;
-            ServerClient.Reset();
             ann = Game.Start();
             bob = new SecondGame(server);
             var accounts = server.Get<PlayFabService>("playfab").Accounts;
             Until(() => UserInfo.ID != null && accounts.ContainsKey(UserInfo.ID) && Bob("screen").Contains("PlayerIDField: "));
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             bob.Dispose();
-            ServerClient.Reset();
-            server.Stop();
+            base.Dispose();
         }
 
         string Bob(string command) => bob.Run(command);

@@ -11,17 +11,13 @@ namespace Game.Tests
     // Job 21 on an in-process stand-in server: this process plays Ann, the other entrant (Bob) is a second game process, the
     // start, fed typed commands. The start's lobby takes two players: their match, then the semi-final and the final, whose
     // rounds run out with the match's winner alone.
-    public class TournamentTests : IDisposable
+    public class TournamentTests : ServerTest
     {
-        readonly Server server = new Server();
         readonly Commands ann;
         readonly SecondGame bob;
 
         public TournamentTests()
         {
-            server.Start(0);
-            ServerClient.Port = server.Port;
-            ServerClient.Reset();
             ann = Game.Start();
             bob = new SecondGame(server, "Bob Ray");
             Environment.SetEnvironmentVariable("GAME_FB_USER", "Ann Lee");
@@ -30,12 +26,11 @@ namespace Game.Tests
             bob.Until(() => UserInfo.UserName == "Ann Lee" && bob.Run("screen").Contains("_profileUsernameInfo: Bob Ray"));
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Environment.SetEnvironmentVariable("GAME_FB_USER", null);
             bob.Dispose();
-            ServerClient.Reset();
-            server.Stop();
+            base.Dispose();
         }
 
         static bool Ann(string text) => Commands.Texts().Contains(text);

@@ -22,10 +22,11 @@ namespace Game.Tests
             File.Delete(PlayerPrefs.FilePath);
             // The online check's fixed address goes to the test's stand-in server, as http_proxy sends it in the start.
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + StandIn.ServerClient.Port);
-            // As a new game process: no PlayFab login yet, no chat sign-in under way, no match or tournament chosen.
+            // As a new game process: no PlayFab login yet, no chat sign-in under way, no match played or chosen.
             typeof(UserInfo).GetProperty("ID").SetValue(null, null);
             typeof(ELVONOInitializer).GetField("_isInitializing", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             BoostersInfo.ClearInfo();
+            MatchManager.MatchIsPlayed = MatchManager.BallCanBeHit = false;
             foreach (var field in typeof(MatchInfo).GetFields(BindingFlags.Public | BindingFlags.Static))
                 if (!field.IsLiteral && !field.IsInitOnly && !field.FieldType.IsGenericType) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
             var commands = new Commands();

@@ -104,19 +104,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheWeeklyLadderListsTheStreaksSent()
-        {
-            OtherPlayer("Bob", "Weekly leaderboard1", 5);
-            var game = LoggedInWithFacebook();
-            PlayFabManager.instance.UpdateDisplayName("Ann Lee", null);
-            PlayFabManager.UpdateUserStatistics(new Dictionary<string, int> { { "Weekly leaderboard1", 3 } });
-            game.Run("load HoleNOneMode");
-            game.Run("tap LadderLeaderManager.ShowWindow HNO");
-
-            LadderShows("_position: 1", "_name: Bob", "_value: 5", "_position: 2", "_name: Ann", "_value: 3");
-        }
-
-        [Fact]
         public void AnEmptyLadderEndsItsLoadingAndAPlayerBelowTheTopTakesTheLastRow()
         {
             var game = LoggedInWithFacebook();

@@ -78,7 +78,7 @@ namespace Game.Tests
             Game.Until(() => Shows("titleLabel: Bob"));
             Assert.Contains("titleLabel: Bob", Commands.Texts());
             Do("press GroupCellView(Clone)");
-            Game.Until(() => Shows("UIGroupChatView"));
+            Game.Until(() => FIZZUISDK.Instance.GroupChatView.gameObject.activeInHierarchy);
             Do("type inputField hello Bob");
             Do("press sendButton");
             Game.Until(() => otherHeard.Any(heard => heard.Contains("hello Bob")) && Shows(": hello Bob"));
@@ -105,7 +105,7 @@ namespace Game.Tests
             Launch();
             Do("press createButton");
             Do("type searchInput/inputField bo");
-            Game.Until(() => Shows("user Bob"));
+            Game.Until(() => GameObject.Find("user Bob") != null);
             Do("press user Bob");
             Game.Until(() => FIZZSDK.GetPrivateChatRoom("bob") != null && Shows("titleLabel: Bob"));
 
@@ -141,18 +141,19 @@ namespace Game.Tests
             Do("press membersButton");
             Do("press addButton");
             Do("type searchInput/inputField bo");
-            Game.Until(() => Shows("user Bob"));
+            Game.Until(() => GameObject.Find("user Bob") != null);
             Do("press user Bob/rightActionButton");
             Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onRoomInviteReceived")));
             other.Call("chat", "acceptInvite", new JObject { ["roomId"] = roomId });
             Do("press UISearchView/backButton");
             Game.Until(() => Shows(": Bob") && FIZZSDK.GetRoom(roomId).MembersList.Count == 2);
 
-            var bobRow = UnityEngine.Object.FindObjectsOfType<ELVONO.UI.Components.UIGroupMemberCellView>().First(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
-            bobRow.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            BobRow().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             Do("press action MemberAction_Kick");
-            Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onKickUserAction")));
-            Assert.Equal(ELVONO.ELVONOEnum.ELVONORoomUserStatus.RoomUserStatusKicked, FIZZSDK.GetRoom(roomId).MembersList.Find(m => m.ProfileId == "bob")?.UserStatus ?? ELVONO.ELVONOEnum.ELVONORoomUserStatus.RoomUserStatusKicked);
+            Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onKickUserAction")) && BobRow() == null);
         }
+
+        static ELVONO.UI.Components.UIGroupMemberCellView BobRow() => UnityEngine.Object.FindObjectsOfType<ELVONO.UI.Components.UIGroupMemberCellView>()
+            .FirstOrDefault(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
     }
 }

@@ -34,7 +34,7 @@ namespace Game.Tests
             return commands;
         }
 
-        /// <summary>Runs frames until the condition holds: the stand-in server's replies take real time.</summary>
+        /// <summary>Runs frames until the condition holds (the stand-in server's replies take real time); fails when it never does.</summary>
         public static void Until(Func<bool> done)
         {
             var clock = Stopwatch.StartNew();
@@ -43,6 +43,7 @@ namespace Game.Tests
                 Thread.Sleep(1);
                 EngineHost.Step();
             }
+            Assert.True(done(), string.Join("\n", Host.Commands.Texts()));
         }
     }
 

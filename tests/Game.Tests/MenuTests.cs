@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     // Job 1: the main menu.
-    public class MenuTests
+    public class MenuTests : ServerTest
     {
         [Fact]
         public void TheFirstRunGrants250StarsAnd10BoostersAndSinglePlayerOpensTheMap()
@@ -29,10 +29,6 @@ namespace Game.Tests
         [Fact]
         public void MultiplayerPassesTheOnlineCheckWithTheServerUpAndWarnsWithItDown()
         {
-            var server = new Server();
-            server.Start(0);
-            ServerClient.Port = server.Port;
-            ServerClient.Reset();
             var game = Game.Start();
             Game.Until(() => PlayFab.PlayFabClientAPI.IsClientLoggedIn());
 

@@ -1,4 +1,4 @@
-// The typed commands of the start (tap, press, type, wait, screen, load, key, drag, quit), as the device's input would arrive; the tests
+// The typed commands of the start (tap, press, type, wait, screen, seeds, load, key, drag, quit), as the device's input would arrive; the tests
 // drive the game through the same class.
 using System;
 using System.Collections.Generic;
@@ -13,12 +13,13 @@ namespace Host
 {
     public class Commands
     {
-        /// <summary>Registers the scenes, loads the loader and then the first scene, and runs its first frame.</summary>
+        /// <summary>Registers the scenes, loads the loader and runs its first frame, then loads the first scene and runs its first frame.</summary>
         public string Start(string firstScene = Scenes.First)
         {
             EngineHost.Reset();
             Scenes.Register();
             EngineHost.LoadSceneNow("Loader"); // the scene the device opens first; what it keeps lives on
+            EngineHost.Step(); // its scripts start (MasterAdListener keeps itself on load there)
             EngineHost.LoadSceneNow(firstScene);
             EngineHost.Step();
             return "started: " + SceneManager.GetActiveScene().name;
@@ -41,6 +42,10 @@ namespace Host
                         answer = "waited " + words[1] + " s";
                         break;
                     case "screen": answer = Screen(); break;
+                    case "seeds": // the player taps or closes Seeds' in-app message
+                        answer = (words[1] == "tap" ? Seeds.ClickMessage() : Seeds.DismissMessage()) ? "seeds " + words[1] : "no Seeds message";
+                        EngineHost.Step();
+                        break;
                     case "load":
                         SceneManager.LoadScene(words[1]);
                         EngineHost.Step();
@@ -125,10 +130,11 @@ namespace Host
         static object Convert(string value, Type type) =>
             type.IsEnum ? Enum.Parse(type, value, true) : System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 
-        /// <summary>The scene's name and every active text, as the player would read the screen.</summary>
+        /// <summary>The scene's name, the in-app message Seeds shows and every active text, as the player would read the screen.</summary>
         public static string Screen()
         {
             var text = new StringBuilder("scene: " + SceneManager.GetActiveScene().name);
+            if (Seeds.Instance.Showing != null) text.Append(Environment.NewLine).Append("  Seeds message: ").Append(Seeds.Instance.Showing);
             foreach (var line in Texts()) text.Append(Environment.NewLine).Append("  ").Append(line);
             return text.ToString();
         }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using DG.Tweening;
 using ELVONO;
 using ELVONO.UI.Components;
 using ELVONO.UI.Core;
@@ -449,6 +450,9 @@ namespace Host
                 return button;
             }).ToArray());
             gc.finishGO = Label(Hidden(gc.gameObject, "Finish"), "title", "Hole complete");
+            // The finish's stars fly in (DOTween animations the controller plays by id); as each lands, its event calls the star's sound.
+            foreach (var (id, landed) in new (string, Action)[] { ("StarOne", gc.StarSound1), ("StarTwo", gc.StarSound2), ("StarThree", gc.StarSound3) })
+                DOTween.Register(Child(gc.finishGO, id).transform.DOLocalMoveX(100f, 0.5f).OnComplete(landed), id);
             Under(gc.finishGO, gc, "starReceivedText");
             gc.failGO = Label(Hidden(gc.gameObject, "Fail"), "title", "Too many shots");
             Under(gc.failGO, gc, "failLivesText", "minusOneText");

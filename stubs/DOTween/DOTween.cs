@@ -1,4 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): the tweens the game makes (DOLocalMoveX with an ease) and the id tweens it plays and rewinds, advanced on the engine's frame loop.
+// Stand-in for DOTween (DG.Tweening): the tweens the game makes (DOLocalMoveX with an ease) and the id tweens it plays and rewinds (with the event a scene calls on their completion), advanced on the engine's frame loop.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,6 +14,7 @@ namespace DG.Tweening
         internal float duration, elapsed;
         internal Ease ease = Ease.OutQuad; // DOTween's default ease
         internal bool playing = true, autoKill = true, started;
+        internal Action onComplete;
 
         internal abstract void Begin();
         internal abstract void Apply(float eased);
@@ -107,6 +108,7 @@ namespace DG.Tweening
                     {
                         t.playing = false;
                         if (t.autoKill) tweens.Remove(t);
+                        t.onComplete?.Invoke();
                     }
                 }
                 catch (Exception e) { tweens.Remove(t); Debug.LogException(e); }
@@ -130,6 +132,12 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
             t.ease = ease;
+            return t;
+        }
+
+        public static T OnComplete<T>(this T t, Action action) where T : Tween
+        {
+            t.onComplete = action;
             return t;
         }
     }

@@ -1,15 +1,16 @@
-// Stand-in for the Seeds SDK: a requested in-app message is loaded at once and recorded in Shown when the game shows it; the start's input clicks or dismisses it (ClickMessage / DismissMessage), raising the game's handlers; IAP events are recorded.
+// Stand-in for the Seeds SDK: a requested in-app message is loaded at once; the one the game shows is Showing until the start's input clicks or dismisses it (ClickMessage / DismissMessage), raising the game's handlers; IAP events are recorded.
 using System;
 using System.Collections.Generic;
 
 public class Seeds
 {
-    public static Seeds Instance { get; } = new Seeds();
-    public static readonly List<string> Shown = new List<string>();
+    public static Seeds Instance { get; private set; } = new Seeds();
     public static readonly List<(string productId, double price, bool seedsPromoted)> IAPEvents = new List<(string, double, bool)>();
 
     readonly HashSet<string> loaded = new HashSet<string>();
-    string showing;
+    public string Showing { get; private set; }
+
+    static Seeds() => UnityEngine.EngineHost.Resetting += () => Instance = new Seeds(); // a new process: nothing requested or shown
 
     public event Action<string> OnInAppMessageClicked;
     public event Action<string> OnInAppMessageDismissed;
@@ -24,8 +25,7 @@ public class Seeds
     public void ShowInAppMessage(string messageId, string context)
     {
         if (!loaded.Remove(messageId)) return;
-        showing = messageId;
-        Shown.Add(messageId);
+        Showing = messageId;
     }
 
     public void RecordIAPEvent(string productId, double price) => IAPEvents.Add((productId, price, false));
@@ -39,9 +39,9 @@ public class Seeds
 
     bool Close(Action<string> handlers)
     {
-        if (showing == null) return false;
-        string messageId = showing;
-        showing = null;
+        if (Showing == null) return false;
+        string messageId = Showing;
+        Showing = null;
         handlers?.Invoke(messageId);
         return true;
     }

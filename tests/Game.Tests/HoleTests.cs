@@ -44,7 +44,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TwoShotsInTheCupEarnThreeStarsAndARetryShowsTheBestWhichAWorseFinishKeeps()
+        public void TwoShotsInTheCupEarnThreeStarsAndTheLifeBackAndARetryShowsTheBestWhichAWorseFinishKeeps()
         {
             var game = Hole();
             Shoot(game, 0.3f);
@@ -53,6 +53,8 @@ namespace Game.Tests
             Assert.Contains("starReceivedText: +3", Commands.Texts());
             Assert.Contains("starText: 253", Commands.Texts());
             Assert.Equal(3, new PlayerPrefsMapProgressManager().LoadLevelStarsCount(1));
+            Assert.Contains("title: Level 1 Leaderboard", Commands.Texts()); // the first star's landing: the level's board, the life back
+            Assert.Equal(ExaGames.Common.LivesManager.Instance.MaxLives, ExaGames.Common.LivesManager.Instance.Lives);
 
             game.Run("tap GameController.retryLevelButton");
             Assert.Contains("bestText: 2", Commands.Texts());

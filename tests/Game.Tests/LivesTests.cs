@@ -21,19 +21,22 @@ namespace Game.Tests
             Assert.Equal(0, LivesManager.Instance.Lives);
         }
 
-        // The refill sector weighs nothing, so the wheel stops on two hours of unlimited lives.
+        // The refill sector weighs nothing, so the wheel stops on two hours of unlimited lives. The ad SDK, initialized by the
+        // Loader's MasterAdListener, has a rewarded video loaded a second after the start: the wheel turns after it (a second).
         [Fact]
-        public void TheLivesWheelSpinsThreeSecondsAndGrantsItsSector()
+        public void TheLivesWheelSpinsThreeSecondsAfterItsAdAndGrantsItsSector()
         {
             var game = Game.Start();
             while (LivesManager.Instance.ConsumeLife()) { }
+            game.Run("wait 1.5");
             game.Run("tap MainMenu.LivesShop true");
             LivesWheelManager.instance.Sectors[0].Probability = 0;
 
             game.Run("tap LivesWheelManager.TurnWheelButtonClick");
-            game.Run("wait 2.5");
+            Assert.Equal("lives", UnityEngine.PlayerPrefs.GetString("AdZone"));
+            game.Run("wait 3.5");
             Assert.Equal(0, LivesManager.Instance.Lives);
-            game.Run("wait 0.5");
+            game.Run("wait 1");
 
             Assert.Contains("DeltaCoinsText: 2 Hours Free", Commands.Texts());
             Assert.True(LivesManager.Instance.ConsumeLife());

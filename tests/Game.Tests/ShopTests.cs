@@ -24,7 +24,7 @@ namespace Game.Tests
             Assert.Contains("boosterText: 15", Commands.Texts());
         }
 
-        // Below 100 stars the first try shows the Seeds tournament offer, the next does nothing.
+        // Below 100 stars the first try shows the Seeds tournament offer, whose tap buys 500 stars (unpaid here); the next does nothing.
         [Fact]
         public void LivesAreFilledForAHundredStarsAndBelowAHundredNothingIsExchanged()
         {
@@ -39,10 +39,28 @@ namespace Game.Tests
             game.Run("tap LivesStars.ShopElement.ButtonPressed");
             LivesManager.Instance.ConsumeLife();
             game.Run("tap LivesStars.ShopElement.ButtonPressed");
+            Assert.Contains("Seeds message: 500-stars-tournament", Commands.Screen());
+            game.Run("seeds tap");
+            game.Run("wait 1");
+            Assert.Contains("titleText: Purchase Failed", Commands.Texts());
             game.Run("tap LivesStars.ShopElement.ButtonPressed");
-            Assert.Equal("500-stars-tournament", Seeds.Shown.Last());
+            Assert.DoesNotContain("Seeds message", Commands.Screen());
             Assert.Equal(50, StoreManager.instance.Stars);
             Assert.Equal(8, LivesManager.Instance.Lives);
+        }
+
+        [Fact]
+        public void ClosingTheSeedsOfferOpensTheStarShop()
+        {
+            var game = Game.Start();
+            StoreManager.instance.DebitBalance("Stars", 200);
+            game.Run("tap MainMenu.BoosterShop true");
+            game.Run("tap BoostersStars.ShopElement.ButtonPressed");
+
+            game.Run("seeds close");
+
+            Assert.Contains("tab: Stars", Commands.Texts());
+            Assert.DoesNotContain("tab: Boosters", Commands.Texts());
         }
 
         [Fact]

@@ -481,19 +481,17 @@ namespace Host
             return new GameObject("Main Camera", typeof(Camera), typeof(CameraHolder)) { tag = "MainCamera" };
         }
 
-        // A 1-vs-1 match on the level its match type gives: the connection (a tournament match's, with its timer, when the
-        // lobby sent the player), the match's rules (whose PhotonView
-        // carries the turns and shots), both balls, the hit button and the three boosters, the connecting screen,
-        // the score and the turn timers, the emoji chat and the end-of-match window with its rematch button.
+        // A 1-vs-1 match on the level its match type gives: both connections (a tournament match's, with its timer, and the
+        // 1-vs-1's; the game runs the one its match needs), the match's rules (whose PhotonView carries the turns and shots),
+        // both balls, the hit button and the three boosters, the connecting screen, the score and the turn timers, the emoji
+        // chat and the end-of-match window with its rematch button.
         static void MultiplayerMatchMode(Type manager = null)
         {
             var match = new GameObject("MatchManager", typeof(PhotonView), manager ?? typeof(MultiplayerMatchManager), typeof(BallsManager),
                 typeof(LevelsManager), typeof(TimeManager));
             match.GetComponent<PhotonView>().viewID = 1;
-            if (BoostersInfo.LastSelectedGameIsTournament)
-                Set(new GameObject("Connection", typeof(TournamentConnectionManager), typeof(TournamentMatchTimer)).GetComponent<TournamentConnectionManager>(), "_gameVersion", "1");
-            else
-                Set(new GameObject("Connection", typeof(OneVsOneConnectionManager)).GetComponent<OneVsOneConnectionManager>(), "photonVersion", "1");
+            Set(new GameObject("TournamentConnection", typeof(TournamentConnectionManager), typeof(TournamentMatchTimer)).GetComponent<TournamentConnectionManager>(), "_gameVersion", "1");
+            Set(new GameObject("Connection", typeof(OneVsOneConnectionManager)).GetComponent<OneVsOneConnectionManager>(), "photonVersion", "1");
             HoleParts();
             Set(match.GetComponent<BallsManager>(), "myBall", GameObject.Find("Ball").GetComponent<BallBehaviour>());
             Set(match.GetComponent<BallsManager>(), "otherBall", Ball("EnemyBall", "Untagged").GetComponent<BallBehaviour>());

@@ -18,6 +18,12 @@ public class OneVsOneConnectionManager : Photon.MonoBehaviour
     private bool wasDisconnectedManually;
     public static Action onPhotonJoinedRoom;
 
+    // The multiplayer scene holds both connections: this one runs unless the match is a tournament's.
+    private void Awake()
+    {
+        gameObject.SetActive(!BoostersInfo.LastSelectedGameIsTournament);
+    }
+
     private void Start()
     {
         StartConnect();

@@ -34,6 +34,12 @@ public class TournamentConnectionManager : Photon.MonoBehaviour {
 
     public static Action onPhotonJoinedRoom;
 
+    // The multiplayer scene holds both connections: this one runs for a tournament's stage match.
+    private void Awake()
+    {
+        gameObject.SetActive(BoostersInfo.LastSelectedGameIsTournament);
+    }
+
     private void Start()
     {
         StartConnect();

@@ -32,11 +32,12 @@ namespace ELVONO.UI
         }
 
         /// <summary>
-        /// The chat SDK's server for an app and environment: every environment is the stand-in server on this machine.
+        /// The chat SDK's server for an app and environment: every environment is the server on this machine, on the port
+        /// the setting GAME_SERVER_PORT names (7777 by default).
         /// </summary>
         public static string GetServerUrl(string appId, FIZZSDKEnvironment environment)
         {
-            return "http://127.0.0.1:" + StandIn.ServerClient.Port;
+            return "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "7777");
         }
 
         public static string GetDownloadDirectoryPath()

@@ -8,6 +8,9 @@ namespace Host
     {
         public static void Main(string[] args)
         {
+            // The game's online check opens a fixed web address: without a proxy setting it goes to the stand-in server, which answers it.
+            if (Environment.GetEnvironmentVariable("http_proxy") == null)
+                System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + StandIn.ServerClient.Port);
             var commands = new Commands();
             Console.WriteLine(commands.Start());
             string line;

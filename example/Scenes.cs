@@ -615,12 +615,15 @@ namespace Host
             Box<TerrainTrigger>(root, "OutLeft", new Vector3(-3f, 0f, 5f), new Vector3(2f, 2f, 30f));
             Box<GameOverTrigger>(root, "OutRight", new Vector3(3f, 0f, 5f), new Vector3(2f, 2f, 30f));
             Box<TerrainTrigger>(root, "OutFar", new Vector3(0f, 0f, 13f), new Vector3(8f, 2f, 2f));
-            // What the golf bot knows of the hole: one zone, whose one target is the cup.
+            // What the golf bot knows of the hole: one zone, whose one target lies on the cup and carries the power that
+            // reaches it from the tee, as an authored hole's targets carry theirs (the bot's own power for a cup target,
+            // (distance / 80)^4, is made for the real holes).
             var zone = Child(Child(root, "AI"), "Zone");
             zone.transform.parent.gameObject.AddComponent<AI_LevelData>();
             zone.AddComponent<AI_Zone>();
             var cup = Child(zone, "CupTarget").AddComponent<AI_Target>();
-            cup.IsCup = true;
+            cup.HitPower = 0.9f;
+            cup.OverrideBotHitPower = true;
             cup.transform.localPosition = new Vector3(0f, 0f, 8f);
             return root;
         });

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's drag turns the aim: RotationValue is the screen widths a second the finger moves
-/// across. The golf bot sets it directly.
+/// across. The golf bot sets it directly, after this Update, on each frame it turns the aim; a frame that neither
+/// turns leaves the aim where it is.
 /// </summary>
 public class CameraRotationInput : MonoBehaviour
 {
@@ -10,6 +11,7 @@ public class CameraRotationInput : MonoBehaviour
 
     void Update()
     {
+        RotationValue = 0f;
         if (!GameInputController.IsEnabled || Input.touchCount == 0)
             return;
 

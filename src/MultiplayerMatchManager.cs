@@ -262,6 +262,10 @@ public class MultiplayerMatchManager : MatchManager
 
     protected virtual IEnumerator EnableMatch()
     {
+        if (MatchInfo.LastMultiplayerType != MatchInfo.MultiplayerType.tournament)
+        {
+            DebitAccounts();
+        }
         FacebookController.Instance.InformOppToLoadAvatar();
         ConnectingCanvas.Instance.OpponentFound();
         while (!ConnectingCanvas.IsAvatarUpdated)
@@ -746,6 +750,7 @@ public class MultiplayerMatchManager : MatchManager
             return;
         }
         BallsManager.OtherBall.RestartBallByBooster(position);
+        UpdateStatsForRestartBooster();
         BoosterHintsPanel.Instance.ShowBoosterUsageHint(BoostersInfo.BoosterType.restart);
     }
 

@@ -16,10 +16,8 @@ namespace Game.Tests
     {
         static readonly Vector3 Cup = new Vector3(0f, 0f, 8f);
 
-        static float Heading(Vector3 direction) => MathF.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;
-
         [Fact]
-        public void TheBotTakesItsTurnsShootingAtTheCupAndTwoHolesWonEndTheMatch()
+        public void TheBotTakesItsTurnsHolingOutFromTheTeeAndThePlayersAimStaysWhereNothingTurnsIt()
         {
             var game = Game.Start();
             Game.Until(() => UserInfo.ID != null);
@@ -29,37 +27,46 @@ namespace Game.Tests
             var bot = Commands.Texts().First(t => t.StartsWith("opponentOneVsOneName: ")).Substring(22);
             Assert.Contains(bot, UnityEngine.Object.FindObjectOfType<BotMatchManager>().name);
 
+            // After a bot's turn (its camera turns as its ball rolls are random) nothing turns the aim: it stays put.
+            void AimStays()
+            {
+                var aim = CameraManager.Instance.lookDirection;
+                game.Run("wait 1");
+                Assert.Equal(aim, CameraManager.Instance.lookDirection);
+            }
+
             var botBall = BallsManager.OtherBall;
             int botShots = 0;
+            bool rolling = false;
             var clock = Stopwatch.StartNew();
             while (!Commands.Texts().Any(t => t.StartsWith("titleText: You")) && clock.ElapsedMilliseconds < 20000)
             {
                 if (MatchManager.MatchIsPlayed && MatchManager.ItIsMyTurn && MatchManager.BallCanBeHit && !BallsManager.MyBall.isShot)
                 {
-                    // The player turns the aim to the cup and shoots with 0.9 of full power.
-                    var turn = Heading(Cup - BallsManager.MyBall.transform.position) - Heading(CameraManager.Instance.lookDirection);
-                    game.Run("drag " + (turn / 180f * Screen.width).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    // The player putts short.
+                    AimStays();
                     game.Run("tap HitButton.HitButtonPressed False");
-                    game.Run("wait 0.88");
+                    game.Run("wait 0.28");
                     game.Run("tap HitButton.HitButtonPressed False");
                 }
                 EngineHost.Step();
                 // The frame the bot hits its ball: the ball leaves toward the cup.
-                if (botBall.isShot && botBall.cachedRigidbody.velocity != Vector3.zero)
+                if (botBall.isShot && !rolling)
                 {
                     botShots++;
                     Assert.True(Vector3.Angle(botBall.cachedRigidbody.velocity, Cup - botBall.transform.position) < 5f);
-                    EngineHost.Step();
                 }
+                rolling = botBall.isShot;
                 Thread.Sleep(1);
             }
 
-            Assert.True(botShots >= 2, botShots + " " + string.Join("|", Commands.Texts()));
-            Assert.Contains("opponentOneVsOneShots: 1", Commands.Texts());
-            Assert.Contains("titleText: You won!", Commands.Texts());
-            Assert.Contains("myTrophy1: Trophy", Commands.Texts());
-            Assert.Contains("prizeText: +90", Commands.Texts());
-            Assert.Equal(250 - 50 + 90, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
+            // Each game the bot holed out in one shot from the tee, before the player's short putts could; the match was
+            // charged once.
+            Assert.True(botShots == 2, botShots + " " + string.Join("|", Commands.Texts()));
+            Assert.Contains("titleText: You lost!", Commands.Texts());
+            Assert.Contains("opponentTrophy1: Trophy", Commands.Texts());
+            Assert.Equal(250 - 50, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
+            AimStays();
         }
     }
 }

@@ -98,6 +98,8 @@ namespace Game.Tests
             bob.Run("press UIAlertView/rightButton");
             bob.Until(() => SceneManager.GetActiveScene().name == "MultiplayerMatchMode" && MatchManager.MatchIsPlayed && BobShows("opponentOneVsOneName: Ann"));
             Assert.StartsWith("DC_", PhotonNetwork.room.name);
+            Assert.Equal(500 - 100, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
+            Assert.Contains("com.outlinegames.unibill.currencies.Stars.balance\t150", System.IO.File.ReadAllText(bob.Prefs));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Host;
 using StandIn;
@@ -94,7 +95,8 @@ namespace Game.Tests
 
             Until(() => Ann("titleText: You won!") && Bob("screen").Contains("titleText: You lost!"));
             Assert.True(Ann("prizeText: +180"));
-            Assert.Equal(250 + 180, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
+            Assert.Equal(250 - 100 + 180, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
+            Assert.Contains("com.outlinegames.unibill.currencies.Stars.balance\t150", File.ReadAllText(bob.Prefs));
         }
 
         [Fact]
@@ -142,6 +144,8 @@ namespace Game.Tests
             Bob("tap DirectMatchButton.LaunchDirectPlay");
             Until(() => MatchManager.MatchIsPlayed && Bob("screen").Contains("myOneVsOneShots: 0"));
             Assert.Equal("duel", PhotonNetwork.room.name);
+            Assert.Equal(250 - 100, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
+            Assert.Contains("com.outlinegames.unibill.currencies.Stars.balance\t150", File.ReadAllText(bob.Prefs));
         }
 
         [Fact]
@@ -169,6 +173,13 @@ namespace Game.Tests
             Assert.Equal(0f, BallsManager.MyBall.transform.position.z, 2);
             Assert.Equal(9, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Boosters.balance"));
             Until(() => Bob("screen").Contains("hintText: Opponent used Restart Ball booster!") && Bob("screen").Contains("opponentOneVsOneShots: 0"));
+
+            // Bob, who does not hold the room, takes his shot back: both screens show it.
+            Shoot(ann.Run, 0.3f);
+            Until(() => !MatchManager.ItIsMyTurn);
+            Both(0.5f);
+            Bob("tap restart.InGameBoosterButton.TriggerBooster");
+            Until(() => Ann("opponentOneVsOneShots: 0") && Bob("screen").Contains("myOneVsOneShots: 0"));
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Host
             // The map's River1_1..River1_4 and the courses the challenges load by name (StarChallengeControl's lists,
             // HNOChallengeControl's par 2 courses): every hole is the placeholder hole; the star challenge's two skies.
             foreach (var course in new[] { "River1", "Beach1", "Space1", "Desert1", "River3", "Desert2", "Beach3", "River5", "Beach4",
-                "Beach6", "Castle2", "Castle4", "Desert5", "River2", "River4", "Beach2", "Desert3", "Desert4" })
+                "Beach6", "Castle2", "Castle4", "Desert5", "River2", "River4", "Beach2", "Desert3", "Desert4", "Space4", "Castle1", "Castle3" })
                 for (int i = 1; i <= 8; i++)
                     Resources.Register(course + "_" + i, PlaceholderLevel(course + "_" + i, 4, course + "_" + (i + 1), i + 1));
             foreach (var sky in new[] { "Space", "Beach" }) Resources.Register(sky, new Material { name = sky });

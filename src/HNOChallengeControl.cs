@@ -8,7 +8,7 @@ public class HNOChallengeControl : MonoBehaviour {
 
 	public static HNOChallengeControl Instance;
 	// The par 2 courses of LevelParPlayerPref, eight holes each ("River2_1".."River2_8", ...)
-	string[] courses = { "River2", "River4", "Beach2", "Desert3", "Desert4" };
+	string[] courses = { "River2", "River4", "Beach2", "Desert3", "Desert4", "Space4", "Castle1", "Castle3" };
 	string levelName = string.Empty;
 
 	void Awake() {

@@ -188,6 +188,8 @@ public class LadderLeaderManager : MonoBehaviour
             return;
         }
 
+        if (currentUserEntry.DisplayName == null)
+            currentUserEntry.DisplayName = "Player" + Random.Range (1111, 9999);
         // Split() with no arguments splits on whitespace, so "Ann Lee" becomes "Ann".
         currentUserEntry.DisplayName = currentUserEntry.DisplayName.Split()[0];
             var target = leaderboardsEntries.FirstOrDefault(r => r.PlayFabId == currentUserEntry.PlayFabId);

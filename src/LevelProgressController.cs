@@ -182,7 +182,7 @@ public class LevelProgressController : MonoBehaviour {
     private void OnEnable()
     {
         FacebookController.OnInfoUpdate += RefreshFields;
-        // SendFBDataToPlayFab resends progress after each PlayFab login. OnDisable removes both
+        // SendFBDataToPlayFab resends progress after the next PlayFab login. OnDisable removes both
         // handlers, so a disabled object gets no callbacks.
         PlayFabManager.onLoginCallback += SendFBDataToPlayFab;
     }

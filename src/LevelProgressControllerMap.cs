@@ -139,5 +139,6 @@ public class LevelProgressControllerMap : MonoBehaviour
     {
         // make sure the "Next level" button is correct when returning to the level map
         MapCanvasGUI.Instance.UpdateText();
+        _congratsWindow.SetActive(false);
     }
 }

@@ -15,7 +15,7 @@ public class PlayFabManager : MonoBehaviour
 {
     public static PlayFabManager instance;
 
-    /// <summary>Raised after each login, once UserInfo holds the account.</summary>
+    /// <summary>Raised after the next login, once UserInfo holds the account; each handler runs once.</summary>
     public static event Action<bool> onLoginCallback;
 
     public static event Action<Dictionary<string, SharedGroupDataRecord>> OnSharedGroupDataGet;
@@ -83,8 +83,10 @@ public class PlayFabManager : MonoBehaviour
             UserInfo.ParseUserData(result.AccountInfo);
             GetFriendsList(null);
 
-            if (onLoginCallback != null)
-                onLoginCallback(true);
+            var callback = onLoginCallback;
+            onLoginCallback = null;
+            if (callback != null)
+                callback(true);
         }, LogError);
     }
 

@@ -350,14 +350,9 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
-        // A product purchase attempt did not succeed. The reason is logged and shown to the player.
+        // A product purchase attempt did not succeed. Check failureReason for more detail. Consider sharing 
+        // this reason with the user to guide their troubleshooting actions.
         Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));
-        PopUpsManger.Instance.ShowPopUp(new PopUpWindow.Info()
-        {
-            description = "The store did not take the payment (" + failureReason + ").",
-            title = "Purchase Failed",
-            type = PopUpWindow.Type.ok
-        }, null);
     }
 
     void TextUpdate(){

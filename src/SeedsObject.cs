@@ -43,7 +43,7 @@ public class SeedsObject : MonoBehaviour {
 					MapCanvasGUI.Instance.StarShop (true);
 					break;
 
-				case "SigleMatchMode":
+				case "SingleMatchMode":
 					GameController.Instance.StarShop (true);
 					break;
 

@@ -116,11 +116,11 @@ namespace Game.Tests
             LadderShows("_position: 1", "_name: Bob", "_value: 5", "_position: 2", "_name: Ann", "_value: 3");
         }
 
+        // The player never got a display name: the ladder names him "Player" and a number, as it does the other rows.
         [Fact]
         public void AnEmptyLadderEndsItsLoadingAndAPlayerBelowTheTopTakesTheLastRow()
         {
             var game = LoggedInWithFacebook();
-            PlayFabManager.instance.UpdateDisplayName("Ann Lee", null);
             game.Run("load HoleNOneMode");
             game.Run("tap LadderLeaderManager.ShowWindow HNO");
             Game.Until(() => GameObject.Find("loading") == null);
@@ -132,8 +132,9 @@ namespace Game.Tests
             PlayFabManager.UpdateUserStatistics(new Dictionary<string, int> { { "Weekly leaderboard1", 1 } });
             game.Run("tap LadderLeaderManager.ShowWindow HNO");
 
-            LadderShows("_position: 1", "_name: Bob", "_value: 9", "_position: 2", "_name: Cy", "_value: 8",
-                "_position: 4", "_name: Ann", "_value: 1");
+            Game.Until(() => GameObject.Find("loading") == null);
+            Assert.Matches("^_position: 1 _name: Bob _value: 9 _position: 2 _name: Cy _value: 8 _position: 4 _name: Player\\d{4} _value: 1$",
+                string.Join(" ", Commands.Texts().Where(t => t.StartsWith("_"))));
         }
     }
 }

@@ -98,6 +98,17 @@ namespace Game.Tests
             Assert.DoesNotContain("streak: 1", Commands.Texts());
         }
 
+        // Every course of the hole-in-one challenge is one of the par table's eight par 2 courses, and each comes up.
+        [Fact]
+        public void TheHoleInOneChallengePlaysTheEightPar2Courses()
+        {
+            var game = Challenge("HoleNOneMode");
+            var courses = new System.Collections.Generic.HashSet<string>();
+            for (int hole = 0; hole < 200; hole++, game.Run("tap HNOUIControlScript.NextLevel"))
+                courses.Add(Level.Instance.levName.Split('_')[0]);
+            Assert.Equal(Enumerable.Repeat(2, 8), courses.Select(c => PlayerPrefs.GetInt(c + "_1Par")));
+        }
+
         [Fact]
         public void AtTheShotLimitAHoledBallWinsAndABallThatStopsShortFails()
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ELVONO;
+using ELVONO.ELVONOEnum;
 using Host;
 using Newtonsoft.Json.Linq;
 using StandIn;
@@ -70,13 +71,16 @@ namespace Game.Tests
             SignIn();
             other.Call("chat", "createPrivateRoom", new JObject { ["userId"] = UserInfo.ID });
             string roomId = FIZZSDK.GetPrivateChatRoom("bob").RoomId;
+            other.Call("chat", "chatMessage", new JObject { ["roomId"] = roomId, ["message"] = "ready?" });
             bool closed = false;
             Game.Until(() => FIZZUISDK.Instance != null);
             FIZZUISDK.Instance.onElvonoClose.AddListener(() => closed = true);
 
             Do("tap ElvonoManager.LaunchElvono");
-            Game.Until(() => Shows("titleLabel: Bob"));
-            Assert.Contains("titleLabel: Bob", Commands.Texts());
+            // The row shows the last message, also after the chat nick became the game's name (the list redraws each second).
+            Game.Until(() => Shows("titleLabel: Bob") && otherHeard.Any(heard => heard.StartsWith("onUpdateProfileAction")));
+            Do("wait 6");
+            Assert.Contains("lastActivityLabel: ready?", Commands.Texts());
             Do("press GroupCellView(Clone)");
             Game.Until(() => Shows("UIGroupChatView"));
             Do("type inputField hello Bob");
@@ -85,6 +89,18 @@ namespace Game.Tests
             other.Call("chat", "chatMessage", new JObject { ["roomId"] = roomId, ["message"] = "hi there" });
             Game.Until(() => Shows("Bob: hi there"));
             Assert.Contains(Commands.Texts(), line => line.EndsWith("Bob: hi there"));
+
+            // A friend blocked from his profile is no friend on either side.
+            Do("press titleButton");
+            Do("tap UIProfile.onFriendButtonClickedEvent");
+            Game.Until(() => otherHeard.Any(heard => heard.StartsWith("onRelationshipsChanged")));
+            other.Call("chat", "relationship", new JObject { ["change"] = "acceptFriend", ["userId"] = UserInfo.ID });
+            Game.Until(() => FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeFriends));
+            Do("tap UIProfile.onBlockButtonClickedEvent");
+            Do("press UIAlertView/rightButton");
+            Game.Until(() => FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeBlocked));
+            Assert.False(FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeFriends));
+            Assert.Empty(other.Call("chat", "relationships", new JObject { ["listId"] = 0 })["users"]);
 
             Do("tap FIZZUISDK.Close");
             Assert.True(closed);

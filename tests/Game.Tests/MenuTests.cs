@@ -35,9 +35,19 @@ namespace Game.Tests
             ServerClient.Reset();
             var game = Game.Start();
             Game.Until(() => PlayFab.PlayFabClientAPI.IsClientLoggedIn());
+            ServerClient.Reset(); // the connection is lost: Multiplayer logs in again and opens its container after that login
 
             game.Run("tap MainMenu.playButton 2");
+            Game.Until(() => Commands.Texts().Contains("title: 1 vs 1"));
             Assert.Contains("title: 1 vs 1", Commands.Texts());
+            game.Run("tap MainMenu.MenuBack");
+            game.Run("wait 0.2");
+            bool loggedIn = false;
+            PlayFabManager.onLoginCallback += _ => loggedIn = true;
+            game.Run("tap FacebookController.Logout"); // a later login (the device's account again) opens it no more
+            Game.Until(() => loggedIn);
+            Assert.True(loggedIn);
+            Assert.DoesNotContain("title: 1 vs 1", Commands.Texts());
 
             ServerClient.Reset();
             server.Stop();

@@ -37,6 +37,8 @@ namespace Game.Tests
             LevelsMap.CompleteLevel(2, 2);
             game.Run("load Map");
             Assert.Contains("_congratsMessage: Level 2", Commands.Texts());
+            game.Run("tap LevelProgressControllerMap.CloseCongratsWindow");
+            Assert.DoesNotContain("_congratsMessage: Level 2", Commands.Texts());
         }
     }
 }

@@ -45,18 +45,39 @@ namespace Game.Tests
             Assert.Equal(8, LivesManager.Instance.Lives);
         }
 
+        // The store stand-in answers unpaid: the game logs the failure, and the balances stay.
         [Fact]
-        public void AnUnpaidPurchaseShowsTheFailureAndGrantsNothing()
+        public void AnUnpaidPurchaseIsLoggedAndGrantsNothing()
         {
             var game = Game.Start();
             game.Run("tap MainMenu.BoosterShop true");
+            var (console, log) = (System.Console.Out, new System.IO.StringWriter());
+            System.Console.SetOut(log);
+            Debug.ShowLog = true;
+            try
+            {
+                game.Run("tap infiniteboosters.ShopElement.ButtonPressed");
+                game.Run("wait 1");
+            }
+            finally { System.Console.SetOut(console); Debug.ShowLog = false; }
 
-            game.Run("tap infiniteboosters.ShopElement.ButtonPressed");
-            game.Run("wait 1");
-
-            Assert.Contains("titleText: Purchase Failed", Commands.Texts());
+            Assert.Contains("OnPurchaseFailed: FAIL. Product: 'com.gm.infiniteboosters', PurchaseFailureReason: PaymentDeclined", log.ToString());
+            Assert.Equal((250, 10), (StoreManager.instance.Stars, StoreManager.instance.Boosters));
             Assert.False(PlayerPrefs.HasKey("UnlimitedBoosters"));
             Assert.False(PlayerPrefs.HasKey("noads"));
+        }
+
+        // Below 100 stars in a hole: the player closes the Seeds offer, and the star shop opens.
+        [Fact]
+        public void ClosingTheSeedsOfferInAHoleOpensTheStarShop()
+        {
+            var game = HoleTests.Hole();
+            StoreManager.instance.DebitBalance("Stars", 200);
+            game.Run("tap GameController.BoosterShop true");
+            game.Run("tap BoostersStars.ShopElement.ButtonPressed");
+            Assert.True(Seeds.DismissMessage());
+
+            Assert.Contains("tab: Stars", Commands.Texts());
         }
 
         // The test lets the store take the payment: stars bought in a hole show at once; any purchase turns ads off.

@@ -197,6 +197,7 @@ public class MainMenu : MonoBehaviour {
 
     public void multiButton(bool flag)
     {
+        PlayFabManager.onLoginCallback -= multiButton; // a login it waited for calls it once
         // playButton has already hidden the menu, so passing true restores it when the offline
         // popup closes.
         if(!CheckForInternetConnection(true))

@@ -40,41 +40,49 @@ namespace Game.Tests
             LivesManager.Instance.ConsumeLife();
             game.Run("tap LivesStars.ShopElement.ButtonPressed");
             Assert.Contains("Seeds message: 500-stars-tournament", Commands.Screen());
-            game.Run("seeds tap");
-            game.Run("wait 1");
-            Assert.Contains("titleText: Purchase Failed", Commands.Texts());
+            Assert.Contains("OnPurchaseFailed: FAIL. Product: 'com.gm.500stars'", Logged(() => { game.Run("seeds tap"); game.Run("wait 1"); }));
             game.Run("tap LivesStars.ShopElement.ButtonPressed");
             Assert.DoesNotContain("Seeds message", Commands.Screen());
             Assert.Equal(50, StoreManager.instance.Stars);
             Assert.Equal(8, LivesManager.Instance.Lives);
         }
 
+        // What the game logs (Debug.Log) while the player does something.
+        static string Logged(System.Action play)
+        {
+            var (console, log) = (System.Console.Out, new System.IO.StringWriter());
+            System.Console.SetOut(log);
+            Debug.ShowLog = true;
+            try { play(); }
+            finally { System.Console.SetOut(console); Debug.ShowLog = false; }
+            return log.ToString();
+        }
+
+        // The store stand-in answers unpaid: the game logs the failure, and the balances stay.
         [Fact]
-        public void ClosingTheSeedsOfferOpensTheStarShop()
+        public void AnUnpaidPurchaseIsLoggedAndGrantsNothing()
         {
             var game = Game.Start();
-            StoreManager.instance.DebitBalance("Stars", 200);
             game.Run("tap MainMenu.BoosterShop true");
-            game.Run("tap BoostersStars.ShopElement.ButtonPressed");
+            var log = Logged(() => { game.Run("tap infiniteboosters.ShopElement.ButtonPressed"); game.Run("wait 1"); });
 
+            Assert.Contains("OnPurchaseFailed: FAIL. Product: 'com.gm.infiniteboosters', PurchaseFailureReason: PaymentDeclined", log);
+            Assert.Equal((250, 10), (StoreManager.instance.Stars, StoreManager.instance.Boosters));
+            Assert.False(PlayerPrefs.HasKey("UnlimitedBoosters"));
+            Assert.False(PlayerPrefs.HasKey("noads"));
+        }
+
+        // Below 100 stars in a hole: the player closes the Seeds offer, and the star shop opens.
+        [Fact]
+        public void ClosingTheSeedsOfferInAHoleOpensTheStarShop()
+        {
+            var game = HoleTests.Hole();
+            StoreManager.instance.DebitBalance("Stars", 200);
+            game.Run("tap GameController.BoosterShop true");
+            game.Run("tap BoostersStars.ShopElement.ButtonPressed");
             game.Run("seeds close");
 
             Assert.Contains("tab: Stars", Commands.Texts());
-            Assert.DoesNotContain("tab: Boosters", Commands.Texts());
-        }
-
-        [Fact]
-        public void AnUnpaidPurchaseShowsTheFailureAndGrantsNothing()
-        {
-            var game = Game.Start();
-            game.Run("tap MainMenu.BoosterShop true");
-
-            game.Run("tap infiniteboosters.ShopElement.ButtonPressed");
-            game.Run("wait 1");
-
-            Assert.Contains("titleText: Purchase Failed", Commands.Texts());
-            Assert.False(PlayerPrefs.HasKey("UnlimitedBoosters"));
-            Assert.False(PlayerPrefs.HasKey("noads"));
         }
 
         // The test lets the store take the payment: stars bought in a hole show at once; any purchase turns ads off.

@@ -6,3 +6,4 @@ namespace UI.Pagination { internal static class Placeholder { } }
 namespace UnityEngine.SocialPlatforms { internal static class Placeholder { } }
 namespace UnityEngine.Networking { internal static class Placeholder { } }
 namespace Facebook.MiniJSON { internal static class Placeholder { } }
+namespace GameAnalyticsSDK { internal static class Placeholder { } }

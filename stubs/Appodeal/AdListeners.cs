@@ -4,16 +4,13 @@ namespace AppodealAds.Unity.Common
     public interface IInterstitialAdListener
     {
         void onInterstitialLoaded();
-        void onInterstitialFailedToLoad();
         void onInterstitialShown();
         void onInterstitialClosed();
-        void onInterstitialClicked();
     }
 
     public interface IRewardedVideoAdListener
     {
         void onRewardedVideoLoaded();
-        void onRewardedVideoFailedToLoad();
         void onRewardedVideoShown();
         void onRewardedVideoClosed();
         void onRewardedVideoFinished(int amount, string name);

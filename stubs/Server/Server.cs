@@ -34,7 +34,6 @@ namespace StandInServer
         public Server()
         {
             // The services, one line each.
-            Register("sys", new SysService());
             Register("photon", new Relay());
             Register("playfab", new PlayFabService());
             Register("facebook", new FacebookService());

@@ -1,4 +1,4 @@
-// Stand-in server services: the base every online service stand-in derives from, and the built-in "sys" service.
+// Stand-in server services: the base every online service stand-in derives from.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
@@ -27,14 +27,5 @@ namespace StandInServer
     public class ServiceError : Exception
     {
         public ServiceError(string message) : base(message) { }
-    }
-
-    public class SysService : Service
-    {
-        public SysService()
-        {
-            On("ping", (s, a) => "pong");
-            On("time", (s, a) => Server.TimeMs);
-        }
     }
 }

@@ -9,21 +9,13 @@ namespace UnityEngine
         public static readonly List<string> OpenedUrls = new List<string>();
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool isEditor => false;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static string persistentDataPath => AppContext.BaseDirectory;
-        public static string version => "1.0";
-        public static int targetFrameRate { get; set; }
-        public static bool runInBackground { get; set; }
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
         public static void Quit() => Quitting = true;
         public static bool Quitting { get; private set; }
     }
 
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { English, Unknown }
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
     public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 
@@ -31,10 +23,6 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static float dpi => 320f;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static int sleepTimeout { get; set; }
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 }

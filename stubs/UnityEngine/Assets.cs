@@ -19,17 +19,13 @@ namespace UnityEngine
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public bool LoadImage(byte[] data) => data != null && data.Length > 0;
-        public void Apply() { }
     }
     public class Sprite : Object
     {
         public Texture2D texture { get; set; } = new Texture2D();
-        public Rect rect => new Rect(0, 0, texture.width, texture.height);
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
     }
-    public class Material : Object { public Color color { get; set; } = Color.white; public Texture mainTexture { get; set; } }
+    public class Material : Object { }
     public class Mesh : Object { }
-    public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
-    public class AudioClip : Object { public float length => 1f; }
     public class Font : Object { }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Color32: RGBA byte colour, implicitly convertible to and from Color.
+// Stand-in for Unity's Color32: RGBA byte colour, implicitly convertible from Color.
 namespace UnityEngine
 {
     public struct Color32
@@ -12,8 +12,6 @@ namespace UnityEngine
 
         public static implicit operator Color32(Color c) => new Color32(
             ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-
-        public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 
         static byte ToByte(float f) => (byte)Mathf.Round(Mathf.Clamp01(f) * 255f);
     }

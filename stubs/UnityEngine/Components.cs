@@ -7,13 +7,7 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, orthographicSize = 5f;
-        public bool orthographic;
-        public Color backgroundColor;
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")) ?? FindObjectOfType<Camera>();
-        public Vector3 WorldToScreenPoint(Vector3 p) => p;
-        public Vector3 ScreenToWorldPoint(Vector3 p) => p;
-        public Ray ScreenPointToRay(Vector3 p) => new Ray(transform.position, transform.forward);
     }
 
     public class Animator : Behaviour
@@ -21,9 +15,6 @@ namespace UnityEngine
         [SerializeField] string state = "";
         public readonly List<string> Triggers = new List<string>();
         public void SetTrigger(string name) { Triggers.Add(name); state = name; }
-        public void ResetTrigger(string name) => Triggers.Remove(name);
-        public void SetBool(string name, bool value) { if (value) state = name; }
-        public void Play(string stateName) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo(state);
     }
 
@@ -36,23 +27,14 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f;
-        public bool loop, mute;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public int sortingOrder;
-        public Material material = new Material();
-        public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
-    public class MeshRenderer : Renderer { }
 
     public static class RenderSettings
     {
@@ -73,13 +55,11 @@ namespace UnityEngine
     public struct LayerMask
     {
         static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public int value;
         public static int NameToLayer(string name)
         {
             if (!names.Contains(name)) names.Add(name);
             return names.IndexOf(name);
         }
-        public static implicit operator int(LayerMask mask) => mask.value;
     }
 
     public static class RectTransformUtility

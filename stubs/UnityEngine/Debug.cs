@@ -7,22 +7,16 @@ namespace UnityEngine
     {
         /// <summary>Set by the host: false keeps plain Debug.Log lines off the console (warnings, errors and exceptions still show).</summary>
         public static bool ShowLog = Environment.GetEnvironmentVariable("GAME_LOG") == "1";
-        public static bool isDebugBuild => true;
 
         public static void Log(object message) { if (ShowLog) Console.WriteLine("[log] " + message); }
-        public static void Log(object message, Object context) => Log(message);
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) { if (ShowLog) Console.WriteLine("[warning] " + message); }
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.WriteLine("[error] " + message);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception exception)
         {
             EngineHost.Exceptions.Add(exception);
             Console.WriteLine("[exception] " + exception.GetType().Name + ": " + exception.Message + Environment.NewLine + exception.StackTrace);
         }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f) { }
     }
 }

@@ -10,17 +10,11 @@ namespace UnityEngine
         static readonly List<Touch> touchList = new List<Touch>();
         public static Vector3 mousePosition { get; set; }
         public static int touchCount => touchList.Count;
-        public static Touch[] touches => touchList.ToArray();
         public static Touch GetTouch(int index) => touchList[index];
-        public static bool multiTouchEnabled { get; set; }
 
         public static bool GetKey(KeyCode key) => keys.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !keysBefore.Contains(key);
         public static bool GetKeyUp(KeyCode key) => !keys.Contains(key) && keysBefore.Contains(key);
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-        public static bool anyKey => keys.Count > 0;
 
         /// <summary>The host presses or releases a key or mouse button; the change shows from the next frame.</summary>
         public static void SetKey(KeyCode key, bool down) { if (down) keys.Add(key); else keys.Remove(key); }
@@ -43,11 +37,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

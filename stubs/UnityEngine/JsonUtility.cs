@@ -22,7 +22,6 @@ namespace UnityEngine
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new FieldsOnly() };
 
         public static string ToJson(object obj) => JsonConvert.SerializeObject(obj, settings);
-        public static string ToJson(object obj, bool prettyPrint) => JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, settings);
     }
 }

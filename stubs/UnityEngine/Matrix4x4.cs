@@ -7,6 +7,5 @@ namespace UnityEngine
         public Quaternion rotation;
         public Vector3 scale;
         public static Matrix4x4 TRS(Vector3 position, Quaternion rotation, Vector3 scale) => new Matrix4x4 { position = position, rotation = rotation, scale = scale };
-        public Vector3 MultiplyPoint(Vector3 p) => position + rotation * Vector3.Scale(scale, p);
     }
 }

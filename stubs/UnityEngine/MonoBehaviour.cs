@@ -18,19 +18,9 @@ namespace UnityEngine
             c.Step();
             return c;
         }
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var m = Messages.Find(GetType(), methodName, value == null ? 0 : 1);
-            return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (var c in coroutines.ToArray()) if (c.Runs(routine)) c.Stop();
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var c in coroutines.ToArray()) if (c.MethodName == methodName) c.Stop();
         }
         public void StopAllCoroutines()
         {
@@ -41,8 +31,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => invocations.Add(new Invocation(methodName, Time.time + time, repeatRate));
         public void CancelInvoke() => invocations.Clear();
         public void CancelInvoke(string methodName) => invocations.RemoveAll(i => i.Method == methodName);
-        public bool IsInvoking() => invocations.Count > 0;
-        public bool IsInvoking(string methodName) => invocations.Any(i => i.Method == methodName);
 
         public static void print(object message) => Debug.Log(message);
 
@@ -141,7 +129,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -149,37 +136,9 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public void Reset() { }
     }
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float deadline = -1f;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (deadline < 0f) deadline = Time.realtimeSinceStartup + waitTime;
-                return Time.realtimeSinceStartup < deadline;
-            }
-        }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed;
         internal void Complete() { isDone = true; completed?.Invoke(this); }
     }

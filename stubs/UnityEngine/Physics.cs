@@ -46,8 +46,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            Raycast(origin, direction, out _, maxDistance, layerMask);
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
             Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
@@ -81,7 +79,6 @@ namespace UnityEngine
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 
     public struct RaycastHit
@@ -89,16 +86,11 @@ namespace UnityEngine
         public Vector3 point, normal;
         public float distance;
         public Collider collider;
-        public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public class Collision
     {
         public Collider collider { get; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
         public Collision(Collider other) { collider = other; }
     }
 
@@ -107,15 +99,12 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity;
-        public float mass = 1f, drag, angularDrag = 0.05f;
+        public float mass = 1f, drag;
         public bool useGravity = true, isKinematic;
         /// <summary>The radius the body keeps above the floor (a ball's size).</summary>
         public float FloorOffset = 0.1f;
         bool sleeping;
 
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-        public void MovePosition(Vector3 p) => transform.position = p;
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             sleeping = false;
@@ -127,11 +116,6 @@ namespace UnityEngine
                 default: velocity += force; break;
             }
         }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
-        public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; }
-        public void WakeUp() => sleeping = false;
-        public bool IsSleeping() => sleeping;
 
         internal void Move(float dt)
         {
@@ -173,10 +157,5 @@ namespace UnityEngine
                 return new Bounds(transform.TransformPoint(center), Vector3.one * (2f * radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)))));
             }
         }
-    }
-
-    public class MeshCollider : Collider
-    {
-        public override Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
 }

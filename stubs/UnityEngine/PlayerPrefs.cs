@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteKey(string key) { if (Values.Remove(key)) dirty = true; }
-        public static void DeleteAll() { Values.Clear(); dirty = true; }
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => Set(key, value.ToString("R", CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, value ?? "");

@@ -18,6 +18,5 @@ namespace UnityEngine
 
         // Like Unity: min edges inside, max edges outside; a negative size contains nothing.
         public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        public bool Contains(Vector3 point) => Contains(new Vector2(point.x, point.y));
     }
 }

@@ -35,16 +35,11 @@ namespace UnityEngine
             blank.name = Path.GetFileName(path);
             return blank;
         }
-        public static T[] LoadAll<T>(string path) where T : Object =>
-            registered.Where(p => p.Key.StartsWith(path)).Select(p => p.Value).OfType<T>().ToArray();
-        public static void UnloadUnusedAssets() { }
     }
 
     public class TextAsset : Object
     {
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
-        public TextAsset() : this("") { }
         public TextAsset(string text) { this.text = text; }
     }
 }

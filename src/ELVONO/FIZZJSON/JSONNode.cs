@@ -16,7 +16,6 @@ namespace ELVONO.FIZZJSON
         public virtual string Value { get { return string.Empty; } }
 
         public JSONClass AsObject { get { return this as JSONClass; } }
-        public JSONArray AsArray { get { return this as JSONArray; } }
 
         public virtual IEnumerator GetEnumerator() { yield break; }
 

@@ -9,7 +9,6 @@ namespace UnityEngine.SceneManagement
         public string name { get; }
         public int buildIndex { get; }
         internal Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
-        public bool IsValid() => name != null;
     }
 
     public enum LoadSceneMode { Single, Additive }

@@ -12,13 +12,8 @@ namespace UnityEngine.UI
         public class OptionData
         {
             [SerializeField] string m_Text;
-            [SerializeField] Sprite m_Image;
-            public OptionData() { }
             public OptionData(string text) { m_Text = text; }
-            public OptionData(Sprite image) { m_Image = image; }
-            public OptionData(string text, Sprite image) { m_Text = text; m_Image = image; }
             public string text { get => m_Text; set => m_Text = value; }
-            public Sprite image { get => m_Image; set => m_Image = value; }
         }
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
 
@@ -28,7 +23,6 @@ namespace UnityEngine.UI
         [SerializeField] DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         public Text captionText { get => m_CaptionText; set { m_CaptionText = value; RefreshShownValue(); } }
-        public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         public int value
@@ -49,7 +43,6 @@ namespace UnityEngine.UI
             if (m_CaptionText != null) m_CaptionText.text = data?.text ?? "";
         }
 
-        public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options)
         {
             foreach (var o in options) m_Options.Add(new OptionData(o));

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Graphic and MaskableGraphic: color, material and raycast flag; nothing is drawn, but a change to the
+// Stand-in for Unity's Graphic and MaskableGraphic: color; nothing is drawn, but a change to the
 // vertices rebuilds the mesh at once as the canvas would (OnPopulateMesh, then the object's IMeshModifier components).
 using UnityEngine.EventSystems;
 
@@ -7,9 +7,7 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
-        [SerializeField] protected Material m_Material;
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] bool m_RaycastTarget = true;
         readonly VertexHelper mesh = new VertexHelper();
 
         public virtual Color color
@@ -17,12 +15,6 @@ namespace UnityEngine.UI
             get => m_Color;
             set { if (m_Color.Equals(value)) return; m_Color = value; SetVerticesDirty(); }
         }
-        public virtual Material material
-        {
-            get => m_Material;
-            set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); }
-        }
-        public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
         public RectTransform rectTransform => transform as RectTransform;
 
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
@@ -58,7 +50,5 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        [SerializeField] bool m_Maskable = true;
-        public bool maskable { get => m_Maskable; set => m_Maskable = value; }
     }
 }

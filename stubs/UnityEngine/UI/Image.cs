@@ -5,27 +5,12 @@ namespace UnityEngine.UI
     {
         [SerializeField] Sprite m_Sprite;
         [SerializeField] float m_FillAmount = 1f;
-        Sprite m_OverrideSprite;
 
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
-        public Sprite overrideSprite
-        {
-            get => m_OverrideSprite != null ? m_OverrideSprite : m_Sprite;
-            set { if (m_OverrideSprite == value) return; m_OverrideSprite = value; SetAllDirty(); }
-        }
         public float fillAmount
         {
             get => m_FillAmount;
             set { var v = Mathf.Clamp01(value); if (m_FillAmount == v) return; m_FillAmount = v; SetVerticesDirty(); }
-        }
-
-        public virtual void SetNativeSize()
-        {
-            var s = overrideSprite;
-            if (s == null || rectTransform == null) return;
-            rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = new Vector2(s.rect.width, s.rect.height);
-            SetAllDirty();
         }
     }
 

@@ -35,7 +35,6 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public OnValidateInput onValidateInput { get => m_OnValidateInput; set => m_OnValidateInput = value; }
-        public bool isFocused => focused;
 
         protected override void Awake()
         {
@@ -99,13 +98,5 @@ namespace UnityEngine.UI
 
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
         public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField();
-        }
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            if (focused) DeactivateInputField(); else ActivateInputField();
-        }
     }
 }

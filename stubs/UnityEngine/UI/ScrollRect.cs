@@ -13,18 +13,10 @@ namespace UnityEngine.UI
 
         [SerializeField] RectTransform m_Content;
         [SerializeField] RectTransform m_Viewport;
-        [SerializeField] bool m_Horizontal = true;
-        [SerializeField] bool m_Vertical = true;
         [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
         Vector2 m_Velocity, m_PointerStart, m_ContentStart;
-        bool m_Dragging;
 
         public RectTransform content { get => m_Content; set => m_Content = value; }
-        public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
-        public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
-        public bool vertical { get => m_Vertical; set => m_Vertical = value; }
-        public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public Vector2 velocity { get => m_Velocity; set => m_Velocity = value; }
         protected RectTransform viewRect => m_Viewport != null ? m_Viewport : transform as RectTransform;
 
         public Vector2 normalizedPosition
@@ -71,33 +63,17 @@ namespace UnityEngine.UI
             m_OnValueChanged.Invoke(normalizedPosition);
         }
 
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) => m_Velocity = Vector2.zero;
-
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null) return;
             m_PointerStart = eventData.position;
             m_ContentStart = m_Content.anchoredPosition;
-            m_Dragging = true;
-        }
-
-        public virtual void OnDrag(PointerEventData eventData)
-        {
-            if (!m_Dragging || eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null) return;
-            var to = m_ContentStart + (eventData.position - m_PointerStart);
-            var now = m_Content.anchoredPosition;
-            if (!m_Horizontal) to.x = now.x;
-            if (!m_Vertical) to.y = now.y;
-            if (to == now) return;
-            m_Content.anchoredPosition = to;
-            m_OnValueChanged.Invoke(normalizedPosition);
         }
 
         // The content springs back inside the view when the drag ends, as the default elastic movement does.
         public virtual void OnEndDrag(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left) return;
-            m_Dragging = false;
             for (int axis = 0; axis < 2; axis++)
             {
                 float n = GetNormalizedPosition(axis);

@@ -1,5 +1,5 @@
-// Stand-in for Unity's Selectable and Button: interactable (also off under a non-interactable CanvasGroup), selection
-// through the EventSystem, and a Button's onClick, which a click or submit invokes.
+// Stand-in for Unity's Selectable and Button: interactable (also off under a non-interactable CanvasGroup), and a
+// Button's onClick, which the host's press invokes.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -41,21 +41,6 @@ namespace UnityEngine.UI
             return true;
         }
 
-        public virtual void Select()
-        {
-            var es = EventSystem.current;
-            if (es == null || es.alreadySelecting) return;
-            es.SetSelectedGameObject(gameObject);
-        }
-
-        public virtual void OnPointerDown(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            if (IsInteractable() && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject, eventData);
-        }
-        public virtual void OnPointerUp(PointerEventData eventData) { }
-        public virtual void OnPointerEnter(PointerEventData eventData) { }
-        public virtual void OnPointerExit(PointerEventData eventData) { }
         public virtual void OnSelect(BaseEventData eventData) { }
         public virtual void OnDeselect(BaseEventData eventData) { }
     }
@@ -67,17 +52,5 @@ namespace UnityEngine.UI
         [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
         public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
-
-        void Press()
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            m_OnClick.Invoke();
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button == PointerEventData.InputButton.Left) Press();
-        }
-        public virtual void OnSubmit(BaseEventData eventData) => Press();
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Text and TextGenerator: the text, font, size and alignment it holds; its mesh is laid out as
+// Stand-in for Unity's Text and TextGenerator: the text, size and alignment it holds; its mesh is laid out as
 // one quad (four vertices) per character on a fixed grid (half the font size wide, the font size high), wrapped at the rect.
 using System.Collections.Generic;
 
@@ -7,7 +7,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         [SerializeField] protected string m_Text = "";
-        [SerializeField] Font m_Font;
         [SerializeField] int m_FontSize = 14;
         [SerializeField] TextAnchor m_Alignment = TextAnchor.UpperLeft;
         TextGenerator generator;
@@ -24,9 +23,7 @@ namespace UnityEngine.UI
                 SetLayoutDirty();
             }
         }
-        public Font font { get => m_Font; set { if (m_Font == value) return; m_Font = value; SetAllDirty(); } }
         public int fontSize { get => m_FontSize; set { if (m_FontSize == value) return; m_FontSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
-        public TextAnchor alignment { get => m_Alignment; set { if (m_Alignment == value) return; m_Alignment = value; SetVerticesDirty(); SetLayoutDirty(); } }
         public TextGenerator cachedTextGenerator => generator ?? (generator = new TextGenerator());
 
         protected override void OnPopulateMesh(VertexHelper vh)

@@ -18,18 +18,6 @@ namespace UnityEngine.UI
         public bool isOn { get => m_IsOn; set => Set(value, true); }
         public void SetIsOnWithoutNotify(bool value) => Set(value, false);
 
-        public ToggleGroup group
-        {
-            get => m_Group;
-            set
-            {
-                if (m_Group != null) m_Group.UnregisterToggle(this);
-                m_Group = value;
-                if (m_Group != null && IsActive()) m_Group.RegisterToggle(this);
-                if (m_Group != null && m_IsOn && IsActive()) m_Group.NotifyToggleOn(this);
-            }
-        }
-
         protected override void OnEnable()
         {
             base.OnEnable();
@@ -58,11 +46,6 @@ namespace UnityEngine.UI
         {
             if (IsActive() && IsInteractable()) isOn = !isOn;
         }
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button == PointerEventData.InputButton.Left) InternalToggle();
-        }
-        public virtual void OnSubmit(BaseEventData eventData) => InternalToggle();
     }
 
     public class ToggleGroup : UIBehaviour
@@ -84,13 +67,5 @@ namespace UnityEngine.UI
         }
         public bool AnyTogglesOn() => toggles.Any(t => t.isOn);
         internal bool HasOthers(Toggle toggle) => toggles.Any(t => t != toggle);
-        public IEnumerable<Toggle> ActiveToggles() => toggles.Where(t => t.isOn);
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool old = m_AllowSwitchOff;
-            m_AllowSwitchOff = true;
-            foreach (var t in toggles.ToArray()) if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
-            m_AllowSwitchOff = old;
-        }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         public Vector4 tangent;
         public Color32 color;
         public Vector2 uv0;
-        public Vector2 uv1;
 
         public static UIVertex simpleVert = new UIVertex
         {
@@ -27,7 +26,6 @@ namespace UnityEngine.UI
 {
     public interface IMeshModifier
     {
-        void ModifyMesh(Mesh mesh);
         void ModifyMesh(VertexHelper verts);
     }
 
@@ -37,7 +35,6 @@ namespace UnityEngine.UI
         readonly List<int> indices = new List<int>();
 
         public int currentVertCount => vertices.Count;
-        public int currentIndexCount => indices.Count;
 
         public void Clear() { vertices.Clear(); indices.Clear(); }
         public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = vertices[i];

@@ -171,5 +171,43 @@ namespace Game.Tests
 
         static ELVONO.UI.Components.UIGroupMemberCellView BobRow() => UnityEngine.Object.FindObjectsOfType<ELVONO.UI.Components.UIGroupMemberCellView>()
             .FirstOrDefault(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
+
+        [Fact]
+        public void ARoomsJsonHoldsItsMembers()
+        {
+            SignIn();
+            ELVONO.Requests.IFIZZCreateRoomRequest request;
+            FIZZSDK.CreateChatRoomCreationRequest("Golfers", ELVONORoomPrivacySetting.RoomPrivacySettingPublic, new List<string>(), null, null, 0, out request);
+            string roomId = null;
+            FIZZSDK.ProcessChatRoomCreationRequest(request, (created, error) => roomId = created.RoomId);
+            Game.Until(() => roomId != null);
+            var members = FIZZSDK.GetRoom(roomId).ToJson()["membersList"];
+            Assert.NotNull(members);
+            Assert.Equal(UserInfo.ID, Assert.Single(members.Cast<ELVONO.FIZZJSON.JSONNode>())["profileId"].Value);
+        }
+    }
+
+    // The chat models read back what they write: ToJson's output goes to Create, as the bridge reads the service's JSON.
+    public class ChatModelJsonTests
+    {
+        static object Create(string impl, string json) => typeof(FIZZSDK).Assembly.GetType(impl).GetMethod("Create")
+            .Invoke(null, new object[] { ELVONO.Utils.FIZZJSONParser.MakeJSONClass(json) });
+
+        static object RoundTrip(object model) => model.GetType().GetMethod("Create")
+            .Invoke(null, new object[] { model.GetType().GetMethod("ToJson").Invoke(model, null) });
+
+        [Fact]
+        public void ModelsReadBackTheirOwnJson()
+        {
+            var avatar = (ELVONO.Models.ELVONOAvatarInfo)RoundTrip(Create("ELVONO.Models.Impl.ELVONOAvatarInfoImpl", "{\"avatarUrl\":\"a.png\",\"avatarThumbUrl\":\"a-thumb.png\"}"));
+            Assert.Equal("a-thumb.png", avatar.AvatarThumbUrl);
+            var language = (ELVONO.Models.ELVONOLanguage)RoundTrip(Create("ELVONO.Models.Impl.ELVONOLanguageImpl", "{\"langType\":2,\"name\":\"French\",\"code\":\"fr\"}"));
+            Assert.Equal(ELVONOChatLanguage.ChatLanguageFrench, language.LangType);
+            var meta = (ELVONO.Models.ELVONOAppMeta)RoundTrip(Create("ELVONO.Models.Impl.ELVONOAppMetaImpl", "{\"roomUserLimit\":50}"));
+            Assert.Equal(50, meta.RoomUserLimit);
+            // A pending join notice without its request info writes none.
+            var notice = (ELVONO.Requests.IFIZZUpdatePendingJoinRoomRequest)RoundTrip(Create("ELVONO.Requests.Impl.ELVONOUpdatePendingJoinRoomRequestImpl", "{}"));
+            Assert.Null(notice.PendingJoinRoomRequest);
+        }
     }
 }

@@ -70,6 +70,7 @@ namespace ELVONO.Models.Impl
             jsonObj.Add(KEY_APP_ID, AppId);
             jsonObj.Add(KEY_DEFAULT_NICK, DefaultUserNick);
             jsonObj.Add(KEY_IS_TRANSLATION_ENABLED, new JSONData(IsTranslationEnabled));
+            jsonObj.Add(KEY_ROOM_USER_LIMIT, new JSONData(RoomUserLimit));
             jsonObj.Add(KEY_DEV_METAS, DevMeta);
             JSONArray jobjAvatars = new JSONArray();
             // A null Avatars list is written as an empty array, so the avatars key is always

@@ -39,6 +39,7 @@ namespace ELVONO.Models.Impl
         {
             JSONClass jsonObj = base.ToJson();
             jsonObj.Add(KEY_AVATAR_URL, AvatarUrl);
+            jsonObj.Add(KEY_AVATAR_THUMB_URL, AvatarThumbUrl);
             return jsonObj;
         }
     }

@@ -41,7 +41,7 @@ namespace ELVONO.Models.Impl
         public JSONClass ToJson()
         {
             JSONClass jsonObj = new JSONClass();
-            jsonObj.Add(KEY_META_IDX, new JSONData((int)LangType));
+            jsonObj.Add(KEY_LANG_TYPE, new JSONData((int)LangType));
             jsonObj.Add(KEY_NAME, Name);
             jsonObj.Add(KEY_CODE, Code);
             return jsonObj;

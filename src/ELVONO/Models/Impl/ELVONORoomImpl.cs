@@ -42,6 +42,7 @@ namespace ELVONO.Models.Impl
         private const string KEY_ROOM_SETTINGS = "roomSettings";
         private const string KEY_INVITED_BY = "invitedBy";
         private const string KEY_ACTION_LIST = "actionList";
+        private const string KEY_MEMBERS_LIST = "membersList";
 
         private ELVONORoomImpl()
         {
@@ -111,8 +112,7 @@ namespace ELVONO.Models.Impl
             jsonClass.Add(KEY_ROOM_SETTINGS, new JSONData((int)RoomSettings));
             jsonClass.Add(KEY_INVITED_BY, InvitedBy != null ? InvitedBy.ToJson() : string.Empty);
 
-            // Members are collected into this array, but the array is never added to jsonClass, so
-            // member data does not appear in the output.
+            // Members are written under membersList; MembersList itself always comes from the manager.
             var users = new JSONArray();
             // MembersList is fetched from the manager on every access, so the null check and the
             // loop each perform a lookup.
@@ -123,6 +123,7 @@ namespace ELVONO.Models.Impl
                     users.Add(userInRoom.ToJson());
                 }
             }
+            jsonClass.Add(KEY_MEMBERS_LIST, users);
 
             return jsonClass;
         }

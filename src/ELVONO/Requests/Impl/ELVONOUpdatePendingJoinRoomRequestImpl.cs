@@ -55,7 +55,7 @@ namespace ELVONO.Requests.Impl
         {
             FIZZJSON.JSONClass ret = base.ToJson();
 
-            ret.Add(KEY_PENDING_JOIN_ROOM_REQUEST, this.PendingJoinRoomRequest.ToJson());
+            ret.Add(KEY_PENDING_JOIN_ROOM_REQUEST, this.PendingJoinRoomRequest != null ? this.PendingJoinRoomRequest.ToJson() : null);
 
             return ret;
         }

@@ -14,7 +14,7 @@ namespace ELVONO.UI.Demo
     /// </summary>
     public class ServicesManager : MonoBehaviour
     {
-        const string ELVONO_UI_ONLINE_BASE_URL = "http://sdk-demo.example/service/";
+        const string ELVONO_UI_ONLINE_BASE_URL = "https://sdk-demo.example/service/";
         const string ELVONO_SERVER_API_FORMAT = "/api/s2s/";
         const string ELVONO_SERVER_API_VERSION = "v0.5";
 
@@ -79,14 +79,9 @@ namespace ELVONO.UI.Demo
                 yield return null;
             }
 
-            if (requestTimeOut)
-            {
-                www.Dispose();
-            }
-
-            // Success needs both completion and an empty error. Every other outcome, including a
-            // timeout, goes to the else branch.
-            if (www.isDone && string.IsNullOrEmpty(www.error))
+            // Success needs completion within the limit and an empty error. Every other outcome,
+            // including a timeout, goes to the else branch.
+            if (!requestTimeOut && www.isDone && string.IsNullOrEmpty(www.error))
             {
                 string text = www.text;
 
@@ -105,6 +100,8 @@ namespace ELVONO.UI.Demo
                     callback(string.Empty);
                 }
             }
+
+            www.Dispose();
         }
     }
 }

@@ -139,6 +139,7 @@ namespace ELVONO.UI.Components
 					if (www.error != null)
 					{
                         Debug.LogError("ResourceDownload Error: " + www.url + " : " + www.error);
+                        www.Dispose();
                     }
 					else
 					{

@@ -189,8 +189,7 @@ namespace ELVONO.UI.Components
                     settingsButton.gameObject.SetActive(true);
                 }
                 // Relationship checks run only when the room is usable, so a blocked-user notice
-                // never replaces a not-member or not-active notice. Handlers that call this
-                // directly bypass that order.
+                // never replaces a not-member or not-active notice.
                 CheckRelationShipSettings();
             }
         }
@@ -255,7 +254,7 @@ namespace ELVONO.UI.Components
             {
                 // Only the first matching profile is applied; a fetch that returns several
                 // profiles stops at the partner's one.
-                if (profile.UserId.Equals(otherUserId))
+                if (data.Type == ELVONORoomType.RoomTypePrivateRoom && profile.UserId.Equals(otherUserId))
                 {
                     titleLabel.text = profile.Nick;
                     return;
@@ -359,10 +358,10 @@ namespace ELVONO.UI.Components
         void OnRelationshipsChanged(List<ELVONORelationshipListChange> changeList)
         {
             // Relationship changes matter only for one-to-one rooms, where a block on the partner
-            // shows a notice.
+            // shows a notice; the room check runs first so a not-member or not-active notice stays.
             if (data.Type == ELVONORoomType.RoomTypePrivateRoom)
             {
-                CheckRelationShipSettings();
+                CheckRoomSettings();
             }
         }
 

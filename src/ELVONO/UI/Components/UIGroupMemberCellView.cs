@@ -112,6 +112,7 @@ namespace ELVONO.UI.Components
         
         void Reset()
         {
+            userProfile = null;
             avatar.Reset();
             nickLabel.text = Registry.localization.GetText("General_Loading");
             roleLabel.text = string.Empty;

@@ -76,6 +76,7 @@ namespace ELVONO.UI.Components
         void ResetUI()
         {
             titleLabel.text = Registry.localization.GetText("General_Loading");
+            messageLabel.text = string.Empty;
             avatar.Reset();
         }
 

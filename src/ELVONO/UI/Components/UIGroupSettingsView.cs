@@ -160,6 +160,8 @@ namespace ELVONO.UI.Components
         {
             base.OnUIHide();
             ResetUI();
+            // Clears the pending-action flag so the next show starts unblocked.
+            isActionInProcess = false;
         }
 
         public override void OnUIRefresh()
@@ -169,7 +171,7 @@ namespace ELVONO.UI.Components
             data = FIZZSDKWrapper.GetRoom(data.RoomId);
 
             // Reset clears the dropdown options and the input state before LoadUI rebuilds them
-            // from the fresh room.
+            // from the fresh room; a pending leave or delete keeps its flag.
             ResetUI();
             LoadUI();
             CheckRoomSettings();
@@ -236,9 +238,6 @@ namespace ELVONO.UI.Components
 
             limitSettingsInput.SetPlaceHolderText(string.Empty);
             limitSettingsInput.Reset();
-
-            // Clears the pending-action flag so the next show starts unblocked.
-            isActionInProcess = false;
         }
 
         void LoadTypeOptions()
@@ -454,7 +453,7 @@ namespace ELVONO.UI.Components
                 limit = limit.Trim();
                 int currentLimit = data.MembersList.Count;
                 // Empty input becomes 0, which always fails the range check. Non-numeric or
-                // overflowing text makes Convert throw, which the catch below handles.
+                // overflowing text makes Convert throw, and the catch below shows the same message.
                 int newLimit = string.IsNullOrEmpty(limit) ? 0 : Convert.ToInt32(limit);
                 // The limit may not go below the current member count, and never below 2. For
                 // example, 1 member gives a minimum of 2, and 5 members give a minimum of 5.
@@ -476,9 +475,11 @@ namespace ELVONO.UI.Components
                 }
             }catch(Exception e)
             {
-                // On a parse failure the exception is only logged. No error message is shown and
-                // no request is sent.
+                // On a parse failure the exception is logged and the range message is shown; no
+                // request is sent.
                 UnityEngine.Debug.Log(e.Message);
+                int min = data.MembersList.Count == 1 ? 2 : data.MembersList.Count;
+                limitSettingsInput.SetErrorMessage(string.Format(Registry.localization.GetText("General_LengthRangeMsg"), min, FIZZSDKWrapper.GetAppMeta().RoomUserLimit));
             }
         }
 
@@ -545,7 +546,7 @@ namespace ELVONO.UI.Components
                     , () =>
                     {
                         // The flag is set before the request and cleared only on error. On success
-                        // the leave event closes the screen, and ResetUI clears the flag on hide.
+                        // the leave event closes the screen, and OnUIHide clears the flag.
                         isActionInProcess = true;
                         FIZZSDKWrapper.LeaveRoomRequest(data.RoomId, (ELVONO.Requests.IFIZZActionRequest request, IFIZZLeaveRoomAction action,ELVONOError error) =>
                         {

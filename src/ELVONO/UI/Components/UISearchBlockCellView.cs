@@ -33,6 +33,7 @@ namespace ELVONO.UI.Components
         /// Frames left before the buttons are rebuilt; -1 means no rebuild is pending.
         /// </summary>
         int _updateButtonsFrameCount = -1;
+        bool _isActionInProcess;
         public int rowNumber { get; set; }
 
         void OnEnable()
@@ -43,11 +44,11 @@ namespace ELVONO.UI.Components
         void OnDisable()
         {
             ELVONO.Events.ELVONOEvents.OnRelationshipsChanged -= OnRelationshipsChanged;
-            // Drops any pending rebuild and releases the parent's lock, so a row disabled
-            // mid-request cannot leave the whole search view locked.
+            // Drops any pending rebuild and releases the parent's lock when this row holds it, so
+            // a row disabled mid-request cannot leave the whole search view locked.
             _updateButtonsFrameCount = -1;
 
-            if (parent != null)
+            if (parent != null && _isActionInProcess)
             {
                 parent.isChildActionInProcess = false;
             }
@@ -120,6 +121,7 @@ namespace ELVONO.UI.Components
             {
                 parent.isChildActionInProcess = true;
             }
+            _isActionInProcess = true;
             FIZZSDKWrapper.BlockUserRequest(userModel.UserProfile.UserId, delegate (Requests.IFIZZChangeRelationshipRequest ackRequest, Models.ELVONOError ackError) {
 
                 if (ackError != null)
@@ -133,6 +135,7 @@ namespace ELVONO.UI.Components
                 {
                     parent.isChildActionInProcess = false;
                 }
+                _isActionInProcess = false;
             });
         }
 
@@ -148,6 +151,7 @@ namespace ELVONO.UI.Components
             {
                 parent.isChildActionInProcess = true;
             }
+            _isActionInProcess = true;
             FIZZSDKWrapper.UnBlockUserRequest(userModel.UserProfile.UserId, delegate (Requests.IFIZZChangeRelationshipRequest ackRequest, Models.ELVONOError ackError) {
                 if (ackError != null)
                 {
@@ -158,6 +162,7 @@ namespace ELVONO.UI.Components
                 {
                     parent.isChildActionInProcess = false;
                 }
+                _isActionInProcess = false;
             });
         }
 

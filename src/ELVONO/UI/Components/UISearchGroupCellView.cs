@@ -57,10 +57,10 @@ namespace ELVONO.UI.Components
             // Drops any pending reset so a recycled row does not redraw from stale state when it
             // is enabled again.
             _updateButtonsDefaultFrameCount = -1;
-            if (parent != null)
+            if (parent != null && _isActionInProcess)
             {
-                // Releases the list-wide lock here, since a row disabled mid-request could
-                // otherwise leave every other row blocked.
+                // Releases the list-wide lock here when this row holds it, since a row disabled
+                // mid-request could otherwise leave every other row blocked.
                 parent.isChildActionInProcess = false;
             }
         }
@@ -389,15 +389,15 @@ namespace ELVONO.UI.Components
                 return;
             }
 
-            // A password shorter than 6 characters stops here only when a toast view exists;
-            // without one it is still sent.
+            // A password shorter than 6 characters stops here; the toast shows only when a toast
+            // view exists.
             if(password == null || password.Length < 6)
             {
                 if(FIZZUISDK.Instance.ToastView != null)
                 {
                     FIZZUISDK.Instance.ToastView.Show(Registry.localization.GetText("Group_PasswordInvalid"));
-                    return;
                 }
+                return;
             }
 
             if(parent != null)

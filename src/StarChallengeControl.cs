@@ -188,9 +188,9 @@ public class StarChallengeControl : MonoBehaviour {
 
 	public void LoadNextLevel() {
 		Destroy(Level.Instance.gameObject);
-		// At these level counts the record of played names is cleared, so earlier courses may be
-		// drawn again.
-		if (levelNumber == 18 || levelNumber == 25 || levelNumber == 33 || levelNumber == 40) {
+		// At these level counts, and from 40 on each time every hard course has been played, the
+		// record of played names is cleared, so earlier courses may be drawn again.
+		if (levelNumber == 18 || levelNumber == 25 || levelNumber == 33 || (levelNumber >= 40 && (levelNumber - 40) % Hard.Count == 0)) {
 			levelBuilderString = string.Empty;
 		}
 		// levelNumber 0 to 2 draws from easy, 3 to 8 from medium, and anything above 8 from hard.

@@ -138,5 +138,19 @@ namespace Game.Tests
             }
             Assert.Equal("EEEEMMMMMMH", pools);
         }
+
+        // From the 40th course on the draws are hard; once all 48 have come up, the next course is still drawn.
+        [Fact]
+        public void TheStarChallengeGoesOnAfterEveryHardCourseHasBeenPlayed()
+        {
+            var game = Challenge("ThreeStarMode");
+            var hard = new System.Collections.Generic.HashSet<string>();
+            for (int hole = 1; hole <= 100; hole++)
+            {
+                game.Run("tap ThreeStarControlScript.KeepGoing");
+                if (hole > 40) hard.Add(Level.Instance.levName);
+            }
+            Assert.Equal(48, hard.Count);
+        }
     }
 }

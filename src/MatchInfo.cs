@@ -112,16 +112,16 @@ public class Match
 			switch (locationName)
 			{
 			case MatchInfo.matchLocation1Name:
-				level.location = MatchInfo.LevelLocation.Beach;
-				break;
-			case MatchInfo.matchLocation2Name:
-				level.location = MatchInfo.LevelLocation.Castle;
-				break;
-			case MatchInfo.matchLocation3Name:
 				level.location = MatchInfo.LevelLocation.Desert;
 				break;
-			case MatchInfo.matchLocation4Name:
+			case MatchInfo.matchLocation2Name:
+				level.location = MatchInfo.LevelLocation.Beach;
+				break;
+			case MatchInfo.matchLocation3Name:
 				level.location = MatchInfo.LevelLocation.River;
+				break;
+			case MatchInfo.matchLocation4Name:
+				level.location = MatchInfo.LevelLocation.Castle;
 				break;
 			case MatchInfo.matchLocation5Name:
 				level.location = MatchInfo.LevelLocation.Space;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Touch joystick. Normally it reacts only to touches on its GUITexture; with touchPad set, it
-/// reacts anywhere on the screen.
+/// Touch joystick. Normally it reacts only to touches on its GUITexture, measured from the texture's
+/// centre; with touchPad set, it reacts anywhere in the texture's rect, measured from where the finger lands.
 /// </summary>
 [RequireComponent(typeof(GUITexture))]
 public class Joystick : MonoBehaviour
@@ -51,15 +51,20 @@ public class Joystick : MonoBehaviour
     void Awake()
     {
         gui = GetComponent<GUITexture>();
-        defaultRect = new Rect(0, 0, Screen.width, Screen.height);
-        defaultRect.x += defaultRect.x;
-        defaultRect.y += defaultRect.y;
+        defaultRect = gui.pixelInset;
+        defaultRect.x += transform.position.x * Screen.width;
+        defaultRect.y += transform.position.y * Screen.height;
 
        transform.position = new Vector3(0,0,transform.position.z);
 
         if (touchPad)
         {
             touchZone = defaultRect;            
+        }
+        else
+        {
+            touchZone = defaultRect;
+            guiCenter = defaultRect.center;
         }
     }
 
@@ -133,6 +138,10 @@ public class Joystick : MonoBehaviour
                             lastFingerId = touch.fingerId;
                             fingerDownPos = touch.position;
                         }
+                        else
+                        {
+                            fingerDownPos = guiCenter;
+                        }
 
                         lastFingerId = touch.fingerId;
 
@@ -156,9 +165,9 @@ public class Joystick : MonoBehaviour
                         tapCount = touch.tapCount;
                     }
 
-                    // Offset from the down point, scaled by a fifth of the zone size and clamped
-                    // to [-1, 1]. Example: zone 1000 px wide, finger 100 px right gives 100 / 200
-                    // = 0.5.
+                    // Offset from the down point (the texture's centre without touchPad), scaled by a
+                    // fifth of the zone size and clamped to [-1, 1]. Example: zone 1000 px wide, finger
+                    // 100 px right gives 100 / 200 = 0.5.
                     position = new Vector2(Mathf.Clamp((touch.position.x - fingerDownPos.x) / (touchZone.width / 5), -1.0f, 1.0f)
                                          , Mathf.Clamp((touch.position.y - fingerDownPos.y) / (touchZone.height / 5), -1.0f, 1.0f));
 

@@ -17,6 +17,7 @@ public class AI_ZoneCollider : MonoBehaviour {
         Gizmos.DrawCube (Vector3.zero, Vector3.one);  
 
         dc.a = 1.0f;
+        Gizmos.color = dc;
         Gizmos.DrawWireCube (Vector3.zero, Vector3.one);      
         // The slightly smaller and larger wire cubes thicken the outline so it stays visible
         // against the fill.

@@ -628,6 +628,7 @@ public class GameController : MonoBehaviour
 
 	public void LivesShop(bool state)
     {
+			isMainShop = false;
 			shopPanel.ShowMainShopWindow(state);
 		ShowShop("Lives");
 	}

@@ -140,11 +140,12 @@ public class MapCanvasGUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the other shop entries, StarShop leaves isMainShop unchanged, so the back button
-    /// behaves according to whatever state came before.
+    /// Like the other tab entries, StarShop clears isMainShop, so the first back press returns to
+    /// the main shop list.
     /// </summary>
     public void StarShop(bool state)
     {
+        isMainShop = false;
         shopPanel.ShowMainShopWindow(state);
         ShowShop("Stars");
     }

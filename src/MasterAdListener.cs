@@ -38,7 +38,7 @@ public class MasterAdListener : MonoBehaviour
             case "endoflevel":
                 // cbAdTrigger is reset to 0 before leaving the scene.
                 PlayerPrefs.SetInt("cbAdTrigger", 0);
-				SceneManager.LoadScene("MapScene");
+				SceneManager.LoadScene("Map");
 				break;
 			case "retry":
                 PlayerPrefs.SetInt("cbAdTrigger", 0);
@@ -46,7 +46,7 @@ public class MasterAdListener : MonoBehaviour
                 break;
             case "levelskip":
                 PlayerPrefs.SetInt("cbAdTrigger", 0);
-                SceneManager.LoadScene("MapScene");
+                SceneManager.LoadScene("Map");
                 break;
             case "lives":
                 LivesWheelManager.instance.TurnWheel();
@@ -125,12 +125,11 @@ public class MasterAdListener : MonoBehaviour
             case "MainMenu":
                 MainMenu.Instance.UpdateText();
                 break;
-            // These names must match the active scene exactly, and differ from the names loaded in
-            // OnAdClosed.
-            case "MapScenes":
+            // These names must match the active scene exactly.
+            case "Map":
                 MapCanvasGUI.Instance.UpdateText();
                 break;
-            case "SinlgeMatchMode":
+            case "SingleMatchMode":
                 GameController.Instance.UpdateText();
                 break;
 

@@ -59,7 +59,7 @@ public class StarChallengeControl : MonoBehaviour {
 		easy.Add("Space1_4");
 		easy.Add("Space1_5");
 		easy.Add("Space1_6");
-		easy.Add("Beach1_7");
+		easy.Add("Space1_7");
 		
 		easy.Add("Desert1_1");
 		easy.Add("Desert1_2");

@@ -171,5 +171,20 @@ namespace Game.Tests
 
         static ELVONO.UI.Components.UIGroupMemberCellView BobRow() => UnityEngine.Object.FindObjectsOfType<ELVONO.UI.Components.UIGroupMemberCellView>()
             .FirstOrDefault(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
+
+        // The conversations list shows a room list it is handed and empties its own on close: the giver's list stays whole.
+        [Fact]
+        public void TheConversationsListLeavesTheRoomListItWasHandedWholeOnClose()
+        {
+            SignIn();
+            other.Call("chat", "createPrivateRoom", new JObject { ["userId"] = UserInfo.ID });
+            Game.Until(() => FIZZSDK.GetPrivateChatRoom("bob") != null);
+            Do("tap ElvonoManager.LaunchElvono");
+            Game.Until(() => Shows("tab Message_All"));
+            var rooms = FIZZSDK.GetRooms(ELVONORoomType.RoomTypePrivateRoom);
+            UnityEngine.Object.FindObjectOfType<ELVONO.UI.Components.UIGroupsScrollView>().SetData(rooms);
+            Do("tap FIZZUISDK.Close");
+            Assert.Single(rooms);
+        }
     }
 }

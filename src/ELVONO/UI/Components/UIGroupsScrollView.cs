@@ -125,9 +125,9 @@ namespace ELVONO.UI.Components
         #region Public function
         public void SetData(List<ELVONORoom> rooms, bool resetScroll = true)
         {
-            // The caller's list is kept by reference, not copied; later moves, inserts and
-            // removals here change that same list.
-            _data = rooms;
+            // The caller's list is copied, so later moves, inserts and removals here, and the
+            // clearing on disable, leave it as it was.
+            _data = new List<ELVONORoom>(rooms);
             GenerateLookUps();
             StartCoroutine(LoadRooms(resetScroll));
             // Cancelling first keeps repeated SetData calls from stacking timers. Refreshes start
@@ -230,9 +230,8 @@ namespace ELVONO.UI.Components
                     _dataLookUp.ContainsKey(room.RoomId))
                 {
                     _dataLookUp.Remove(room.RoomId);
-                    // Removal is by reference. If the list holds a different object with the same
-                    // id, the lookup entry goes but the list entry stays.
-                    _data.Remove(room);
+                    // Removal is by id, as the list may hold a different object with the same id.
+                    _data.RemoveAll(listed => listed.RoomId.Equals(room.RoomId));
                     scrollRect.RefreshContent();
                 }
             }

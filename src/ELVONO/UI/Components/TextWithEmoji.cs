@@ -96,9 +96,9 @@ namespace ELVONO.UI.Components
 					int pos = emojiReplacements [i].pos;
 					// Each character owns four vertices, so character 3 starts at vertex 12. The
 					// image is centred between that vertex and vertex pos*4+7, the last vertex of
-					// the following character.
+					// the following character, or its own vertex pos*4+2 when that one is missing.
 					if (UIEmojiHelper.Instance.EmojiRects.ContainsKey (emojiReplacements [i].emoji)
-					    && textGenerator.vertexCount >= pos * 4 + 2) {
+					    && textGenerator.vertexCount > pos * 4 + 2) {
 						// Instantiate emoji
 						GameObject emojiObj = Instantiate (UIEmojiHelper.Instance.EmojiSprite.gameObject);
 						emojiObj.transform.SetParent (transform, false);
@@ -107,7 +107,8 @@ namespace ELVONO.UI.Components
 						// Calculate emoji pos
 						Vector2 tl = new Vector2 (textGenerator.verts [pos * 4].position.x, textGenerator.verts [pos * 4].position.y);
 						Vector2 br = Vector2.zero;
-						br = new Vector2 (textGenerator.verts [pos * 4 + 7].position.x, textGenerator.verts [pos * 4 + 7].position.y);
+						int last = textGenerator.vertexCount > pos * 4 + 7 ? pos * 4 + 7 : pos * 4 + 2;
+						br = new Vector2 (textGenerator.verts [last].position.x, textGenerator.verts [last].position.y);
 
 						Vector2 pos12 = (tl + br) / 2;
 						pos12.x = pos12.x > float.MaxValue ? 0 : pos12.x;

@@ -125,6 +125,8 @@ namespace ELVONO.UI.Components
                 }
                 else
                 {
+                    // A row reused from a private room no longer takes that user's profile.
+                    _otherUserId = null;
                     titleLabel.text = _data.Name;
                     avatar.LoadAvatar(_data.Avatar);
                 }

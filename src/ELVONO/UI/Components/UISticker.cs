@@ -44,7 +44,7 @@ namespace ELVONO.UI.Components
             ELVONOResourceDownloader.OnCompleteDownload += OnCompleteDownload;
 
             // Resumes a load that was put off because the file existed while the object was
-            // inactive.
+            // inactive, or that OnDisable cut off while it was pending.
             if (!isLoaded && loadOnEnable)
             {
                 loadOnEnable = false;
@@ -60,7 +60,7 @@ namespace ELVONO.UI.Components
             }
 
             ELVONOResourceDownloader.OnCompleteDownload -= OnCompleteDownload;
-            loadOnEnable = false;
+            loadOnEnable = sticker != null && !isLoaded;
 
             spinner.HideSpinner();
 
@@ -69,6 +69,9 @@ namespace ELVONO.UI.Components
 
         public void SetData(IFIZZSticker data, bool showHD)
         {
+            // A load still running for the previous sticker must not write into the shared texture.
+            StopCoroutines();
+
             if (data == null)
             {
                 sticker = null;
@@ -86,9 +89,9 @@ namespace ELVONO.UI.Components
             isHD = showHD;
             sticker = data;
 
-            LoadSticker();
-
             isLoaded = false;
+
+            LoadSticker();
         }
 
         private void LoadSticker()
@@ -140,6 +143,7 @@ namespace ELVONO.UI.Components
         private void LoadDefaultSticker()
         {
             isLoaded = true;
+            spinner.HideSpinner();
             SetStickerAlpha(1f);
             stickerImage.texture = Utils.LoadSprite("defaultSticker").texture;
         }
@@ -174,6 +178,11 @@ namespace ELVONO.UI.Components
                 www.LoadImageIntoTexture(stickerTexture);
                 stickerImage.texture = stickerTexture;
                 isLoaded = true;
+            }
+            else
+            {
+                // A file that cannot be read shows the default sticker.
+                LoadDefaultSticker();
             }
 
             www.Dispose();

@@ -23,17 +23,29 @@ namespace ELVONO.UI.Components
 
         private Texture2D stickerPackTexture;
 
+        private bool loadOnEnable;
+
         private void OnEnable()
         {
             // Removed again in OnDisable, so repeated enable cycles keep exactly one handler.
             transform.GetComponent<Button>().onClick.AddListener(OnPackPressed);
             ELVONOResourceDownloader.OnCompleteDownload += OnCompleteDownload;
+
+            // Resumes a load that was put off because the file existed while the tile was inactive,
+            // or that OnDisable cut off while it was pending.
+            if (loadOnEnable)
+            {
+                loadOnEnable = false;
+                LoadPack();
+            }
         }
 
         private void OnDisable()
         {
             transform.GetComponent<Button>().onClick.RemoveListener(OnPackPressed);
             ELVONOResourceDownloader.OnCompleteDownload -= OnCompleteDownload;
+            // The image stays hidden until it is in the texture, so a hidden one marks a pending load.
+            loadOnEnable = stickerPack != null && packImage.color.a < 1f;
 
             spinner.HideSpinner();
         }
@@ -48,6 +60,8 @@ namespace ELVONO.UI.Components
 
             stickerPack = pack;
 
+            // A load still running for the previous pack must not write into the shared texture.
+            StopAllCoroutines();
             LoadPack();
         }
 
@@ -83,9 +97,14 @@ namespace ELVONO.UI.Components
             var filename = imageUrl.Substring(imageUrl.LastIndexOf('/') + 1);
             var filepath = Path.Combine(Utils.GetDownloadDirectoryPath(), filename);
 
-            if (File.Exists(filepath))
+            if (File.Exists(filepath) && isActiveAndEnabled)
             {
                 StartCoroutine(LoadImage(filepath));
+            }
+            else if (File.Exists(filepath))
+            {
+                // Coroutines cannot start on an inactive object, so the load waits for OnEnable.
+                loadOnEnable = true;
             }
             else
             {
@@ -107,6 +126,10 @@ namespace ELVONO.UI.Components
                 www.LoadImageIntoTexture(stickerPackTexture);
                 packImage.texture = stickerPackTexture;
 
+                spinner.HideSpinner();
+            }
+            else
+            {
                 spinner.HideSpinner();
             }
 

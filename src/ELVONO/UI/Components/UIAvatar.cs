@@ -21,6 +21,7 @@ namespace ELVONO.UI.Components
 
         private bool _isThumb;
         private ELVONOAvatarInfo _avatarInfo;
+        private WWW _www;
 
         public void UpdateConfiguration(UIAvatarConfig config)
         {
@@ -112,7 +113,9 @@ namespace ELVONO.UI.Components
         /// </summary>
         private IEnumerator LoadTexture(string url)
         {
-            var www = new WWW(url);
+            // A stopped fetch never reaches its own Dispose, so the next one disposes it.
+            _www?.Dispose();
+            var www = _www = new WWW(url);
             yield return www;
 
             if (www.isDone && string.IsNullOrEmpty(www.error))
@@ -174,6 +177,7 @@ namespace ELVONO.UI.Components
         void OnDisable()
         {
             StopAllCoroutines();
+            _www?.Dispose();
         }
     }
 }

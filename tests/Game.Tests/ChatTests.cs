@@ -171,5 +171,16 @@ namespace Game.Tests
 
         static ELVONO.UI.Components.UIGroupMemberCellView BobRow() => UnityEngine.Object.FindObjectsOfType<ELVONO.UI.Components.UIGroupMemberCellView>()
             .FirstOrDefault(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
+
+        // The user settings screen takes the chat theme's styles (its own flag is not cleared by its children's lookup).
+        [Fact]
+        public void TheUserSettingsScreenTakesTheThemesStyles()
+        {
+            Launch();
+            FIZZUISDK.Instance.UserSettingsView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
+            EngineHost.Step();
+            Assert.Equal(ELVONO.UI.Config.UIConfig.userSettingsViewConfig.blockListTitleConfig.color,
+                GameObject.Find("blockListTitle").GetComponent<UnityEngine.UI.Text>().color);
+        }
     }
 }

@@ -38,10 +38,16 @@ namespace ELVONO.UI.Core
             }
 
             // The recursion clears deeper descendants too. A component that is already cleared
-            // returns at the check above, which ends the walk.
+            // returns at the check above, which ends the walk. The lookup includes this component
+            // itself, which keeps its own flag.
             UIComponent[] childComponents = gameObject.GetComponentsInChildren<UIComponent>();
             foreach (var childComponent in childComponents)
             {
+                if (childComponent == this)
+                {
+                    continue;
+                }
+
                 childComponent.applyConfig = false;
                 childComponent.disableChildConfigurations();
             }

@@ -182,5 +182,22 @@ namespace Game.Tests
             Assert.Equal(ELVONO.UI.Config.UIConfig.userSettingsViewConfig.blockListTitleConfig.color,
                 GameObject.Find("blockListTitle").GetComponent<UnityEngine.UI.Text>().color);
         }
+
+        // A profile card opened for a user whose profile the game has not got (Carl never signed in to chat: its fetch
+        // finds nothing) no longer shows or acts for the user shown before; a relationship change meanwhile throws nothing.
+        [Fact]
+        public void AProfileCardWaitingForItsUserActsForNoOtherUser()
+        {
+            Launch();
+            FIZZUISDK.Instance.ProfileView.ShowProfile("bob");
+            Assert.True(Shows("nickText: Bob"));
+            FIZZUISDK.Instance.ProfileView.ShowProfile("carl");
+            Assert.False(Shows("nickText: Bob"));
+            Do("tap UIProfile.onFriendButtonClickedEvent");
+            other.Call("chat", "relationship", new JObject { ["change"] = "sendFriend", ["userId"] = UserInfo.ID });
+            Do("wait 0.5");
+            Assert.True(FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeRecievedFriendRequests));
+            Assert.False(FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeSentFriendRequests));
+        }
     }
 }

@@ -201,7 +201,11 @@ namespace ELVONO.UI.Components
                 return;
             }
 
-            // profile is used here without a null check, unlike the block and favourite handlers.
+            if (profile == null || String.IsNullOrEmpty(profile.UserId))
+            {
+                return;
+            }
+
             bool isFriend = FIZZSDKWrapper.IsUserInRelationshipList(profile.UserId, ELVONORelationshipListType.RelationshipListTypeFriends);
             if (isFriend)
             {
@@ -435,6 +439,13 @@ namespace ELVONO.UI.Components
             }
             else if(!string.IsNullOrEmpty(profileId))
             {
+                // The previous user's profile is dropped until the fetch returns, so no action
+                // targets that user and the card does not show him.
+                ResetUI();
+                this.profile = null;
+                nickText.text = string.Empty;
+                moodText.text = string.Empty;
+                UpdateChallengeScript();
                 FIZZSDKWrapper.FetchUserProfilesRequest(new List<string>() { profileId }, null);
             }
         }
@@ -616,8 +627,11 @@ namespace ELVONO.UI.Components
         void OnRelationshipsChanged(List<ELVONORelationshipListChange> response)
         {
             // Only the button states are rebuilt. The avatar and texts do not change when
-            // relationships change.
-            SetupButtons();
+            // relationships change. With no profile loaded yet there are no states to show.
+            if (profile != null)
+            {
+                SetupButtons();
+            }
         }
 
         void OnRoomCreated(ELVONORoom room)
@@ -632,15 +646,15 @@ namespace ELVONO.UI.Components
         }      
 
         /// <summary>
-        /// Passes the shown id and nick to a ElvonoChallenge on this object or a parent, and only
-        /// logs when none is found.
+        /// Passes the shown id and nick (empty until the profile is loaded) to a ElvonoChallenge on
+        /// this object or a parent, and only logs when none is found.
         /// </summary>
         void UpdateChallengeScript()
         {
             ElvonoChallenge challengeScript = GetComponentInParent<ElvonoChallenge>();
             if (challengeScript != null)
             {
-                challengeScript.UpdateElvonoChallengeData(profileId, profile.Nick);
+                challengeScript.UpdateElvonoChallengeData(profileId, profile != null ? profile.Nick : string.Empty);
             }
             else
             {

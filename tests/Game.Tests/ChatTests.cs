@@ -199,5 +199,36 @@ namespace Game.Tests
             Assert.True(FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeRecievedFriendRequests));
             Assert.False(FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeSentFriendRequests));
         }
+
+        // In a group's requests, accept or reject on a join request withdrawn a moment before leaves the next request
+        // answerable.
+        [Fact]
+        public void AWithdrawnJoinRequestAnsweredLeavesTheNextOneAnswerable()
+        {
+            Launch();
+            ELVONO.Requests.IFIZZCreateRoomRequest request;
+            FIZZSDK.CreateChatRoomCreationRequest("Golfers", ELVONORoomPrivacySetting.RoomPrivacySettingPrivateInviteOnly, new List<string>(), null, null, 0, out request);
+            string roomId = null;
+            FIZZSDK.ProcessChatRoomCreationRequest(request, (created, error) => roomId = created.RoomId);
+            Game.Until(() => roomId != null);
+            FIZZUISDK.Instance.GroupChatView.SetData(FIZZSDK.GetRoom(roomId));
+            FIZZUISDK.Instance.GroupChatView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
+            EngineHost.Step();
+            Do("press settingsButton");
+            Do("press requestButton");
+            var room = new JObject { ["roomId"] = roomId };
+            foreach (var answer in new[] { "acceptButtonImage", "rejectButtonImage" })
+            {
+                other.Call("chat", "joinRoom", room);
+                Game.Until(() => Shows("titleLabel: Bob"));
+                other.Call("chat", "cancelJoinRequest", room);
+                Do("press RequestReceivedCell(Clone)/" + answer);
+                Game.Until(() => !Shows("titleLabel: Bob"));
+            }
+            other.Call("chat", "joinRoom", room);
+            Game.Until(() => Shows("titleLabel: Bob"));
+            Do("press RequestReceivedCell(Clone)/acceptButtonImage");
+            Game.Until(() => FIZZSDK.GetRoom(roomId).MembersList.Any(m => m.ProfileId == "bob" && m.UserStatus == ELVONORoomUserStatus.RoomUserStatusJoined));
+        }
     }
 }

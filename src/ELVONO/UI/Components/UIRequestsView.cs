@@ -348,13 +348,17 @@ namespace ELVONO.UI.Components
                 var requestInfo = GetPendingJoinRoomRequest(requestId);
 
                 // When no matching request is found, no callback will come, so requestInProgress
-                // stays true until the next Show or SetRequestsType call resets it.
+                // is cleared here.
                 if (requestInfo != null)
                 {
                     FIZZSDKWrapper.AcceptPendingJoinRoomRequest(requestInfo, (request, error) =>
                     {
                         this.requestInProgress = false;
                     });
+                }
+                else
+                {
+                    this.requestInProgress = false;
                 }
             }
         }
@@ -390,6 +394,10 @@ namespace ELVONO.UI.Components
                     {
                         this.requestInProgress = false;
                     });
+                }
+                else
+                {
+                    this.requestInProgress = false;
                 }
             }
         }

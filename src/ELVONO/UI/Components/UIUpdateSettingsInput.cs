@@ -205,7 +205,7 @@ namespace ELVONO.UI.Components {
 
             // A characterLimit of 0 means no limit, so no count is shown. For example, a limit of
             // 20 with 7 characters shows 13.
-            if (isCharacterLimitDisaplayEnabled && IsInteractable && characterLimit != 0) {
+            if (isCharacterLimitDisaplayEnabled && IsInteractable && characterLimit != 0 && limitText != null) {
                 int characters = inputField.text.Length;
                 limitText.text = (characterLimit - characters).ToString();
                 

@@ -211,10 +211,10 @@ namespace ELVONO.UI.Components
 				autoTranslationToggleButton.isOn = FIZZSDKWrapper.IsAutoTranslationEnabled();
 			}
 
-			// Every load hides both account buttons, including loads after a sign-in or register
-			// result.
-			registerUserButton.gameObject.SetActive(false);
-			signInButton.gameObject.SetActive(false);
+			// Both account buttons show only while the user is an anonymous guest, so each load,
+			// including loads after a sign-in or register result, follows the account.
+			registerUserButton.gameObject.SetActive(FIZZSDKWrapper.GetMyProfile().IsAnonymous);
+			signInButton.gameObject.SetActive(FIZZSDKWrapper.GetMyProfile().IsAnonymous);
 
 			blockedUsersView.gameObject.SetActive(true);
 			ELVONORelationshipList blockedUserList = FIZZSDKWrapper.GetRelationshipList(ELVONORelationshipListType.RelationshipListTypeBlocked);

@@ -200,6 +200,65 @@ namespace Game.Tests
             Assert.NotNull(members);
             Assert.Equal(UserInfo.ID, Assert.Single(members.Cast<ELVONO.FIZZJSON.JSONNode>())["profileId"].Value);
         }
+
+        // The user settings screen takes the chat theme's styles (its own flag is not cleared by its children's lookup).
+        [Fact]
+        public void TheUserSettingsScreenTakesTheThemesStyles()
+        {
+            Launch();
+            FIZZUISDK.Instance.UserSettingsView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
+            EngineHost.Step();
+            Assert.Equal(ELVONO.UI.Config.UIConfig.userSettingsViewConfig.blockListTitleConfig.color,
+                GameObject.Find("blockListTitle").GetComponent<UnityEngine.UI.Text>().color);
+        }
+
+        // A profile card opened for a user whose profile the game has not got (Carl never signed in to chat: its fetch
+        // finds nothing) no longer shows or acts for the user shown before; a relationship change meanwhile throws nothing.
+        [Fact]
+        public void AProfileCardWaitingForItsUserActsForNoOtherUser()
+        {
+            Launch();
+            FIZZUISDK.Instance.ProfileView.ShowProfile("bob");
+            Assert.True(Shows("nickText: Bob"));
+            FIZZUISDK.Instance.ProfileView.ShowProfile("carl");
+            Assert.False(Shows("nickText: Bob"));
+            Do("tap UIProfile.onFriendButtonClickedEvent");
+            other.Call("chat", "relationship", new JObject { ["change"] = "sendFriend", ["userId"] = UserInfo.ID });
+            Do("wait 0.5");
+            Assert.True(FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeRecievedFriendRequests));
+            Assert.False(FIZZSDK.IsUserInRelationshipList("bob", ELVONORelationshipListType.RelationshipListTypeSentFriendRequests));
+        }
+
+        // In a group's requests, accept or reject on a join request withdrawn a moment before leaves the next request
+        // answerable.
+        [Fact]
+        public void AWithdrawnJoinRequestAnsweredLeavesTheNextOneAnswerable()
+        {
+            Launch();
+            ELVONO.Requests.IFIZZCreateRoomRequest request;
+            FIZZSDK.CreateChatRoomCreationRequest("Golfers", ELVONORoomPrivacySetting.RoomPrivacySettingPrivateInviteOnly, new List<string>(), null, null, 0, out request);
+            string roomId = null;
+            FIZZSDK.ProcessChatRoomCreationRequest(request, (created, error) => roomId = created.RoomId);
+            Game.Until(() => roomId != null);
+            FIZZUISDK.Instance.GroupChatView.SetData(FIZZSDK.GetRoom(roomId));
+            FIZZUISDK.Instance.GroupChatView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
+            EngineHost.Step();
+            Do("press settingsButton");
+            Do("press requestButton");
+            var room = new JObject { ["roomId"] = roomId };
+            foreach (var answer in new[] { "acceptButtonImage", "rejectButtonImage" })
+            {
+                other.Call("chat", "joinRoom", room);
+                Game.Until(() => Shows("titleLabel: Bob"));
+                other.Call("chat", "cancelJoinRequest", room);
+                Do("press RequestReceivedCell(Clone)/" + answer);
+                Game.Until(() => !Shows("titleLabel: Bob"));
+            }
+            other.Call("chat", "joinRoom", room);
+            Game.Until(() => Shows("titleLabel: Bob"));
+            Do("press RequestReceivedCell(Clone)/acceptButtonImage");
+            Game.Until(() => FIZZSDK.GetRoom(roomId).MembersList.Any(m => m.ProfileId == "bob" && m.UserStatus == ELVONORoomUserStatus.RoomUserStatusJoined));
+        }
     }
 
     // The chat models read back what they write: ToJson's output goes to Create, as the bridge reads the service's JSON.

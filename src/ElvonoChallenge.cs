@@ -131,7 +131,9 @@ public class ElvonoChallenge : MonoBehaviour
             return;
 
         ChallengeAction action = JsonUtility.FromJson<ChallengeAction>(customAction.Data);
-        // Replies go back through this room, so it must be captured before any response is sent.
+        // Replies go back through this room, so it must be captured before any response is sent;
+        // a challenge answered busy then puts back the room of the open exchange.
+        string exchangeRoomID = challengeRoomID;
         challengeRoomID = customAction.RoomId;//gets the room ID from the other user 
 
         // During a match every incoming challenge is auto-declined. Other action types are dropped
@@ -152,7 +154,10 @@ public class ElvonoChallenge : MonoBehaviour
             switch (action.ActionType)
             {
                 case "Challenge":
+                    bool busy = m_InChallengeExchange;
                     ChallengeReceived(action);
+                    if (busy)
+                        challengeRoomID = exchangeRoomID;
                     break;
                 case "ChallengeResponse":
                     ChallengeResponseReceieved(action);
@@ -225,8 +230,7 @@ public class ElvonoChallenge : MonoBehaviour
         //Check if a room exists
         var room = FIZZSDK.GetPrivateChatRoom(otherUserProfileID);
         // Room creation is async. The callback sets challengeRoomID and calls SendChallenge again,
-        // which then finds the room and sends. The send below can still run with an older
-        // challengeRoomID if one was already set.
+        // which then finds the room and sends; until then nothing is sent.
         if (room == null)
         {
             IFIZZCreateRoomRequest roomReq;
@@ -245,6 +249,7 @@ public class ElvonoChallenge : MonoBehaviour
                     Debug.Log("***Error for Room ID: " + ackError.ErrorMessage + " - " + ackError.ToString());
                 }
             });
+            return;
         }
         else
         {

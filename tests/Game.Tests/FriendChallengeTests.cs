@@ -141,6 +141,59 @@ namespace Game.Tests
             other.Close();
         }
 
+        // A chat user who is a plain client of the server; heard collects the custom actions others send him.
+        ServerClient ChatUser(ServerClient user, string id, List<JObject> heard)
+        {
+            user.Subscribe("chat", (op, args) => { if (op == "onCustomAction" && !(bool)args["args"][0]["isSelfAction"]) heard.Add((JObject)args["args"][0]); });
+            user.Call("chat", "connect", new JObject { ["token"] = server.Get<ChatService>("chat").IssueToken(id) });
+            return user;
+        }
+
+        static void Send(ServerClient user, string roomId, string type, string id, string nick) => user.Call("chat", "custom", new JObject
+        {
+            ["roomId"] = roomId,
+            ["data"] = new JObject { ["ActionType"] = type, ["SenderID"] = id, ["SenderNick"] = nick, ["LastMatchTypeID"] = 2 }.ToString()
+        });
+
+        static string Type(JObject action) => (string)JObject.Parse((string)action["data"])["ActionType"];
+
+        // Cy's declined challenge leaves his room behind; Ann's challenge to Bob (no room of theirs yet) goes to Bob alone, and
+        // Cy's challenge meanwhile is answered busy in his room, while Ann's cancel still reaches Bob.
+        [Fact]
+        public void AChallengeInANewRoomGoesThereOnlyAndAnotherChallengeMeanwhileLeavesItsRoom()
+        {
+            var bobHeard = new List<JObject>();
+            var cyHeard = new List<JObject>();
+            var other = new ServerClient(server.Port);
+            var token = other.Call("facebook", "login", new { user = "Bob" });
+            string bobId = (string)other.Call("playfab", "LoginWithFacebook", new { AccessToken = (string)token["TokenString"], CreateAccount = true })["PlayFabId"];
+            other.Call("playfab", "UpdateUserTitleDisplayName", new { DisplayName = "Bob" });
+            ChatUser(other, bobId, bobHeard);
+            var cy = ChatUser(new ServerClient(server.Port), "cy", cyHeard);
+
+            Do("tap FacebookController.Login");
+            Game.Until(() => PlayFabManager._friends.Any(f => f.FriendPlayFabId == bobId) && FIZZSDK.IsConnected());
+            string cyRoom = (string)cy.Call("chat", "createPrivateRoom", new JObject { ["userId"] = UserInfo.ID })["request"]["roomId"];
+            Send(cy, cyRoom, "Challenge", "cy", "Cy");
+            Game.Until(() => Shows("messageLabel: You've been challenged by Cy for 100 Stars"));
+            Do("press UIAlertView/leftButton");
+            Game.Until(() => cyHeard.Count == 1);
+
+            Do("tap MainMenu.playButton 2");
+            Game.Until(() => Shows("label: online"));
+            Challenge("Stake100", "FBFriendSlotUI.ChallengeButtonPressed");
+            Game.Until(() => bobHeard.Count == 1 && Shows("messageLabel: Waiting for Bob to accept challenge"));
+            Send(cy, cyRoom, "Challenge", "cy", "Cy");
+            Game.Until(() => cyHeard.Count == 2);
+            Do("press UIAlertView/rightButton");
+            Game.Until(() => bobHeard.Count == 2);
+            Do("wait 0.5");
+            Assert.Equal(new[] { "Challenge", "ChallengeCancelled" }, bobHeard.Select(Type));
+            Assert.Equal(new[] { "ChallengeResponse", "OpponentIsBusy" }, cyHeard.Select(Type));
+            other.Close();
+            cy.Close();
+        }
+
         [Fact]
         public void AFriendRequestSentThroughTheProfileIsAcceptedInTheRequestsView()
         {

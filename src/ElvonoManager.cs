@@ -193,8 +193,12 @@ public class ElvonoManager : MonoBehaviour
     private void UpdateUserNameOnClose()
     {
         Debug.Log("Updating Name on Close");
-        // The ELVONO nick is the source of truth on close; its value is pushed to PlayFab.
-        UserInfo.UserName = FIZZSDK.GetUserNick();
+        // The ELVONO nick is the source of truth on close; its value is pushed to PlayFab. An empty
+        // nick means the profile isn't ready, and the game's name stays.
+        var nick = FIZZSDK.GetUserNick();
+        if (string.IsNullOrEmpty(nick))
+            return;
+        UserInfo.UserName = nick;
 
         PlayFabManager.instance.UpdateDisplayName(UserInfo.UserName, null);
     }

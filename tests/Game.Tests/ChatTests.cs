@@ -171,5 +171,25 @@ namespace Game.Tests
 
         static ELVONO.UI.Components.UIGroupMemberCellView BobRow() => UnityEngine.Object.FindObjectsOfType<ELVONO.UI.Components.UIGroupMemberCellView>()
             .FirstOrDefault(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
+
+        // The chat's connection is lost while it is open (no nick to read): closing it keeps the game's name.
+        [Fact]
+        public void ClosingTheChatWithoutItsProfileKeepsTheGamesName()
+        {
+            Launch();
+            FIZZUISDK.Instance.UserSettingsView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
+            EngineHost.Step();
+            Do("type userNickSettings/inputField Ann");
+            Game.Until(() => FIZZSDK.GetUserNick() == "Ann");
+            Do("tap FIZZUISDK.Close");
+            Assert.Equal("Ann", UserInfo.UserName);
+
+            Do("tap ElvonoManager.LaunchElvono");
+            Game.Until(() => Shows("tab Message_All"));
+            ServerClient.Reset();
+            Game.Until(() => !FIZZSDK.IsConnected());
+            Do("tap FIZZUISDK.Close");
+            Assert.Equal("Ann", UserInfo.UserName);
+        }
     }
 }

@@ -115,10 +115,10 @@ public class LadderLeaderManager : MonoBehaviour
             default:
                 break;
         }
-        leaderboardTypeText.text = "All Time";
-        globalButtonImage.enabled = false;
+        leaderboardTypeText.text = "Weekly";
+        globalButtonImage.enabled = true;
         fbButtonImage.enabled = true;
-        weeklyButtonImage.enabled = true;
+        weeklyButtonImage.enabled = false;
     }
 
     public void LoadGlobalLeaderboard()

@@ -122,6 +122,16 @@ namespace Game.Tests
             Game.Until(() => GameObject.Find("loading") == null);
             Assert.Matches("^_position: 1 _name: Bob _value: 9 _position: 2 _name: Cy _value: 8 _position: 4 _name: Player\\d{4} _value: 1$",
                 string.Join(" ", Commands.Texts().Where(t => t.StartsWith("_"))));
+
+            // The all-time tab, then the weekly one again: the header names the tab shown, whose button alone is off.
+            game.Run("tap LadderLeaderManager.LoadGlobalLeaderboard");
+            Game.Until(() => GameObject.Find("loading") == null);
+            Assert.Contains("leaderboardTypeText: All Time", Commands.Texts());
+            game.Run("tap LadderLeaderManager.LoadWeeklyLeaderboard");
+            Game.Until(() => GameObject.Find("loading") == null);
+            Assert.Contains("leaderboardTypeText: Weekly", Commands.Texts());
+            Assert.Equal(new[] { false, true, true }, new[] { "weeklyButtonImage", "globalButtonImage", "fbButtonImage" }
+                .Select(tab => GameObject.Find(tab).GetComponent<UnityEngine.UI.Button>().enabled));
         }
     }
 }

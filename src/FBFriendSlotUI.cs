@@ -26,6 +26,8 @@ public class FBFriendSlotUI : MonoBehaviour
     // Reference to PlayFab FriendData
     private FriendInfo m_FriendInfo;
 
+    private IEnumerator m_StatusCheck;
+
     // Use this for initialization
     void Start()
     {
@@ -40,7 +42,7 @@ public class FBFriendSlotUI : MonoBehaviour
         bool pullFBData = true;
         // The avatar is downloaded again only when the Facebook id changes or forceUpdate is set,
         // to avoid reloading the same picture.
-        if (m_BeenInitialized && m_FriendInfo != null && m_FriendInfo.FacebookInfo != null)
+        if (m_BeenInitialized && m_FriendInfo != null && m_FriendInfo.FacebookInfo != null && friendInfo.FacebookInfo != null)
         {
             if (friendInfo.FacebookInfo.FacebookId == m_FriendInfo.FacebookInfo.FacebookId)
             {
@@ -75,13 +77,13 @@ public class FBFriendSlotUI : MonoBehaviour
             return;
         }
 
-        if (pullFacebookData)
+        if (pullFacebookData && m_FriendInfo.FacebookInfo != null)
         {
             FacebookController.Instance.DownloadFacebookProfilePic(m_FriendInfo.FacebookInfo.FacebookId, UpdateFacebookAvatar);
         }
 
-        // Assumes FacebookInfo is present; a friend without it throws here.
-        m_FacebookName.text = m_FriendInfo.FacebookInfo.FullName;
+        // A friend without FacebookInfo shows his PlayFab display name.
+        m_FacebookName.text = m_FriendInfo.FacebookInfo != null ? m_FriendInfo.FacebookInfo.FullName : m_FriendInfo.TitleDisplayName;
     }
 
     private void UpdateFacebookAvatar(IGraphResult result)
@@ -94,10 +96,11 @@ public class FBFriendSlotUI : MonoBehaviour
 
     private void UpdateOnlineStatus()
     {
-        // StopCoroutine on a new enumerator does not stop the running one, so repeated calls can
-        // leave several loops running together.
-        StopCoroutine(RepeatCheckOnlineStatus());
-        StartCoroutine(RepeatCheckOnlineStatus());
+        // The running loop is stopped by its own enumerator, so one loop runs at a time.
+        if (m_StatusCheck != null)
+            StopCoroutine(m_StatusCheck);
+        m_StatusCheck = RepeatCheckOnlineStatus();
+        StartCoroutine(m_StatusCheck);
     }
 
     IEnumerator RepeatCheckOnlineStatus()

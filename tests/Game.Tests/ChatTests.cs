@@ -135,6 +135,14 @@ namespace Game.Tests
             Do("tap FIZZUISDK.Close");
             Game.Until(() => server.Get<PlayFabService>("playfab").Accounts[UserInfo.ID].DisplayName == "Ann");
             Assert.Equal("Ann", UserInfo.UserName);
+
+            // The chat's connection is lost while it is open (no nick to read): closing it keeps the game's name.
+            Do("tap ElvonoManager.LaunchElvono");
+            Game.Until(() => Shows("tab Message_All"));
+            ServerClient.Reset();
+            Game.Until(() => !FIZZSDK.IsConnected());
+            Do("tap FIZZUISDK.Close");
+            Assert.Equal("Ann", UserInfo.UserName);
         }
 
         [Fact]

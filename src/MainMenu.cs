@@ -298,7 +298,7 @@ public class MainMenu : MonoBehaviour {
 
     public void LivesShop(bool state)
     {
-        // Unlike the star and booster shops, this leaves isMainShop unchanged.
+        isMainShop = false;
         shopPanel.ShowMainShopWindow(state);
         ShowMainMenu(!state);
         ShowShop("Lives");

@@ -67,9 +67,9 @@ public class BotMatchManager : MultiplayerMatchManager
 
             {
 
-                // The bot always has the non-empty BotID, so it matches here whenever the local ID
-                // differs from it.
-                if (string.IsNullOrEmpty(players[i].playerServerId)==false && players[i].playerServerId != UserInfo.ID)
+                // Any entry but MyPlayer's, so the bot with its non-empty BotID, also when the local
+                // player is kept under BotMatchPlayerID.
+                if (string.IsNullOrEmpty(players[i].playerServerId)==false && players[i] != MyPlayer)
 
                     return players[i];
 
@@ -464,7 +464,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
 
         // Only the ball of the player who now has the turn is put back at its last safe spot.
-        if (MultiplayerMatchManager.CurrentPlayerID == UserInfo.ID)
+        if (MultiplayerMatchManager.CurrentPlayerID == MyPlayer.playerServerId)
 
         {
 

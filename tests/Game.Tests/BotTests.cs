@@ -68,5 +68,21 @@ namespace Game.Tests
             Assert.Equal(250 - 50, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
             AimStays();
         }
+
+        // Not logged in (no PlayFab id, as before a login), the player is kept under the stand-in id: the bot is still the
+        // opponent, and its shot counts for it alone.
+        [Fact]
+        public void NotLoggedInThePlayerStillFacesTheBotWhoseShotCountsForItAlone()
+        {
+            var game = Game.Start();
+            Game.Until(() => UserInfo.ID != null);
+            game.Run("tap MainMenu.playButton 2");
+            typeof(UserInfo).GetProperty("ID").SetValue(null, null);
+            game.Run("load BotScene");
+            Game.Until(() => Commands.Texts().Contains("opponentOneVsOneShots: 1"));
+            var bot = Commands.Texts().First(t => t.StartsWith("opponentOneVsOneName: ")).Substring(22);
+            Assert.Contains(bot, UnityEngine.Object.FindObjectOfType<BotMatchManager>().name);
+            Assert.Contains("myOneVsOneShots: 0", Commands.Texts());
+        }
     }
 }

@@ -78,7 +78,9 @@ public class RestartMatchLogic : Photon.MonoBehaviour
 
     void SendStartingRestartMessage()
     {
-        photonView.RPC("StartingRestartRecieved", PhotonTargets.AllViaServer);
+        // Both players come here once both want to restart: the master client alone sends the start, so it comes once.
+        if (PhotonNetwork.isMasterClient)
+            photonView.RPC("StartingRestartRecieved", PhotonTargets.AllViaServer);
     }
 
     [PunRPC]

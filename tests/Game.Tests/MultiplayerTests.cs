@@ -116,6 +116,15 @@ namespace Game.Tests
             Assert.True(Ann("titleText: You lost!"));
         }
 
+        // The rematch's start message as the room's players receive it.
+        class StartMessages : Photon.MonoBehaviour
+        {
+            public static int Received;
+
+            [PunRPC]
+            void StartingRestartRecieved() => Received++;
+        }
+
         [Fact]
         public void AfterTheMatchBothAskForARematchAndPlayANewLevelInTheSameRoom()
         {
@@ -125,12 +134,16 @@ namespace Game.Tests
             Bob("tap MultiplayerMatchManager.ExitGame");
             Until(() => Ann("descriptionText: Your opponent left the match."));
 
+            StartMessages.Received = 0;
+            UnityEngine.Object.FindObjectOfType<RestartMatchLogic>().gameObject.AddComponent<StartMessages>();
             ann.Run("tap RestartMatchLogic.RestartButtonPressed");
             Until(() => Bob("screen").Contains("opponentChatboxText: Want to play again?"));
             Bob("tap RestartMatchLogic.RestartButtonPressed");
             Until(() => Ann("opponentChatboxText: Yes, sure!"));
             Until(() => MatchManager.MatchIsPlayed && Level.Instance != level && Bob("screen").Contains("myOneVsOneShots: 0"));
             Assert.Equal(room, PhotonNetwork.room.name);
+            // The rematch's start came once: the level is loaded once.
+            Assert.Equal(1, StartMessages.Received);
             Assert.DoesNotContain(Commands.Texts(), t => t.StartsWith("titleText"));
         }
 

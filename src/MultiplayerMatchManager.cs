@@ -331,6 +331,10 @@ public class MultiplayerMatchManager : MatchManager
         {
             newPlayerId = OtherPlayer.playerServerId;
         }
+        else if (OtherPlayer.playerBallInHole && num >= 1)
+        {
+            newPlayerId = MyPlayer.playerServerId;
+        }
         if (newPlayerId == UserInfo.ID)
         {
             CameraManager.Instance.RequestOwnership();

@@ -303,9 +303,9 @@ public class LobbyModel : MonoBehaviour
         currentTournamentRoomName = string.Empty;
       }
 
-      // Both placeholders share ID 0, so two empty slots would add the same key twice and throw.
-      _spreadedPlayers.Add(_playersList[i].ID, currentTournamentRoomName);
-      _spreadedPlayers.Add(_playersList[i + 1].ID, currentTournamentRoomName);
+      // Placeholders share ID 0, which no player has: with two empty slots the key is set again, not added twice.
+      _spreadedPlayers[_playersList[i].ID] = currentTournamentRoomName;
+      _spreadedPlayers[_playersList[i + 1].ID] = currentTournamentRoomName;
     }
 
     return _spreadedPlayers;

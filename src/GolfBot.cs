@@ -25,6 +25,8 @@ public class GolfBot : MonoBehaviour {
     private const float AIMROTATIONTHRESHOLD = 1.1f;
 	private const float MAXAIMSPEED = 1.0f;
     private Vector3 m_LastShotOrigin;
+    // The iterators the coroutines were started with, by which StopMyCoroutines stops them.
+    private IEnumerator m_AimAndHit, m_SimulateAiming, m_RotationWhileShotMoving;
 
     void Awake() {
         if (EPrefs.GetBool("DisableBotMode")) {
@@ -145,7 +147,7 @@ public class GolfBot : MonoBehaviour {
         }      
         
         if (shouldStart) {
-            StartCoroutine(AimAndHit());
+            StartCoroutine(m_AimAndHit = AimAndHit());
         }
     }
 
@@ -155,9 +157,9 @@ public class GolfBot : MonoBehaviour {
     /// aims.
     /// </summary>
     IEnumerator AimAndHit() {
-        StopCoroutine(SimulateAiming());
+        if (m_SimulateAiming != null) StopCoroutine(m_SimulateAiming);
         if (BotEnabled) {
-            yield return StartCoroutine(SimulateAiming());
+            yield return StartCoroutine(m_SimulateAiming = SimulateAiming());
         }
         else {
             BotEnabled = true;
@@ -174,7 +176,7 @@ public class GolfBot : MonoBehaviour {
 		CheckAndInitAIData();
         // No rotation while shots are moving
         m_ShotIsMoving = false;
-        StopCoroutine(SimulateRotationWhileShotMoving());
+        if (m_RotationWhileShotMoving != null) StopCoroutine(m_RotationWhileShotMoving);
         yield return null;
 
         if (MatchInfo.ItIsSingleplayer == false) {
@@ -223,10 +225,10 @@ public class GolfBot : MonoBehaviour {
                 aimDataIndex++;
                 if (aimDataIndex < aimData.Length) {
 
-                    aimVectorToProcess = Quaternion.Euler(1f, aimData[aimDataIndex].AimOffset, 1f)* m_ShotVector;
+                    aimVectorToProcess = Quaternion.Euler(0f, aimData[aimDataIndex].AimOffset, 0f)* m_ShotVector;
 
                     initialAngleDifference = Vector3.Angle(aimVectorToProcess, CameraManager.Instance.lookDirection);
-                    cameraLookRight = Quaternion.Euler(1f, 90, 1f) * CameraManager.Instance.lookDirection;
+                    cameraLookRight = Quaternion.Euler(0f, 90, 0f) * CameraManager.Instance.lookDirection;
 
                     lastAngleDifference = Vector3.Angle(aimVectorToProcess, CameraManager.Instance.lookDirection);
                     overRotatedTarget = false;
@@ -305,7 +307,7 @@ public class GolfBot : MonoBehaviour {
 		m_AIData.ZoneSwitchingActive = true;
 		m_LastSafeZone = m_AIData.ActiveZone;
 		currentBall.MakeShot(m_ShotVector, hitPower, chipShot, BotMatchManager.BotID);
-        StartCoroutine(SimulateRotationWhileShotMoving());
+        StartCoroutine(m_RotationWhileShotMoving = SimulateRotationWhileShotMoving());
 
     }
 
@@ -340,7 +342,7 @@ public class GolfBot : MonoBehaviour {
                 CameraRotationInput.RotationValue = Mathf.Lerp(currentRotationSpeed, lastRotationSpeed, speedTransitionCount / speedTransitionTime);
             }
             else {
-                CameraRotationInput.RotationValue = Mathf.Lerp(currentRotationSpeed, lastRotationSpeed, currentRotationSpeed);
+                CameraRotationInput.RotationValue = currentRotationSpeed;
             }
 
             speedTransitionCount -= Time.deltaTime;
@@ -508,7 +510,7 @@ public class GolfBot : MonoBehaviour {
 
         float playerAimVariance = (1f - playerSkillAimAccuracy) * maxAngleVariance;
         float adjustment = playerAimVariance * Random.Range(-1f, 1f);
-        shotVector = Quaternion.Euler(1f, adjustment, 1f) * shotVector;
+        shotVector = Quaternion.Euler(0f, adjustment, 0f) * shotVector;
 
         return shotVector;
     }
@@ -709,7 +711,7 @@ public class GolfBot : MonoBehaviour {
         if (distance < closeTargetDistance) {
             maxAims = 2;
         }
-        if (differenceAngle < 3) {
+        if (Mathf.Abs(differenceAngle) < 3) {
             maxAims = 2;
         }
 
@@ -720,14 +722,13 @@ public class GolfBot : MonoBehaviour {
     }
 
     /// <summary>
-    /// The coroutines were started from separate iterator instances, so these calls may not stop
-    /// the ones running.
+    /// Stops the running coroutines by the iterators they were started with.
     /// </summary>
     private void StopMyCoroutines() {
 
-        StopCoroutine(AimAndHit());
-        StopCoroutine(SimulateAiming());
-        StopCoroutine(SimulateRotationWhileShotMoving());
+        if (m_AimAndHit != null) StopCoroutine(m_AimAndHit);
+        if (m_SimulateAiming != null) StopCoroutine(m_SimulateAiming);
+        if (m_RotationWhileShotMoving != null) StopCoroutine(m_RotationWhileShotMoving);
     }
 
     public void ResetToLastShotOrigin() {

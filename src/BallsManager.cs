@@ -36,6 +36,6 @@ public class BallsManager : MonoBehaviour
 
     public static string GetOwnerId(BallBehaviour ball)
     {
-        return ball == MyBall ? UserInfo.ID : ball.ownerServerId;
+        return ball == MyBall ? MatchManager.Instance.MyPlayer?.playerServerId ?? UserInfo.ID : ball.ownerServerId;
     }
 }

@@ -19,7 +19,7 @@ public class MatchManager : Photon.MonoBehaviour
     /// </summary>
     public static bool ItIsMyTurn
     {
-        get { return !(Instance is MultiplayerMatchManager) || MultiplayerMatchManager.CurrentPlayerID == UserInfo.ID; }
+        get { return !(Instance is MultiplayerMatchManager) || MultiplayerMatchManager.CurrentPlayerID == Instance.MyPlayer?.playerServerId; }
     }
 
     public virtual PlayerInMatch MyPlayer

@@ -70,19 +70,32 @@ namespace Game.Tests
         }
 
         // Not logged in (no PlayFab id, as before a login), the player is kept under the stand-in id: the bot is still the
-        // opponent, and its shot counts for it alone.
+        // opponent, the turns pass between them, and the bot, holing out from the tee, wins both games.
         [Fact]
-        public void NotLoggedInThePlayerStillFacesTheBotWhoseShotCountsForItAlone()
+        public void NotLoggedInThePlayerStillPlaysTheBotTurnAboutToTheEnd()
         {
             var game = Game.Start();
             Game.Until(() => UserInfo.ID != null);
             game.Run("tap MainMenu.playButton 2");
             typeof(UserInfo).GetProperty("ID").SetValue(null, null);
             game.Run("load BotScene");
-            Game.Until(() => Commands.Texts().Contains("opponentOneVsOneShots: 1"));
+            var clock = Stopwatch.StartNew();
+            while (!Commands.Texts().Any(t => t.StartsWith("titleText: You")) && clock.ElapsedMilliseconds < 20000)
+            {
+                if (MatchManager.MatchIsPlayed && MatchManager.ItIsMyTurn && MatchManager.BallCanBeHit && !BallsManager.MyBall.isShot)
+                {
+                    game.Run("tap HitButton.HitButtonPressed False");
+                    game.Run("wait 0.28");
+                    game.Run("tap HitButton.HitButtonPressed False");
+                }
+                EngineHost.Step();
+                Thread.Sleep(1);
+            }
+
             var bot = Commands.Texts().First(t => t.StartsWith("opponentOneVsOneName: ")).Substring(22);
             Assert.Contains(bot, UnityEngine.Object.FindObjectOfType<BotMatchManager>().name);
-            Assert.Contains("myOneVsOneShots: 0", Commands.Texts());
+            Assert.Contains("titleText: You lost!", Commands.Texts());
+            Assert.Contains("opponentTrophy1: Trophy", Commands.Texts());
         }
     }
 }

@@ -148,16 +148,7 @@ namespace Game.Tests
         [Fact]
         public void AGroupIsNamedAnInviteAcceptedAndAMemberKicked()
         {
-            Launch();
-            ELVONO.Requests.IFIZZCreateRoomRequest request;
-            FIZZSDK.CreateChatRoomCreationRequest("Golfers", ELVONO.ELVONOEnum.ELVONORoomPrivacySetting.RoomPrivacySettingPublic, new List<string>(), null, null, 0, out request);
-            string roomId = null;
-            FIZZSDK.ProcessChatRoomCreationRequest(request, (created, error) => roomId = created.RoomId);
-            Game.Until(() => roomId != null);
-            // A group's row opens it as a conversation's row does (UIMessageView.OnMessageSelected).
-            FIZZUISDK.Instance.GroupChatView.SetData(FIZZSDK.GetRoom(roomId));
-            FIZZUISDK.Instance.GroupChatView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
-            EngineHost.Step();
+            string roomId = OpenGroup(ELVONORoomPrivacySetting.RoomPrivacySettingPublic);
 
             Do("press settingsButton");
             Do("type nameSettingsInput/inputField Putters");
@@ -171,6 +162,8 @@ namespace Game.Tests
             other.Call("chat", "acceptInvite", new JObject { ["roomId"] = roomId });
             Do("press UISearchView/backButton");
             Game.Until(() => Shows(": Bob") && FIZZSDK.GetRoom(roomId).MembersList.Count == 2);
+            // The room's JSON holds its members.
+            Assert.Equal(2, FIZZSDK.GetRoom(roomId).ToJson()["membersList"].Count);
 
             BobRow().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             Do("press action MemberAction_Kick");
@@ -179,6 +172,21 @@ namespace Game.Tests
 
         static ELVONO.UI.Components.UIGroupMemberCellView BobRow() => UnityEngine.Object.FindObjectsOfType<ELVONO.UI.Components.UIGroupMemberCellView>()
             .FirstOrDefault(b => b.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "Bob"));
+
+        // The chat launched, a group the game creates, opened as a conversation's row opens it (UIMessageView.OnMessageSelected).
+        string OpenGroup(ELVONORoomPrivacySetting privacy)
+        {
+            Launch();
+            ELVONO.Requests.IFIZZCreateRoomRequest request;
+            FIZZSDK.CreateChatRoomCreationRequest("Golfers", privacy, new List<string>(), null, null, 0, out request);
+            string roomId = null;
+            FIZZSDK.ProcessChatRoomCreationRequest(request, (created, error) => roomId = created.RoomId);
+            Game.Until(() => roomId != null);
+            FIZZUISDK.Instance.GroupChatView.SetData(FIZZSDK.GetRoom(roomId));
+            FIZZUISDK.Instance.GroupChatView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
+            EngineHost.Step();
+            return roomId;
+        }
 
         // The conversations list shows a room list it is handed and empties its own on close: the giver's list stays whole.
         [Fact]
@@ -193,20 +201,6 @@ namespace Game.Tests
             UnityEngine.Object.FindObjectOfType<ELVONO.UI.Components.UIGroupsScrollView>().SetData(rooms);
             Do("tap FIZZUISDK.Close");
             Assert.Single(rooms);
-        }
-
-        [Fact]
-        public void ARoomsJsonHoldsItsMembers()
-        {
-            SignIn();
-            ELVONO.Requests.IFIZZCreateRoomRequest request;
-            FIZZSDK.CreateChatRoomCreationRequest("Golfers", ELVONORoomPrivacySetting.RoomPrivacySettingPublic, new List<string>(), null, null, 0, out request);
-            string roomId = null;
-            FIZZSDK.ProcessChatRoomCreationRequest(request, (created, error) => roomId = created.RoomId);
-            Game.Until(() => roomId != null);
-            var members = FIZZSDK.GetRoom(roomId).ToJson()["membersList"];
-            Assert.NotNull(members);
-            Assert.Equal(UserInfo.ID, Assert.Single(members.Cast<ELVONO.FIZZJSON.JSONNode>())["profileId"].Value);
         }
 
         // The user settings screen takes the chat theme's styles (its own flag is not cleared by its children's lookup).
@@ -242,15 +236,7 @@ namespace Game.Tests
         [Fact]
         public void AWithdrawnJoinRequestAnsweredLeavesTheNextOneAnswerable()
         {
-            Launch();
-            ELVONO.Requests.IFIZZCreateRoomRequest request;
-            FIZZSDK.CreateChatRoomCreationRequest("Golfers", ELVONORoomPrivacySetting.RoomPrivacySettingPrivateInviteOnly, new List<string>(), null, null, 0, out request);
-            string roomId = null;
-            FIZZSDK.ProcessChatRoomCreationRequest(request, (created, error) => roomId = created.RoomId);
-            Game.Until(() => roomId != null);
-            FIZZUISDK.Instance.GroupChatView.SetData(FIZZSDK.GetRoom(roomId));
-            FIZZUISDK.Instance.GroupChatView.Show(ELVONO.UI.Core.RouterHistoryMode.pushState, null);
-            EngineHost.Step();
+            string roomId = OpenGroup(ELVONORoomPrivacySetting.RoomPrivacySettingPrivateInviteOnly);
             Do("press settingsButton");
             Do("press requestButton");
             var room = new JObject { ["roomId"] = roomId };

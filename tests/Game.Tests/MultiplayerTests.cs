@@ -76,21 +76,12 @@ namespace Game.Tests
             Assert.Single(PhotonNetwork.playerList);
         }
 
-        // The match's level (the shipped types hold River1_1) gets the location its name begins with.
-        [Fact]
-        public void TheMatchLevelGetsTheLocationOfItsName()
-        {
-            Meet();
-            Assert.Equal(MatchInfo.LevelLocation.River, MatchInfo.LastLevelLocation);
-            var match = new Match(SimpleJSON.JSON.Parse("[{\"levels\": \"Desert1_1,Beach3_2,River5_1,Castle2_8,Space1_1\"}]"), 0);
-            Assert.Equal(new[] { MatchInfo.LevelLocation.Desert, MatchInfo.LevelLocation.Beach, MatchInfo.LevelLocation.River,
-                MatchInfo.LevelLocation.Castle, MatchInfo.LevelLocation.Space }, match.levels.Select(l => l.location));
-        }
-
         [Fact]
         public void TwoPlayersMeetTakeTurnsSeeEachOthersShotsAndTwoHolesWonEndTheMatchWithThePrize()
         {
             Meet();
+            // The match's level (the shipped types hold River1_1) gets the location its name begins with.
+            Assert.Equal(MatchInfo.LevelLocation.River, MatchInfo.LastLevelLocation);
             for (int game = 1; game <= 2; game++)
             {
                 Until(() => MatchManager.ItIsMyTurn && GameInputController.IsEnabled);

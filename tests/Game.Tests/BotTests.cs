@@ -16,12 +16,14 @@ namespace Game.Tests
     {
         static readonly Vector3 Cup = new Vector3(0f, 0f, 8f);
 
-        [Fact]
-        public void TheBotTakesItsTurnsHolingOutFromTheTeeAndThePlayersAimStaysWhereNothingTurnsIt()
+        // Also not logged in (no PlayFab id, as before a login): the player, kept under the stand-in id, is not the opponent.
+        [Theory, InlineData(true), InlineData(false)]
+        public void TheBotTakesItsTurnsHolingOutFromTheTeeAndThePlayersAimStaysWhereNothingTurnsIt(bool loggedIn)
         {
             var game = Game.Start();
             Game.Until(() => UserInfo.ID != null);
             game.Run("tap MainMenu.playButton 2");
+            if (!loggedIn) typeof(UserInfo).GetProperty("ID").SetValue(null, null);
             game.Run("load BotScene");
             Game.Until(() => Commands.Texts().Any(t => t.StartsWith("opponentOneVsOneName: ")));
             var bot = Commands.Texts().First(t => t.StartsWith("opponentOneVsOneName: ")).Substring(22);
@@ -67,35 +69,6 @@ namespace Game.Tests
             Assert.Contains("opponentTrophy1: Trophy", Commands.Texts());
             Assert.Equal(250 - 50, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
             AimStays();
-        }
-
-        // Not logged in (no PlayFab id, as before a login), the player is kept under the stand-in id: the bot is still the
-        // opponent, the turns pass between them, and the bot, holing out from the tee, wins both games.
-        [Fact]
-        public void NotLoggedInThePlayerStillPlaysTheBotTurnAboutToTheEnd()
-        {
-            var game = Game.Start();
-            Game.Until(() => UserInfo.ID != null);
-            game.Run("tap MainMenu.playButton 2");
-            typeof(UserInfo).GetProperty("ID").SetValue(null, null);
-            game.Run("load BotScene");
-            var clock = Stopwatch.StartNew();
-            while (!Commands.Texts().Any(t => t.StartsWith("titleText: You")) && clock.ElapsedMilliseconds < 20000)
-            {
-                if (MatchManager.MatchIsPlayed && MatchManager.ItIsMyTurn && MatchManager.BallCanBeHit && !BallsManager.MyBall.isShot)
-                {
-                    game.Run("tap HitButton.HitButtonPressed False");
-                    game.Run("wait 0.28");
-                    game.Run("tap HitButton.HitButtonPressed False");
-                }
-                EngineHost.Step();
-                Thread.Sleep(1);
-            }
-
-            var bot = Commands.Texts().First(t => t.StartsWith("opponentOneVsOneName: ")).Substring(22);
-            Assert.Contains(bot, UnityEngine.Object.FindObjectOfType<BotMatchManager>().name);
-            Assert.Contains("titleText: You lost!", Commands.Texts());
-            Assert.Contains("opponentTrophy1: Trophy", Commands.Texts());
         }
     }
 }

@@ -452,9 +452,10 @@ namespace ELVONO.UI.Components
             {
                 limit = limit.Trim();
                 int currentLimit = data.MembersList.Count;
-                // Empty input becomes 0, which always fails the range check. Non-numeric or
-                // overflowing text makes Convert throw, and the catch below shows the same message.
-                int newLimit = string.IsNullOrEmpty(limit) ? 0 : Convert.ToInt32(limit);
+                // Empty, non-numeric or overflowing input becomes 0, which always fails the range
+                // check and shows its message.
+                int newLimit;
+                int.TryParse(limit, out newLimit);
                 // The limit may not go below the current member count, and never below 2. For
                 // example, 1 member gives a minimum of 2, and 5 members give a minimum of 5.
                 int min = currentLimit == 1 ? 2 : currentLimit;
@@ -475,11 +476,9 @@ namespace ELVONO.UI.Components
                 }
             }catch(Exception e)
             {
-                // On a parse failure the exception is logged and the range message is shown; no
-                // request is sent.
+                // On a parse failure the exception is only logged. No error message is shown and
+                // no request is sent.
                 UnityEngine.Debug.Log(e.Message);
-                int min = data.MembersList.Count == 1 ? 2 : data.MembersList.Count;
-                limitSettingsInput.SetErrorMessage(string.Format(Registry.localization.GetText("General_LengthRangeMsg"), min, FIZZSDKWrapper.GetAppMeta().RoomUserLimit));
             }
         }
 

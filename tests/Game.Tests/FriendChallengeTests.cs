@@ -105,15 +105,9 @@ namespace Game.Tests
         [Fact]
         public void AFriendSlotChallengesAFacebookFriendAndHisBusyAnswerShowsItsPopup()
         {
-            // Bob, a Facebook friend who has just played, in the chat with his PlayFab account (as a game's chat is when it signs
-            // in after the Facebook login).
             var other = new ServerClient(server.Port);
             var heard = new List<JObject>();
-            other.Subscribe("chat", (op, args) => { if (op == "onCustomAction") heard.Add((JObject)args["args"][0]); });
-            var token = other.Call("facebook", "login", new { user = "Bob" });
-            string bobId = (string)other.Call("playfab", "LoginWithFacebook", new { AccessToken = (string)token["TokenString"], CreateAccount = true })["PlayFabId"];
-            other.Call("playfab", "UpdateUserTitleDisplayName", new { DisplayName = "Bob" });
-            other.Call("chat", "connect", new JObject { ["token"] = server.Get<ChatService>("chat").IssueToken(bobId) });
+            string bobId = FacebookBob(other, heard);
 
             Do("tap FacebookController.Login");
             Game.Until(() => PlayFabManager._friends.Any(f => f.FriendPlayFabId == bobId) && FIZZSDK.IsConnected());
@@ -131,11 +125,7 @@ namespace Game.Tests
                 (int)challenge["LastMatchTypeID"], (string)challenge["LastLevelNumber"]));
             Assert.True(Shows("messageLabel: Waiting for Bob to accept challenge"));
 
-            other.Call("chat", "custom", new JObject
-            {
-                ["roomId"] = heard[0]["roomId"],
-                ["data"] = new JObject { ["ActionType"] = "OpponentIsBusy", ["SenderID"] = bobId, ["SenderNick"] = "Bob" }.ToString()
-            });
+            Send(other, (string)heard[0]["roomId"], "OpponentIsBusy", bobId, "Bob");
             Game.Until(() => Shows("messageLabel: Bob is busy"));
             Assert.True(Shows("titleLabel: Unable to Challenge"));
             other.Close();
@@ -147,6 +137,17 @@ namespace Game.Tests
             user.Subscribe("chat", (op, args) => { if (op == "onCustomAction" && !(bool)args["args"][0]["isSelfAction"]) heard.Add((JObject)args["args"][0]); });
             user.Call("chat", "connect", new JObject { ["token"] = server.Get<ChatService>("chat").IssueToken(id) });
             return user;
+        }
+
+        // Bob, a Facebook friend who has just played, in the chat with his PlayFab account (as a game's chat is when it signs
+        // in after the Facebook login); his PlayFab id.
+        string FacebookBob(ServerClient other, List<JObject> heard)
+        {
+            var token = other.Call("facebook", "login", new { user = "Bob" });
+            string bobId = (string)other.Call("playfab", "LoginWithFacebook", new { AccessToken = (string)token["TokenString"], CreateAccount = true })["PlayFabId"];
+            other.Call("playfab", "UpdateUserTitleDisplayName", new { DisplayName = "Bob" });
+            ChatUser(other, bobId, heard);
+            return bobId;
         }
 
         static void Send(ServerClient user, string roomId, string type, string id, string nick) => user.Call("chat", "custom", new JObject
@@ -165,10 +166,7 @@ namespace Game.Tests
             var bobHeard = new List<JObject>();
             var cyHeard = new List<JObject>();
             var other = new ServerClient(server.Port);
-            var token = other.Call("facebook", "login", new { user = "Bob" });
-            string bobId = (string)other.Call("playfab", "LoginWithFacebook", new { AccessToken = (string)token["TokenString"], CreateAccount = true })["PlayFabId"];
-            other.Call("playfab", "UpdateUserTitleDisplayName", new { DisplayName = "Bob" });
-            ChatUser(other, bobId, bobHeard);
+            string bobId = FacebookBob(other, bobHeard);
             var cy = ChatUser(new ServerClient(server.Port), "cy", cyHeard);
 
             Do("tap FacebookController.Login");

@@ -20,13 +20,13 @@ namespace ELVONO
 				}
 			}
 
-			public static void ParseResult (string str1, string str2, Type requestType, out ELVONOObject elvonoRequest, out ELVONOError elvonoError)
+			public static void ParseResult (string resultJson, string errorJson, Type requestType, out ELVONOObject elvonoRequest, out ELVONOError elvonoError)
 			{
 				elvonoError = null;
 				elvonoRequest = null;
-				if (!string.IsNullOrEmpty(str1))
+				if (!string.IsNullOrEmpty(resultJson))
 				{
-					JSONClass result = FIZZJSONParser.MakeJSONClass(str1);
+					JSONClass result = FIZZJSONParser.MakeJSONClass(resultJson);
 					// GetMethod finds only a public method named Create; if the type has none, the
 					// result stays null and no error is raised.
 					MethodInfo method = requestType.GetMethod("Create");
@@ -39,28 +39,28 @@ namespace ELVONO
 				}
 				// The error reply is parsed independently of the result, so both outputs can be
 				// set, or neither when both strings are empty.
-				if (!string.IsNullOrEmpty(str2))
+				if (!string.IsNullOrEmpty(errorJson))
 				{
-					JSONClass result = FIZZJSONParser.MakeJSONClass(str2);
+					JSONClass result = FIZZJSONParser.MakeJSONClass(errorJson);
 					elvonoError = ELVONOErrorImpl.Create(result);
 				}
 			}
 
-			public static void ParseErrorResult (string str1, out ELVONOError elvonoError)
+			public static void ParseErrorResult (string errorJson, out ELVONOError elvonoError)
 			{
 				elvonoError = null;
-				if (!string.IsNullOrEmpty(str1))
+				if (!string.IsNullOrEmpty(errorJson))
 				{
-					JSONClass result = FIZZJSONParser.MakeJSONClass(str1);
+					JSONClass result = FIZZJSONParser.MakeJSONClass(errorJson);
 					elvonoError = ELVONOErrorImpl.Create(result);
 				}
 			}
 
-			public static void ParseModelResult(string str1, Type requestType, out object model)
+			public static void ParseModelResult(string modelJson, Type requestType, out object model)
 			{
 				model = null;
-				if (!string.IsNullOrEmpty(str1)) {
-					JSONClass result = FIZZJSONParser.MakeJSONClass(str1);
+				if (!string.IsNullOrEmpty(modelJson)) {
+					JSONClass result = FIZZJSONParser.MakeJSONClass(modelJson);
 					MethodInfo method = requestType.GetMethod ("Create");
 					if (method != null) {
 						model = method.Invoke (null, new object[]{ result });

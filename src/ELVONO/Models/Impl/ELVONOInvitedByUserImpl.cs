@@ -19,9 +19,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONOInvitedByUserImpl Create(JSONClass dict)
         {
-            var group = new ELVONOInvitedByUserImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONOInvitedByUserImpl();
+            result.Init(dict);
+            return result;
         }
 
         protected override void Init(JSONClass dict)

@@ -19,9 +19,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONOPendingJoinRoomRequestInfoImpl Create(JSONClass dict)
         {
-            var group = new ELVONOPendingJoinRoomRequestInfoImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONOPendingJoinRoomRequestInfoImpl();
+            result.Init(dict);
+            return result;
         }
 
         protected override void Init(JSONClass dict)

@@ -25,9 +25,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONOProfileImpl Create(JSONClass dict)
         {
-            var group = new ELVONOProfileImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONOProfileImpl();
+            result.Init(dict);
+            return result;
         }
 
         protected override void Init(JSONClass dict)

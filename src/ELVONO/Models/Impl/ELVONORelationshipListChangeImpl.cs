@@ -19,9 +19,9 @@ namespace ELVONO.Models.Impl
 
 		public static ELVONORelationshipListChangeImpl Create(JSONClass dict)
 		{
-			var group = new ELVONORelationshipListChangeImpl();
-			group.Init(dict);
-			return group;
+			var result = new ELVONORelationshipListChangeImpl();
+			result.Init(dict);
+			return result;
 		}
 
 		protected override void Init(JSONClass dict)

@@ -20,9 +20,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONORelationshipListImpl Create(JSONClass dict)
         {
-            var group = new ELVONORelationshipListImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONORelationshipListImpl();
+            result.Init(dict);
+            return result;
         }
 
         protected override void Init(JSONClass dict)

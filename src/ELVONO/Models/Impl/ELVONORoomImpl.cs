@@ -50,9 +50,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONORoomImpl Create(JSONClass dict)
         {
-            var group = new ELVONORoomImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONORoomImpl();
+            result.Init(dict);
+            return result;
         }
 
         /// <summary>

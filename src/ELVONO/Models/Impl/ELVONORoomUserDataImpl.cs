@@ -20,9 +20,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONORoomUserDataImpl Create(JSONClass dict)
         {
-            var group = new ELVONORoomUserDataImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONORoomUserDataImpl();
+            result.Init(dict);
+            return result;
         }
 
         protected override void Init(JSONClass dict)

@@ -23,9 +23,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONOSearchedRoomImpl Create(JSONClass dict)
         {
-            var group = new ELVONOSearchedRoomImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONOSearchedRoomImpl();
+            result.Init(dict);
+            return result;
         }
 
         protected override void Init(JSONClass dict)

@@ -19,9 +19,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONOUserInRoomImpl Create(JSONClass dict)
         {
-            var group = new ELVONOUserInRoomImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONOUserInRoomImpl();
+            result.Init(dict);
+            return result;
         }
 
         protected override void Init(JSONClass dict)

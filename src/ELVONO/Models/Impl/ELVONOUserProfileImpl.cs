@@ -23,9 +23,9 @@ namespace ELVONO.Models.Impl
 
         public static ELVONOUserProfileImpl Create(JSONClass dict)
         {
-            var group = new ELVONOUserProfileImpl();
-            group.Init(dict);
-            return group;
+            var result = new ELVONOUserProfileImpl();
+            result.Init(dict);
+            return result;
         }
 
         protected override void Init(JSONClass dict)

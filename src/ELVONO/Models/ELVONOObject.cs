@@ -51,8 +51,7 @@ namespace ELVONO.Models
         /// </summary>
         ~ELVONOObject()
         {
-            bool result = ELVONOObjectManager.Instance.ReleaseObjectReference(m_objectId);
-            if (result)
+            if (ELVONOObjectManager.Instance.ReleaseObjectReference(m_objectId))
             {
                 ELVONOFinalizer();
             }

@@ -56,8 +56,7 @@ namespace ELVONO.Models.Impl
             // keeps the order of the JSON array.
             foreach (JSONNode node in jsonArray)
             {
-                ELVONOAvatarInfoImpl tempSticker = ELVONOAvatarInfoImpl.Create(node.AsObject);
-                Avatars.Add(tempSticker);
+                Avatars.Add(ELVONOAvatarInfoImpl.Create(node.AsObject));
             }
         }
 

@@ -111,32 +111,27 @@ namespace ELVONO.Requests.Impl
 
         public bool DidUpdateStatus()
         {
-            bool ret = DidUpdateProperty(HEX_PROPERTY_MOOD);
-            return ret;
+            return DidUpdateProperty(HEX_PROPERTY_MOOD);
         }
 
         public bool DidUpdatePresence()
         {
-            bool ret = DidUpdateProperty(HEX_PROPERTY_PRESENCE);
-            return ret;
+            return DidUpdateProperty(HEX_PROPERTY_PRESENCE);
         }
 
         public bool DidUpdatePrivacy()
         {
-            bool ret = DidUpdateProperty(HEX_PROPERTY_PRIVACY);
-            return ret;
+            return DidUpdateProperty(HEX_PROPERTY_PRIVACY);
         }
 
         public bool DidUpdateNick()
         {
-            bool ret = DidUpdateProperty(HEX_PROPERTY_NICK);
-            return ret;
+            return DidUpdateProperty(HEX_PROPERTY_NICK);
         }
 
         public bool DidUpdateAvatar()
         {
-            bool ret = DidUpdateProperty(HEX_PROPERTY_AVATAR);
-            return ret;
+            return DidUpdateProperty(HEX_PROPERTY_AVATAR);
         }
 
         /// <summary>

@@ -94,15 +94,15 @@ namespace ELVONO.Events.Android
             {
                 // Unlike the other handlers here, this payload is a JSON array of pending join
                 // requests, not a room object.
-                var arrPendingJoinRoomRequestInfoImpl = FIZZJSONParser.MakeJSONArray(arrPendingJoinRoomRequestInfo);
+                var requestsJsonArray = FIZZJSONParser.MakeJSONArray(arrPendingJoinRoomRequestInfo);
                 var list = new List<ELVONOPendingJoinRoomRequestInfo>();
 
                 // A null or empty array still calls OnPendingJoinRoomRequestsUpdated, with an
                 // empty list, so subscribers hear of it even when there are no pending requests.
-                if (arrPendingJoinRoomRequestInfoImpl != null && arrPendingJoinRoomRequestInfoImpl.Count > 0)
+                if (requestsJsonArray != null && requestsJsonArray.Count > 0)
                 {
                     // The foreach cast requires every entry to be a JSON object.
-                    foreach (JSONClass item in arrPendingJoinRoomRequestInfoImpl)
+                    foreach (JSONClass item in requestsJsonArray)
                     {
                         var request = ELVONOPendingJoinRoomRequestInfoImpl.Create(item);
 

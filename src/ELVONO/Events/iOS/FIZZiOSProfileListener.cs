@@ -86,8 +86,8 @@ namespace ELVONO.Events.iOS
 			// A single profile arrives as one JSON object, unlike ProfilesFetched, which receives
 			// an array.
 			var jsonClass = FIZZJSONParser.MakeJSONClass(profile);
-			ELVONOUserProfile p = ELVONOUserProfileImpl.Create(jsonClass);
-			ELVONOEventManager.OnUpdateProfile(p);
+			ELVONOUserProfile userProfile = ELVONOUserProfileImpl.Create(jsonClass);
+			ELVONOEventManager.OnUpdateProfile(userProfile);
 		}
 
 		/// <summary>

@@ -157,8 +157,8 @@ namespace ELVONO.Events.iOS
                 // JSON object would fail that cast and stop the whole update.
                 foreach (JSONClass dataJson in json)
                 {
-                    ELVONOPendingJoinRoomRequestInfo requestList = ELVONOPendingJoinRoomRequestInfoImpl.Create(dataJson);
-                    list.Add(requestList);
+                    ELVONOPendingJoinRoomRequestInfo requestInfo = ELVONOPendingJoinRoomRequestInfoImpl.Create(dataJson);
+                    list.Add(requestInfo);
                 }
             }
             ELVONOEventManager.OnPendingJoinRoomRequestsUpdated (list);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ELVONO.Actions;
+using ELVONO.Constants;
 using ELVONO.ELVONOEnum;
 using ELVONO.Models;
 using ELVONO.Managers;
@@ -19,7 +20,7 @@ namespace ELVONO
         /// Reported as-is through SDKVersion. Change it together with the shipped library so logs
         /// and support reports match the binary.
         /// </summary>
-        private static readonly string SDK_VERSION = "v0.2.1 b3";
+        private static readonly string SDK_VERSION = ELVONOConstants.SDK_Version;
 
         public static string SDKVersion
         {

@@ -1095,14 +1095,14 @@ namespace ELVONO
 
         /// <summary>
         /// Fetch room history for the give room id
-        /// OnMessageReceived callback will be sent after history fetch
+        /// OnRoomHistoryUpdate callback will be sent after history fetch
         /// </summary>
         /// <param name="roomId">[string]Room Id to fetch history</param>
         /// <returns>[bool]True if room history fetch is successful</returns>
         public static bool FetchRoomHistory(string roomId)
         {
             // The true result only means the fetch was handled. The history itself arrives later
-            // through OnMessageReceived.
+            // through OnRoomHistoryUpdate.
             return ELVONOBridgeManager.FetchRoomHistory(roomId);
         }
 

@@ -17,28 +17,28 @@ namespace ELVONO.UI.Components
 		/// ordered by name.
 		/// </summary>
 		public int Compare(Models.ELVONORoom a, Models.ELVONORoom b) {
-			int val = 0;
+			int result = 0;
 			switch (compareType) {
 			case ELVONORoomCompare.ELVONORoomCompareByActivity:
 				Actions.IFIZZAction elvonoActionA = a.LatestAction;
 				Actions.IFIZZAction elvonoActionB = b.LatestAction;
 
 				if (elvonoActionA == null && elvonoActionB == null) {
-					val = a.Name.CompareTo(b.Name);
+					result = a.Name.CompareTo(b.Name);
 				} else if (elvonoActionA == null && elvonoActionB != null) {
-					val = +1;
+					result = +1;
 				} else if (elvonoActionA != null && elvonoActionB == null) {
-					val = -1;
+					result = -1;
 				} else {
-					val = elvonoActionB.UnixTimeStamp.CompareTo (elvonoActionA.UnixTimeStamp);
+					result = elvonoActionB.UnixTimeStamp.CompareTo (elvonoActionA.UnixTimeStamp);
 				}
 				break;
 			// Any other compare type returns 0, so every room counts as equal.
 			case ELVONORoomCompare.ELVONORoomCompareByOrder:
-				val = a.Name.CompareTo (b.Name);
+				result = a.Name.CompareTo (b.Name);
 				break;
 			}
-			return val;
+			return result;
 		}
 	}
 }

@@ -129,7 +129,7 @@ namespace ELVONO.UI
         /// <summary>
         /// The text with each emoji replaced by two spaces (the room its image takes), and each emoji with the index of the first.
         /// </summary>
-        public static List<UIEmojiHelper.PosStringTuple> SasnitizeText(string input, ref string output)
+        public static List<UIEmojiHelper.PosStringTuple> SanitizeText(string input, ref string output)
         {
             var emojis = new List<UIEmojiHelper.PosStringTuple>();
             var text = new StringBuilder();

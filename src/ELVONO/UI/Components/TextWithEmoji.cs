@@ -8,7 +8,7 @@ using System;
 namespace ELVONO.UI.Components
 {
 	/// <summary>
-	/// Text that strips emoji codes via Utils.SasnitizeText and draws each emoji as a child
+	/// Text that strips emoji codes via Utils.SanitizeText and draws each emoji as a child
 	/// RawImage placed over its character's quad.
 	/// </summary>
 	public class TextWithEmoji : Text
@@ -71,10 +71,10 @@ namespace ELVONO.UI.Components
 			}
 		}
 
-		IEnumerator FindEmojis(string str)
+		IEnumerator FindEmojis(string text)
 		{
 			string outputText = string.Empty;
-			List<UIEmojiHelper.PosStringTuple> emojiReplacements = Utils.SasnitizeText (str, ref outputText);
+			List<UIEmojiHelper.PosStringTuple> emojiReplacements = Utils.SanitizeText (text, ref outputText);
 
 			base.text = outputText;
 			// Waits one frame so the text generator holds vertices for the new text before
@@ -110,10 +110,10 @@ namespace ELVONO.UI.Components
 						int last = textGenerator.vertexCount > pos * 4 + 7 ? pos * 4 + 7 : pos * 4 + 2;
 						br = new Vector2 (textGenerator.verts [last].position.x, textGenerator.verts [last].position.y);
 
-						Vector2 pos12 = (tl + br) / 2;
-						pos12.x = pos12.x > float.MaxValue ? 0 : pos12.x;
-						pos12.y = pos12.y > float.MaxValue ? 0 : pos12.y;
-						emojiObj.transform.position = pos12 + textOriginPos;
+						Vector2 emojiCenter = (tl + br) / 2;
+						emojiCenter.x = emojiCenter.x > float.MaxValue ? 0 : emojiCenter.x;
+						emojiCenter.y = emojiCenter.y > float.MaxValue ? 0 : emojiCenter.y;
+						emojiObj.transform.position = emojiCenter + textOriginPos;
 						RawImage image = emojiObj.GetComponent<RawImage> ();
 						image.uvRect = UIEmojiHelper.Instance.EmojiRects [emojiReplacements [i].emoji];
 						// Emoji is square and two points under the font size, e.g. 24 gives 22x22.

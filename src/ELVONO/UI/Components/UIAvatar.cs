@@ -45,14 +45,14 @@ namespace ELVONO.UI.Components
                 {
                     // A fetch starts only when the URL differs from the last info given. A cached
                     // texture is applied either way.
-                    var _shouldLoad = _avatarInfo == null ||
+                    var shouldLoad = _avatarInfo == null ||
                                       !avatarInfo.AvatarThumbUrl.Equals(_avatarInfo.AvatarThumbUrl);
                     if (UITextureCache.SharedTextureCache().ContainsTexture(avatarInfo.AvatarThumbUrl))
                     {
                         avatarImage.texture =
                             UITextureCache.SharedTextureCache().GetCachedTexture(avatarInfo.AvatarThumbUrl);
                     }
-                    else if (isActiveAndEnabled && _shouldLoad)
+                    else if (isActiveAndEnabled && shouldLoad)
                     {
                         // Shows the default image while fetching. Stopping earlier coroutines
                         // keeps an older response from overwriting the new picture.
@@ -72,12 +72,12 @@ namespace ELVONO.UI.Components
             {
                 if (avatarInfo != null && !string.IsNullOrEmpty(avatarInfo.AvatarUrl))
                 {
-                    var _shouldLoad = _avatarInfo == null || !avatarInfo.AvatarUrl.Equals(_avatarInfo.AvatarUrl);
+                    var shouldLoad = _avatarInfo == null || !avatarInfo.AvatarUrl.Equals(_avatarInfo.AvatarUrl);
                     if (UITextureCache.SharedTextureCache().ContainsTexture(avatarInfo.AvatarUrl))
                     {
                         avatarImage.texture = UITextureCache.SharedTextureCache().GetCachedTexture(avatarInfo.AvatarUrl);
                     }
-                    else if (isActiveAndEnabled && _shouldLoad)
+                    else if (isActiveAndEnabled && shouldLoad)
                     {
                         Reset();
                         StopAllCoroutines();

@@ -99,10 +99,10 @@ namespace ELVONO.UI.Components
 			/// </summary>
 			public int pos;
 			public string emoji;
-			public PosStringTuple(int p, string s)
+			public PosStringTuple(int pos, string emoji)
 			{
-				pos = p;
-				emoji = s;
+				this.pos = pos;
+				this.emoji = emoji;
 			}
 		}
 	}

@@ -140,7 +140,7 @@ namespace ELVONO.UI.Components
 		{
 			if(obj == null)
 			{
-				obj = (GameObject)Instantiate(memberCellView.gameObject);
+				obj = Instantiate(memberCellView.gameObject);
 			}
 			UIGroupMemberCellView memberView = obj.GetComponent<UIGroupMemberCellView>();
 			// The row number is passed back in OnGroupMemberCellPressed and used to index
@@ -158,7 +158,7 @@ namespace ELVONO.UI.Components
 
 		public int GetItemType(int index)
 		{
-			return 0;
+			return CustomScrollRect.ListItemType.NORMAL_CELL;
 		}
 
 		#endregion

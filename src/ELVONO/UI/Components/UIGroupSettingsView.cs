@@ -451,14 +451,14 @@ namespace ELVONO.UI.Components
             try
             {
                 limit = limit.Trim();
-                int currentLimit = data.MembersList.Count;
+                int memberCount = data.MembersList.Count;
                 // Empty, non-numeric or overflowing input becomes 0, which always fails the range
                 // check and shows its message.
                 int newLimit;
                 int.TryParse(limit, out newLimit);
                 // The limit may not go below the current member count, and never below 2. For
                 // example, 1 member gives a minimum of 2, and 5 members give a minimum of 5.
-                int min = currentLimit == 1 ? 2 : currentLimit;
+                int min = memberCount == 1 ? 2 : memberCount;
                 if (newLimit < min || newLimit > FIZZSDKWrapper.GetAppMeta().RoomUserLimit)
                 {
                     limitSettingsInput.SetErrorMessage(string.Format(Registry.localization.GetText("General_LengthRangeMsg"), min, FIZZSDKWrapper.GetAppMeta().RoomUserLimit));
@@ -770,8 +770,7 @@ namespace ELVONO.UI.Components
         #region UpdateSettingsEvents
         void OnUpdateRoomAvatarAction(IFIZZRoomSettingsAction action, ELVONORoom updateELVONORoom)
         {
-            string roomId = action.RoomId;
-            if (data.RoomId.Equals(roomId) && action.DidUpdateAvatar())
+            if (data.RoomId.Equals(action.RoomId) && action.DidUpdateAvatar())
             {
                 avatar.LoadAvatar(action.Avatar, false);
                 // data is replaced after the widget update, so later "did it change" comparisons
@@ -782,8 +781,7 @@ namespace ELVONO.UI.Components
 
         void OnUpdateRoomLimitAction(IFIZZRoomSettingsAction action, ELVONORoom updateELVONORoom)
         {
-            string roomId = action.RoomId;
-            if(data.RoomId.Equals(roomId) && action.DidUpdateUserLimit())
+            if(data.RoomId.Equals(action.RoomId) && action.DidUpdateUserLimit())
             {
                 limitSettingsInput.SetText(action.UserLimit, false);
                 data = updateELVONORoom;
@@ -792,8 +790,7 @@ namespace ELVONO.UI.Components
 
         void OnUpdateRoomNameAction(IFIZZRoomSettingsAction action, ELVONORoom updateELVONORoom)
         {
-            string roomId = action.RoomId;
-            if(data.RoomId.Equals(roomId) && action.DidUpdateName())
+            if(data.RoomId.Equals(action.RoomId) && action.DidUpdateName())
             {
                 nameSettingsInput.SetText(action.Name, false);
                 data = updateELVONORoom;
@@ -802,8 +799,7 @@ namespace ELVONO.UI.Components
 
         void OnUpdateRoomPasswordAction(IFIZZRoomSettingsAction action, ELVONORoom updateELVONORoom)
         {
-            string roomId = action.RoomId;
-            if(data.RoomId.Equals(roomId) && action.DidUpdatePassword())
+            if(data.RoomId.Equals(action.RoomId) && action.DidUpdatePassword())
             {
                 data = updateELVONORoom;
             }
@@ -811,13 +807,12 @@ namespace ELVONO.UI.Components
 
         void OnUpdateRoomSettingsAction(IFIZZRoomSettingsAction action, ELVONORoom updateELVONORoom)
         {
-            string roomId = action.RoomId;
-            if(data.RoomId.Equals(roomId) && action.DidUpdateRoomSettings())
+            if(data.RoomId.Equals(action.RoomId) && action.DidUpdateRoomSettings())
             {
                 int roomIndex = GetRoomTypeForCurrentSetting(action.RoomSettings);
                 // This changes only the caption, not the dropdown value, so onValueChanged does
                 // not fire and no request is sent back.
-                typeSettingsInput.captionText.text = roomTypeOptions[GetRoomTypeForCurrentSetting(action.RoomSettings)];
+                typeSettingsInput.captionText.text = roomTypeOptions[roomIndex];
                 data = updateELVONORoom;
 
                 // The password button follows the confirmed setting, and only the owner sees it.

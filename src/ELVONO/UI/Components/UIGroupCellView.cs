@@ -171,9 +171,7 @@ namespace ELVONO.UI.Components
                 var action = _data.LatestAction;
                 if (action != null)
                 {
-                    string actionText = Utils.GetActionToString(action);
-                    
-                    lastActivityLabel.text = actionText;
+                    lastActivityLabel.text = Utils.GetActionToString(action);
                     lastActivityTimeLabel.text =
                         Utils.GetFormattedTimeForUnixTimeStamp(action.UnixTimeStamp);
                 }

@@ -107,9 +107,8 @@ namespace ELVONO.UI.Components
 
 		ELVONORoomPrivacySetting GetCurrentGroupSettings()
 		{
-			ELVONORoomPrivacySetting settings = passwordView.IsEnabled ? ELVONORoomPrivacySetting.RoomPrivacySettingPrivateInviteOnlyPassword 
+			return passwordView.IsEnabled ? ELVONORoomPrivacySetting.RoomPrivacySettingPrivateInviteOnlyPassword 
 				: ELVONORoomPrivacySetting.RoomPrivacySettingPrivateInviteOnly;
-      return settings;
 		}
 
 		void OnBackButtonPressed()

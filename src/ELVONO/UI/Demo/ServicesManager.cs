@@ -37,15 +37,15 @@ namespace ELVONO.UI.Demo
 
             // The "env" field sent below is this server URL with "/api/s2s/" and the version
             // appended, for example base + "/api/s2s/v0.5".
-            string _apiUrl = Utils.GetServerUrl(appId, sdkEnvironment);
-            Debug.Log("GetUserToken _apiUrl " + _apiUrl);
-            _apiUrl += ELVONO_SERVER_API_FORMAT;
-            _apiUrl += ELVONO_SERVER_API_VERSION;
+            string apiUrl = Utils.GetServerUrl(appId, sdkEnvironment);
+            Debug.Log("GetUserToken _apiUrl " + apiUrl);
+            apiUrl += ELVONO_SERVER_API_FORMAT;
+            apiUrl += ELVONO_SERVER_API_VERSION;
 
             JSONClass passObj = new JSONClass();
             passObj.Add("userId", userId);
             passObj.Add("appId", appId);
-            passObj.Add("env", _apiUrl);
+            passObj.Add("env", apiUrl);
             byte[] body = System.Text.Encoding.UTF8.GetBytes(passObj.ToString());
 
             Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -67,10 +67,9 @@ namespace ELVONO.UI.Demo
 
             while (!www.isDone)
             {
-                float postTime = Time.time;
                 // Time.time follows Time.timeScale, so the 60-second limit is scaled game time
                 // rather than real time.
-                if (postTime - startTime > 60)
+                if (Time.time - startTime > 60)
                 {
                     requestTimeOut = true;
                     break;

@@ -153,8 +153,8 @@ namespace ELVONO.UI.Components
                             // "%20" becomes a space in the saved name. A file of the same name in
                             // the directory is overwritten.
                             string fileName = Path.GetFileNameWithoutExtension(www.url.Replace("%20", " "));
-                            string extn = Path.GetExtension(www.url);                         
-                            string filePath = Path.Combine(downloadDirectory, fileName + extn);
+                            string extension = Path.GetExtension(www.url);                         
+                            string filePath = Path.Combine(downloadDirectory, fileName + extension);
 
                             File.WriteAllBytes(filePath.Replace("%20", " "), buffer);
                         }

@@ -136,11 +136,9 @@ namespace ELVONO.UI.Components {
             if (FIZZUISDK.Instance.ActionMenu != null) {
                 // The single menu item carries the user id, so the selected item's id is the user
                 // to unblock. The request is sent with no callback.
-                FIZZUISDK.Instance.ActionMenu.Show(string.Empty, menuItems,(System.Action<UIActionMenuItemModel>)(obj => {
-                    var UnBlockUserId = obj.id as string;
-                    FIZZSDKWrapper.UnBlockUserRequest(UnBlockUserId, null);
-                    return;
-                }));
+                FIZZUISDK.Instance.ActionMenu.Show(string.Empty, menuItems, selectedItem => {
+                    FIZZSDKWrapper.UnBlockUserRequest(selectedItem.id, null);
+                });
             }
         }
 

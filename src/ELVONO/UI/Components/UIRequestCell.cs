@@ -47,11 +47,11 @@ namespace ELVONO.UI.Components
         #region Public Methods
 
         /// <summary>
-        /// When requestType is 2, profileId carries a room id.
+        /// When requestType is 2, requestId carries a room id.
         /// </summary>
-        public void SetPendingRequest(string profileId, int requestType)
+        public void SetPendingRequest(string requestId, int requestType)
         {
-            requestId = profileId;
+            this.requestId = requestId;
             this.requestType = requestType;
             LoadUI();
         }
@@ -63,11 +63,11 @@ namespace ELVONO.UI.Components
         void LoadUI()
         {
             ResetUI();
-            if (requestType == 1 || requestType == 3)
+            if (requestType == UIRequestsView.TYPE_FRIEND_REQUESTS || requestType == UIRequestsView.TYPE_SPECIFIC_ROOM_REQUESTS)
             {
                 LoadFriendRequestUI();
             }
-            else if (requestType == 2)
+            else if (requestType == UIRequestsView.TYPE_ROOM_REQUESTS)
             {
                 LoadRoomRequestUI();
             }
@@ -82,16 +82,16 @@ namespace ELVONO.UI.Components
 
         void LoadFriendRequestUI()
         {
-            ELVONOUserProfile p = FIZZSDKWrapper.GetProfile(requestId);
-            if (p == null)
+            ELVONOUserProfile profile = FIZZSDKWrapper.GetProfile(requestId);
+            if (profile == null)
             {
                 FetchProfile(requestId);
             }
             else
             {
-                avatar.LoadAvatar(p.Avatar);
-                titleLabel.text = p.Nick;
-                messageLabel.text = p.UserMood;
+                avatar.LoadAvatar(profile.Avatar);
+                titleLabel.text = profile.Nick;
+                messageLabel.text = profile.UserMood;
             }
         }
 
@@ -101,11 +101,11 @@ namespace ELVONO.UI.Components
         /// </summary>
         protected virtual void LoadRoomRequestUI()
         {
-            ELVONORoom r = FIZZSDKWrapper.GetRoom(requestId);
-            if (r != null)
+            ELVONORoom room = FIZZSDKWrapper.GetRoom(requestId);
+            if (room != null)
             {
-                avatar.LoadAvatar(r.Avatar);
-                titleLabel.text = r.Name;
+                avatar.LoadAvatar(room.Avatar);
+                titleLabel.text = room.Name;
             }
         }
 
@@ -124,18 +124,18 @@ namespace ELVONO.UI.Components
         /// </summary>
         void OnProfilesFetched(System.Collections.Generic.List<ELVONOUserProfile> profiles)
         {
-            if (requestType == 1 || requestType == 3)
+            if (requestType == UIRequestsView.TYPE_FRIEND_REQUESTS || requestType == UIRequestsView.TYPE_SPECIFIC_ROOM_REQUESTS)
             {
-                foreach (var p in profiles)
+                foreach (var profile in profiles)
                 {
-                    OnUpdateProfile(p);
+                    OnUpdateProfile(profile);
                 }
             }
         }
 
         void OnUpdateProfile(ELVONOUserProfile userprofile)
         {
-            if (requestType == 1 || requestType == 3)
+            if (requestType == UIRequestsView.TYPE_FRIEND_REQUESTS || requestType == UIRequestsView.TYPE_SPECIFIC_ROOM_REQUESTS)
             {
                 // On a match the row reloads from the SDK cache rather than from the passed
                 // profile.

@@ -30,14 +30,14 @@ namespace ELVONO.UI.Components
 
             foreach (var item in items)
             {
-                var _btn = Instantiate(botton);
+                var optionButton = Instantiate(botton);
                 // Each copy is activated explicitly, so the template can stay inactive.
-                _btn.gameObject.SetActive(true);
+                optionButton.gameObject.SetActive(true);
                 // Passing false keeps the copy's local layout values, not its world position.
-                _btn.transform.SetParent(transform, false);
-                _btn.transform.localScale = Vector3.one;
-                _btn.SetupButton(item.id, item.name, ButtonPressed);
-                _options.Add(_btn.gameObject);
+                optionButton.transform.SetParent(transform, false);
+                optionButton.transform.localScale = Vector3.one;
+                optionButton.SetupButton(item.id, item.name, ButtonPressed);
+                _options.Add(optionButton.gameObject);
             }
         }
 

@@ -35,7 +35,7 @@ namespace ELVONO.UI.Components
         [SerializeField]
         private UIUpdateSettingsInput passwordConfirmInput = default;
 
-        public @ValueChangeEvent onValueChanged = default;
+        public ValueChangeEvent onValueChanged = default;
 
         private bool _isEnabled;
         /// <summary>

@@ -129,7 +129,7 @@ namespace ELVONO.UI.Components
                     // On failure the delayed rebuild restores the label and listener; on success
                     // the relationship change event schedules it instead.
                     _updateButtonsFrameCount = 2;
-                };
+                }
                 // The lock is released whether or not the request failed.
                 if (parent != null)
                 {
@@ -157,7 +157,7 @@ namespace ELVONO.UI.Components
                 {
                     // Same delayed rebuild on failure as in BlockUser.
                     _updateButtonsFrameCount = 2;
-                };
+                }
                 if (parent != null)
                 {
                     parent.isChildActionInProcess = false;

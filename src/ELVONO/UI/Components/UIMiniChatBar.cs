@@ -99,11 +99,11 @@ namespace ELVONO.UI.Components
 
         private string GetHexColor(string userId)
         {
-            Color c = Utils.GetUserNickColor(userId);
+            Color nickColor = Utils.GetUserNickColor(userId);
             // Channels 0..1 are scaled to 0..255 as two-digit hex, e.g. (1, 0.5, 0) gives FF8000,
             // for use in a rich-text color tag.
-            return string.Format("{0:X2}{1:X2}{2:X2}", Mathf.RoundToInt(c.r * 255), 
-                Mathf.RoundToInt(c.g * 255), Mathf.RoundToInt(c.b * 255));
+            return string.Format("{0:X2}{1:X2}{2:X2}", Mathf.RoundToInt(nickColor.r * 255), 
+                Mathf.RoundToInt(nickColor.g * 255), Mathf.RoundToInt(nickColor.b * 255));
         }
 
         #region Event Handlers

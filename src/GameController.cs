@@ -13,9 +13,6 @@ public class GameController : MonoBehaviour
 {
 	public static GameController Instance;
 
-	private const int InterstitialAd = 1;
-	private const int RewardedVideoAd = 128;
-
 	public GameObject[] guiObjects;
 	public LivesManager LivesManager;
 	float deltaTime = 0.0f;
@@ -300,10 +297,10 @@ public class GameController : MonoBehaviour
 						{
 							// When the ad is shown, no scene is loaded on this path; VungleType
 							// records which flow started the ad.
-							if(Appodeal.isLoaded(InterstitialAd))
+							if(Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 							{
 								PlayerPrefs.SetString("VungleType", "Retry");
-								Appodeal.show(InterstitialAd);
+								Appodeal.show(Appodeal.INTERSTITIAL);
 							}
 							else
 							{
@@ -340,10 +337,10 @@ public class GameController : MonoBehaviour
 			}
 			else
 			{
-				if(Appodeal.isLoaded(InterstitialAd))
+				if(Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 				{
 					PlayerPrefs.SetString("VungleType", "Interstitual");
-					Appodeal.show(InterstitialAd);
+					Appodeal.show(Appodeal.INTERSTITIAL);
 				}
 				else
 				{
@@ -373,15 +370,15 @@ public class GameController : MonoBehaviour
 		}
 		else
 		{
-			if(Appodeal.isLoaded(RewardedVideoAd))
+			if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
 			{
 				PlayerPrefs.SetString("VungleType", "Pass");
-				Appodeal.show(RewardedVideoAd);
+				Appodeal.show(Appodeal.REWARDED_VIDEO);
 			}
-			else if(Appodeal.isLoaded(InterstitialAd))
+			else if(Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 			{
 				PlayerPrefs.SetString("VungleType", "Pass");
-				Appodeal.show(InterstitialAd);
+				Appodeal.show(Appodeal.INTERSTITIAL);
 			}
 			else
 			{
@@ -553,15 +550,15 @@ public class GameController : MonoBehaviour
 		// rateNumber rises even when no ad was loaded and lives were filled directly.
 		if(isRated != 1){
 			if(Rate <=3){
-				if(Appodeal.isLoaded(RewardedVideoAd))
+				if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
 				{
 					PlayerPrefs.SetString("VungleType", "Lives");
-					Appodeal.show(RewardedVideoAd);
+					Appodeal.show(Appodeal.REWARDED_VIDEO);
 				}
-				else if(Appodeal.isLoaded(InterstitialAd))
+				else if(Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 				{
 					PlayerPrefs.SetString("VungleType", "Lives");
-					Appodeal.show(InterstitialAd);
+					Appodeal.show(Appodeal.INTERSTITIAL);
 				}
 				else
 				{
@@ -591,16 +588,16 @@ public class GameController : MonoBehaviour
 			}
 
 		}else{
-			if(Appodeal.isLoaded(RewardedVideoAd))
+			if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
 			{
 				PlayerPrefs.SetString("VungleType", "Lives");
 				PlayerPrefs.SetString("VungleType", "Lives");
-				Appodeal.show(RewardedVideoAd);
+				Appodeal.show(Appodeal.REWARDED_VIDEO);
 			}
-			else if(Appodeal.isLoaded(InterstitialAd))
+			else if(Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 			{
 				PlayerPrefs.SetString("VungleType", "Lives");
-				Appodeal.show(InterstitialAd);
+				Appodeal.show(Appodeal.INTERSTITIAL);
 			}
 			else
 			{

@@ -544,12 +544,12 @@ public class GameController : MonoBehaviour
 	public void FreeLivesNectar()
 	{
 		int isRated = PlayerPrefs.GetInt("hasRate");
-		int Rate = PlayerPrefs.GetInt("rateNumber");
+		int rateNumber = PlayerPrefs.GetInt("rateNumber");
 
 		// Until the player has rated, the first four calls (rateNumber 0 to 3) go through an ad;
 		// rateNumber rises even when no ad was loaded and lives were filled directly.
 		if(isRated != 1){
-			if(Rate <=3){
+			if(rateNumber <=3){
 				if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
 				{
 					PlayerPrefs.SetString("VungleType", "Lives");
@@ -565,9 +565,9 @@ public class GameController : MonoBehaviour
 					LivesManager.FillLives();
 					SceneManager.LoadSceneAsync("SingleMatchMode");
 				}
-				Rate++;
-				PlayerPrefs.SetInt("rateNumber", Rate);
-				print(Rate + " is the rate nubmer");
+				rateNumber++;
+				PlayerPrefs.SetInt("rateNumber", rateNumber);
+				print(rateNumber + " is the rate nubmer");
 			}else{
 				// Lives are filled before the rating prompt, whatever the answer.
 				LivesManager.FillLives();

@@ -313,13 +313,13 @@ public class BotMatchManager : MultiplayerMatchManager
 
 
 
-        var gb = GameObject.FindObjectOfType<GolfBot>();
+        var golfBot = GameObject.FindObjectOfType<GolfBot>();
 
-        if (gb != null)
+        if (golfBot != null)
 
         {
 
-            gb.EnableBot();
+            golfBot.EnableBot();
 
         }
 
@@ -429,7 +429,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
         // If the current player has holed out while the shot counts differ, the turn goes to the
         // other player whatever ID was requested.
-        int check = Mathf.Abs(MyPlayer.playerShots - OtherPlayer.playerShots);
+        int shotDifference = Mathf.Abs(MyPlayer.playerShots - OtherPlayer.playerShots);
 
 
 
@@ -437,7 +437,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
         {
 
-            if (MyPlayer.playerBallInHole && (check >= 1))
+            if (MyPlayer.playerBallInHole && (shotDifference >= 1))
 
                 newPlayerId = OtherPlayer.playerServerId;
 
@@ -447,9 +447,9 @@ public class BotMatchManager : MultiplayerMatchManager
 
         {
 
-            check = Mathf.Abs(OtherPlayer.playerShots - MyPlayer.playerShots);
+            shotDifference = Mathf.Abs(OtherPlayer.playerShots - MyPlayer.playerShots);
 
-            if (OtherPlayer.playerBallInHole && (check >= 1))
+            if (OtherPlayer.playerBallInHole && (shotDifference >= 1))
 
                 newPlayerId = MyPlayer.playerServerId;
 
@@ -506,7 +506,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
         // The turn timer value is captured before shouldCountTimer stops it and is charged to the
         // shooter.
-        float timeInFActor = (float)turnTimer;
+        float shotTime = (float)turnTimer;
 
         // Any ID other than BotID counts as the local player's shot.
         if (playerServerId != BotID)
@@ -519,7 +519,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
 
 
-            AddTimeForShot(MyPlayer, timeInFActor);
+            AddTimeForShot(MyPlayer, shotTime);
 
 
 
@@ -537,7 +537,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
 
 
-            AddTimeForShot(OtherPlayer, timeInFActor);
+            AddTimeForShot(OtherPlayer, shotTime);
 
 
 
@@ -585,13 +585,13 @@ public class BotMatchManager : MultiplayerMatchManager
 
         {
 
-            var gb = GameObject.FindObjectOfType<GolfBot>();
+            var golfBot = GameObject.FindObjectOfType<GolfBot>();
 
-            if (gb != null)
+            if (golfBot != null)
 
             {
 
-                gb.HandleBallFellOut(ownerServerId);
+                golfBot.HandleBallFellOut(ownerServerId);
 
             }
 
@@ -755,9 +755,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
     {
 
-        int pointer = 0;
-
-        return pointer;
+        return 0;
 
     }
 
@@ -769,9 +767,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
     {
 
-        string nm =name[UnityEngine.Random.Range(0, name.Length)];
-
-        return nm;
+        return name[UnityEngine.Random.Range(0, name.Length)];
 
     }
 
@@ -782,9 +778,7 @@ public class BotMatchManager : MultiplayerMatchManager
     {
 
         // The bot's level is a random value from 1 to 14.
-        int val = UnityEngine.Random.Range(1, 15);
-
-        return val;
+        return UnityEngine.Random.Range(1, 15);
 
     }
 

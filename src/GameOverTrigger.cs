@@ -4,7 +4,7 @@ public class GameOverTrigger : MonoBehaviour
 {
 	void OnTriggerEnter(Collider ball) 
 	{
-		BallBehaviour ballBeahviour = ball.GetComponent<BallBehaviour>();
+		BallBehaviour ballBehaviour = ball.GetComponent<BallBehaviour>();
 		
 		if (ball.gameObject.tag == "ball") // must only work with the local ball
 		{
@@ -13,13 +13,13 @@ public class GameOverTrigger : MonoBehaviour
 			if (MatchInfo.ItIsSingleplayer)
 			{
 				AudioController.Play("OutOfBounds");
-				ballBeahviour.cachedRigidbody.velocity = Vector3.zero;
-				ballBeahviour.RepositionToLastSafePoint();
-				ballBeahviour.StopBall();
+				ballBehaviour.cachedRigidbody.velocity = Vector3.zero;
+				ballBehaviour.RepositionToLastSafePoint();
+				ballBehaviour.StopBall();
 			}
 			else
 			{
-				MatchManager.Instance.BallFellOut(BallsManager.GetOwnerId(ballBeahviour));
+				MatchManager.Instance.BallFellOut(BallsManager.GetOwnerId(ballBehaviour));
 			}
 		}
 	}

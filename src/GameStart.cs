@@ -3,7 +3,7 @@ using GameAnalyticsSDK;
 public class GameStart : MonoBehaviour 
 {
 	private int m_currentLevel;
-	private string levelSender;
+	private string levelName;
 	
 	void Awake()
 	{
@@ -12,9 +12,9 @@ public class GameStart : MonoBehaviour
 		GameInputController.IsEnabled = true;
 		// LevelPlaying names the hole prefab under Resources; it is instantiated and activated,
 		// and names containing "Space" also change the skybox.
-		levelSender = PlayerPrefs.GetString("LevelPlaying");
+		levelName = PlayerPrefs.GetString("LevelPlaying");
 		preloadlevel ();
-		if(levelSender.Contains("Space"))
+		if(levelName.Contains("Space"))
 		{
 			RenderSettings.skybox = Resources.Load("DSBWP") as Material;
 		}
@@ -22,8 +22,8 @@ public class GameStart : MonoBehaviour
 
 	void preloadlevel()
 	{
-		GameObject preloader = Resources.Load(levelSender) as GameObject;
-		GameObject myObject = Instantiate(preloader) as GameObject;
-		myObject.SetActive (true);
+		GameObject levelPrefab = Resources.Load(levelName) as GameObject;
+		GameObject level = Instantiate(levelPrefab);
+		level.SetActive (true);
 	}
 }

@@ -25,31 +25,31 @@ public class DirectMatchButton : MonoBehaviour
     private void SetupMatchInfo()
     {
         // This room name is used whenever the input field is null or empty.
-        string tempString = "aba";
+        string roomName = "aba";
 
         // Use a different server room name if specified
         if (!string.IsNullOrEmpty(ServerIDField.text)) {
-            tempString = ServerIDField.text;
+            roomName = ServerIDField.text;
         }
 
         // Direct play always asks for match type 2.
-        int levelTypeInput = 2;
-        Match match = MatchInfo.GetMatch(levelTypeInput);
+        int matchTypeId = 2;
+        Match match = MatchInfo.GetMatch(matchTypeId);
 
         MatchInfo.ClearInfo();
         BoostersInfo.ClearInfo();
         // The Last* fields are assigned only after both ClearInfo calls.
-        MatchInfo.LastRoomName = tempString;
+        MatchInfo.LastRoomName = roomName;
 
         LevelToLoad levelToLoad = match.GetRandomUnusedLevel();
-        MatchInfo.LastMatchTypeId = levelTypeInput;
+        MatchInfo.LastMatchTypeId = matchTypeId;
         MatchInfo.LastLevelNumber = levelToLoad.levelString;
         MatchInfo.LastLevelLocation = levelToLoad.location;
 
         PlayerPrefs.SetInt("LevelType", match.matchTypeId);
         PlayerPrefs.SetString("DirectPlayerID", PlayerIDField.text);
         PlayerPrefs.SetInt("DirectChallengeMode", 1);
-        PlayerPrefs.SetString("DirectChallengeRoomName", tempString);
+        PlayerPrefs.SetString("DirectChallengeRoomName", roomName);
     }
 
     // Load a session from the "Direct Play" button

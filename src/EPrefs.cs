@@ -12,9 +12,7 @@ public class EPrefs
 
     public static bool GetBool(string key)
     {
-        var val = false;
-
-        return val;
+        return false;
     }
 
     public static void SetBool(string key, bool val)
@@ -28,9 +26,7 @@ public class EPrefs
     public static int GetInt(string key)
     {
         // -1 is returned for every key.
-        var val = -1;
-
-        return val;
+        return -1;
     }
 
     public static void SetInt(string key, int val)
@@ -44,9 +40,7 @@ public class EPrefs
 
     public static float GetFloat(string key)
     {
-        var val = -1f;
-
-        return val;
+        return -1f;
     }
 
     public static void SetFlot(string key, float val)
@@ -59,9 +53,7 @@ public class EPrefs
 
     public static string GetString(string key)
     {
-        var val = string.Empty;
-
-        return val;
+        return string.Empty;
     }
 
     public static void SetFlot(string key, string val)

@@ -18,7 +18,7 @@ public class ChatPanel : MonoBehaviour {
     private RectTransform window;
 
     private float hiddenPositionX;
-    private bool state;
+    private bool isShown;
 
     public static ChatPanel instance = null;
 
@@ -52,9 +52,9 @@ public class ChatPanel : MonoBehaviour {
     public void ShowWindow()
     {
         // Toggles rather than opens, so the send path also closes an open panel.
-        state = !state;
+        isShown = !isShown;
 
-        if (state)
+        if (isShown)
         {
             window.gameObject.transform.DOLocalMoveX(0, 0.2f);
         }
@@ -83,8 +83,8 @@ public class ChatPanel : MonoBehaviour {
     private void ClickedOutside(RectTransform rect)
     {
         // Checked every frame while the button is held, but the first call closes the panel and
-        // clears state, so it fires once.
-        if (Input.GetMouseButton(0) && state && !RectTransformUtility.RectangleContainsScreenPoint(rect, Input.mousePosition, Camera.main))
+        // clears isShown, so it fires once.
+        if (Input.GetMouseButton(0) && isShown && !RectTransformUtility.RectangleContainsScreenPoint(rect, Input.mousePosition, Camera.main))
         {
             ShowWindow();
         }

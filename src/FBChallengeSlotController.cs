@@ -57,9 +57,9 @@ public class FBChallengeSlotController : MonoBehaviour {
             GameObject baseSlot = m_FriendSlots[0].gameObject;
             for(int i = m_FriendSlots.Length; i < friendCount; i++)
             {
-                GameObject instSlot = Instantiate(baseSlot);
-                instSlot.transform.parent = m_SlotRoot;
-                instSlot.transform.localScale = Vector3.one;
+                GameObject newSlot = Instantiate(baseSlot);
+                newSlot.transform.parent = m_SlotRoot;
+                newSlot.transform.localScale = Vector3.one;
             }
         }
 
@@ -83,11 +83,11 @@ public class FBChallengeSlotController : MonoBehaviour {
         {
             // GetChild throws instead of returning null when i is out of range, so this relies on
             // SetCorrectSlotCount having made enough children.
-            Transform trans = m_SlotRoot.GetChild(i);
+            Transform slot = m_SlotRoot.GetChild(i);
 
-            if (trans!=null)
+            if (slot!=null)
             {
-                trans.GetComponent<FBFriendSlotUI>().PopulateFriendData(PlayFabManager._friends[i]);
+                slot.GetComponent<FBFriendSlotUI>().PopulateFriendData(PlayFabManager._friends[i]);
             }
         }
 

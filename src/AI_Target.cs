@@ -34,9 +34,8 @@ public class AI_Target : MonoBehaviour
 
     private void DrawColliderGizmos(bool selected = false)
     {
-        Color newWhite = Color.white;
         // The selected target is drawn white so it shows apart from its zone's colour.
-        Color newColor = m_IsSelected ? newWhite : GizmoColor;
+        Color newColor = m_IsSelected ? Color.white : GizmoColor;
         newColor.a = .55f;
 
         Gizmos.color = newColor;

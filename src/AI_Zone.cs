@@ -50,11 +50,7 @@ public class AI_Zone : MonoBehaviour
 
     public AI_Target[] Targets()
     {
-        AI_Target[] targets = null;
-
-        targets = GetComponentsInChildren<AI_Target>();
-
-        return targets;
+        return GetComponentsInChildren<AI_Target>();
     }
 
     #endregion Public Methods

@@ -573,20 +573,20 @@ public class ElvonoChallenge : MonoBehaviour
     public void ShowSelectLevelUI()
     {
         // The canvas is looked up each time; if none is in the scene, the call does nothing.
-        var selectScene = GameObject.FindObjectOfType<ElvonoChallengeSelectCanvas>();
-        if (selectScene != null)
+        var selectCanvas = GameObject.FindObjectOfType<ElvonoChallengeSelectCanvas>();
+        if (selectCanvas != null)
         {
-            selectScene.ShowSelectChallenge(true);
+            selectCanvas.ShowSelectChallenge(true);
         }
 
     }
 
     public void HideSelectLevelUI()
     {
-        var selectScene = GameObject.FindObjectOfType<ElvonoChallengeSelectCanvas>();
-        if (selectScene != null)
+        var selectCanvas = GameObject.FindObjectOfType<ElvonoChallengeSelectCanvas>();
+        if (selectCanvas != null)
         {
-            selectScene.ShowSelectChallenge(false);
+            selectCanvas.ShowSelectChallenge(false);
         }
     }
 

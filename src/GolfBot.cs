@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using triggerControl = HoleController; // the cup's trigger
 
 /// <summary>
 /// Computer opponent: picks a target, turns the camera in several eased steps like a person aiming,
@@ -456,7 +455,7 @@ public class GolfBot : MonoBehaviour {
         bool shotClear = false;
         RaycastHit rayHit;
         Vector3 rayVector = target.transform.position - ball.transform.position;
-        Ray r = new Ray(ball.transform.position, rayVector);
+        Ray ray = new Ray(ball.transform.position, rayVector);
         Debug.DrawRay(ball.transform.position, rayVector, Color.red, 4f);
 
 
@@ -465,7 +464,7 @@ public class GolfBot : MonoBehaviour {
         layerMask = ~layerMask;
 
 
-        if (Physics.Raycast(r, out rayHit, 100f, layerMask)) {
+        if (Physics.Raycast(ray, out rayHit, 100f, layerMask)) {
             if (rayHit.collider.tag == "AI_Target") {
                 shotClear = true;
             }
@@ -481,10 +480,9 @@ public class GolfBot : MonoBehaviour {
     Vector3 ShotVector(BallBehaviour ball, AI_Target target) {
         Vector3 targetPosition = target.transform.position;
         targetPosition.y = ball.transform.position.y;
-        Vector3 shotVector = (targetPosition - ball.transform.position).normalized;
 
 
-        return shotVector;
+        return (targetPosition - ball.transform.position).normalized;
     }
 
 
@@ -579,14 +577,14 @@ public class GolfBot : MonoBehaviour {
 
 
     Transform GetCup() {
-		return FindObjectOfType<triggerControl>().GetComponent<Transform>();
+		return FindObjectOfType<HoleController>().GetComponent<Transform>();
 
     }
 
 
-    bool IsTargetOnRight(Vector3 v1, Vector3 v2) {
-        float dot = Vector3.Dot(v1, v2);
-        return (dot > 0) ? true : false;
+    bool IsTargetOnRight(Vector3 direction, Vector3 right) {
+        float dot = Vector3.Dot(direction, right);
+        return dot > 0;
     }
 
 
@@ -621,9 +619,9 @@ public class GolfBot : MonoBehaviour {
             // 0.67.
             float percentComplete = i / (float)aimData.Length;
             aimData[i].AimSpeed = GenerateAimSpeed(percentComplete, lastAimOffset);
-            aimData[i].EaseType = GenerateEasyType();
+            aimData[i].EaseType = GenerateEaseType();
 
-            bool zeroOutOffset = (i == (aimData.Length-1)) ? true : false;
+            bool zeroOutOffset = i == (aimData.Length-1);
             aimData[i].AimOffset = GenerateAimOffset(lastAimOffset, zeroOutOffset);
             aimData[i].AimDelay = GenerateAimDelay();
 
@@ -699,7 +697,7 @@ public class GolfBot : MonoBehaviour {
     }
 
 
-    private EaserEase GenerateEasyType() {
+    private EaserEase GenerateEaseType() {
 
         return EaserEase.QuartOut;
     }
@@ -732,8 +730,7 @@ public class GolfBot : MonoBehaviour {
     }
 
     public void ResetToLastShotOrigin() {
-        BallBehaviour hittingBall = BallsManager.MyBall;
-        hittingBall.ResetBallPostiton(m_LastShotOrigin);
+        BallsManager.MyBall.ResetBallPostiton(m_LastShotOrigin);
     }
 
     /// <summary>

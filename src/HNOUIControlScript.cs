@@ -84,8 +84,7 @@ public class HNOUIControlScript : MonoBehaviour {
 		ballScript = _ball.GetComponent<BallBehaviour>();
 		camScript = Cam.GetComponent<CameraHolder>();
 		UpdateText();
-		int temp = StoreManager.instance.Stars;
-		totalStarText.text = temp.ToString();
+		totalStarText.text = StoreManager.instance.Stars.ToString();
 		foreach (var textField in prizeIntText) {
 			textField.text = prizeInt.ToString();
 		}
@@ -128,8 +127,7 @@ public class HNOUIControlScript : MonoBehaviour {
 	private void FailedHole() {
 		// Hides the life icons from the first one onward. With 3 lives this hides image 0, with 2
 		// lives image 1, and with 1 life image 2.
-		int images = 3-ballLives;
-		ballImages[images].SetActive(false);
+		ballImages[3-ballLives].SetActive(false);
 		ballLives--;
 		// While lives remain, the hit count and finishIsActive are cleared so LateUpdate can
 		// detect the next miss after the reset.
@@ -168,8 +166,7 @@ public class HNOUIControlScript : MonoBehaviour {
 		// winAmount needs an entry for every streak value that can be reached.
 		streakInt++;
 		print("2 The streak is " + streakInt);
-		string amount = stageAmountInts.winAmount[streakInt].ToString();
-		DoubleUpText.text = amount;
+		DoubleUpText.text = stageAmountInts.winAmount[streakInt].ToString();
 		foreach (Text t in streakIntText) {
 			t.text = streakInt.ToString();
 		}
@@ -178,11 +175,11 @@ public class HNOUIControlScript : MonoBehaviour {
 
 			// Both weekly statistics receive the same streak value. This only runs while a PlayFab
 			// client is logged in.
-			Dictionary<string, int> UpdateList = new Dictionary<string, int>
+			Dictionary<string, int> statistics = new Dictionary<string, int>
  {
      { "Weekly leaderboard1", streakInt },{ "Weekly leaderboard2", streakInt}
  };
-			PlayFabManager.UpdateUserStatistics(UpdateList);
+			PlayFabManager.UpdateUserStatistics(statistics);
 		}
 		// The streak is sent to analytics whether or not the player is logged in.
 		Analytics.CustomEvent("HoleOneStreak", new Dictionary<string, object>
@@ -380,20 +377,20 @@ public class HNOUIControlScript : MonoBehaviour {
 	}
 
 
-	void UpdateData(int levelData) {
+	void UpdateData(int prize) {
 		if (PlayFabClientAPI.IsClientLoggedIn()) {
 			// The global statistic is the stored TotalStars plus this prize, while the weekly
 			// statistic receives only this prize. For example, 400 stored and a prize of 100 sends
 			// 500 and 100.
-			int playerData = PlayerPrefs.GetInt("TotalStars");
-			playerData += levelData;
-			Dictionary<string, int> UpdateList = new Dictionary<string, int>
+			int totalStars = PlayerPrefs.GetInt("TotalStars");
+			totalStars += prize;
+			Dictionary<string, int> statistics = new Dictionary<string, int>
  {
-     { LeaderboardInfo.GLOBAL_LEADERBOARD, playerData },{ LeaderboardInfo.WEEKLY_LEADERBOARD, levelData}
+     { LeaderboardInfo.GLOBAL_LEADERBOARD, totalStars },{ LeaderboardInfo.WEEKLY_LEADERBOARD, prize}
  };
 
 
-			PlayFabManager.UpdateUserStatistics(UpdateList);
+			PlayFabManager.UpdateUserStatistics(statistics);
 		}
 	}
 
@@ -432,8 +429,7 @@ public class HNOUIControlScript : MonoBehaviour {
 	IEnumerator FailToStore() {
 		// The wait keeps the loading popup visible before the shop replaces it.
 		yield return new WaitForSeconds(2f);
-		int totalStars = StoreManager.instance.Stars;
-		totalStarText.text = totalStars.ToString();
+		totalStarText.text = StoreManager.instance.Stars.ToString();
 		StarShop();
 		PopUpsManger.Instance.HidePopUp();
 	}

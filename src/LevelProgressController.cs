@@ -241,7 +241,7 @@ public class LevelProgressController : MonoBehaviour {
         }
     }
 
-    public void SendFBDataToPlayFab(bool falg)
+    public void SendFBDataToPlayFab(bool loggedIn)
     {
         UpdateLeaderboard();
     }
@@ -361,15 +361,14 @@ public class LevelProgressController : MonoBehaviour {
 
     public void RefreshFields()
     {
-        int TwinCount = PlayerPrefs.GetInt("TournamnentWins");
-        int TotalTournamnentsCount = PlayerPrefs.GetInt("TournamnentPlays");
-        int LongStreak = PlayerPrefs.GetInt("HighStreak");
-        int HoleOne = PlayerPrefs.GetInt("HoleInOne");
+        int tournamentWins = PlayerPrefs.GetInt("TournamnentWins");
+        int tournamentPlays = PlayerPrefs.GetInt("TournamnentPlays");
+        int highStreak = PlayerPrefs.GetInt("HighStreak");
+        int holeInOneCount = PlayerPrefs.GetInt("HoleInOne");
 
         _loader.SetActive(false);
 
         _profileUsernameInfo.text = _profileUsernameWindow.text = UserInfo.UserName;
-        ;
 
         if (Facebook.Unity.FB.IsLoggedIn)
             _connectStatus.text = "Connected as\n" + FacebookController.Instance.Name;
@@ -390,15 +389,15 @@ public class LevelProgressController : MonoBehaviour {
             _boostersAmount.text = StoreManager.instance.Boosters.ToString();
         }
 
-        _holeInOneCount.text = HoleOne.ToString();
-        _tournamentsWon.text = TwinCount.ToString();
+        _holeInOneCount.text = holeInOneCount.ToString();
+        _tournamentsWon.text = tournamentWins.ToString();
 
-        if (TotalTournamnentsCount > 0)
+        if (tournamentPlays > 0)
         {
             // Integer division runs before rounding, so the result is truncated: 2 wins of 3 gives
             // 66, not 67.
-            double wonTournamentsPercent = Mathf.Round(TwinCount * 100 / TotalTournamnentsCount);
-            _percentWon.text = wonTournamentsPercent + "%".ToString();
+            double wonTournamentsPercent = Mathf.Round(tournamentWins * 100 / tournamentPlays);
+            _percentWon.text = wonTournamentsPercent + "%";
         }
 
         else
@@ -406,7 +405,7 @@ public class LevelProgressController : MonoBehaviour {
             _percentWon.text = "0%";
         }
        
-        _longWinStreak.text = LongStreak.ToString();
+        _longWinStreak.text = highStreak.ToString();
 
         _starsCollectedLable.text = StarsCollected.ToString();
         _levelsPassedLable.text = LevelsPassed.ToString();

@@ -104,14 +104,12 @@ public class LobbyModel : MonoBehaviour
   private RoomOptions GetRoomOptions()
   {
     // The key must be listed for the lobby too, or JoinRandomRoom cannot filter on it.
-    RoomOptions roomOptions = new RoomOptions()
+    return new RoomOptions()
     {
       customRoomPropertiesForLobby = new string[] { _tournamentKey },
       customRoomProperties = GenerateHash(),
       maxPlayers = _maxPlayers
     };
-
-    return roomOptions;
   }
 
   public void CreateRoom()
@@ -165,9 +163,9 @@ public class LobbyModel : MonoBehaviour
     // Items from second partition will overwrite first partition and give all items (else - only half)
     if (_playersList.Count > 4)
     {
-      int partitionSeige = 4;
-      Dictionary<string, string> partition1 = data.Take(partitionSeige).ToDictionary(kv => kv.Key, kv => kv.Value);
-      Dictionary<string, string> partition2 = data.Skip(partitionSeige).ToDictionary(kv => kv.Key, kv => kv.Value);
+      int partitionSize = 4;
+      Dictionary<string, string> partition1 = data.Take(partitionSize).ToDictionary(kv => kv.Key, kv => kv.Value);
+      Dictionary<string, string> partition2 = data.Skip(partitionSize).ToDictionary(kv => kv.Key, kv => kv.Value);
 
       PlayFabManager.instance.UpdateSharedGroup(TournamentName, partition1);
       PlayFabManager.instance.UpdateSharedGroup(TournamentName, partition2);
@@ -241,10 +239,10 @@ public class LobbyModel : MonoBehaviour
       {
         // Start positions 0 and 1 both map to semi-final slot 0, 2 and 3 to slot 1, and so on.
         // Winners keep their bracket side.
-        int partTwo = 2;
+        int startPositionsPerSlot = 2;
         // A player missing from _startPlayerList gets IndexOf -1, and -1 / 2 is 0, so they take
         // slot 0.
-        int myPosition = _startPlayerList.IndexOf(PhotonNetwork.playerList[i].name + " " + PhotonNetwork.playerList[i].GetPlayFabID()) / partTwo;
+        int myPosition = _startPlayerList.IndexOf(PhotonNetwork.playerList[i].name + " " + PhotonNetwork.playerList[i].GetPlayFabID()) / startPositionsPerSlot;
         _playersList[myPosition] = PhotonNetwork.playerList[i];
       }
     }
@@ -261,8 +259,8 @@ public class LobbyModel : MonoBehaviour
       for (int i = 0; i < PhotonNetwork.playerList.Length; i++)
       {
         // In the final, start positions 0 to 3 map to slot 0 and 4 to 7 map to slot 1.
-        int partThree = 4;
-        int myPosition = _startPlayerList.IndexOf(PhotonNetwork.playerList[i].name + " " + PhotonNetwork.playerList[i].GetPlayFabID()) / partThree;
+        int startPositionsPerSlot = 4;
+        int myPosition = _startPlayerList.IndexOf(PhotonNetwork.playerList[i].name + " " + PhotonNetwork.playerList[i].GetPlayFabID()) / startPositionsPerSlot;
         _playersList[myPosition] = PhotonNetwork.playerList[i];
       }
     }
@@ -274,8 +272,7 @@ public class LobbyModel : MonoBehaviour
   #region MatchHandling
   public void NotifyPlayersToStart()
   {
-    PhotonView photonView = PhotonView.Get(this);
-    photonView.RPC("StartMatch", PhotonTargets.All, SpreadPlayersByRooms());
+    PhotonView.Get(this).RPC("StartMatch", PhotonTargets.All, SpreadPlayersByRooms());
   }
 
   /// <summary>
@@ -284,7 +281,7 @@ public class LobbyModel : MonoBehaviour
   /// </summary>
   private Dictionary<int, string> SpreadPlayersByRooms()
   {
-    Dictionary<int, string> _spreadedPlayers = new Dictionary<int, string>();
+    Dictionary<int, string> roomNamesByPlayerId = new Dictionary<int, string>();
     for (int i = 0; i < _playersList.Count; i += 2)
     {
       // EXPLANATION: Spread players by pair in different rooms (player_ID, room_name)
@@ -304,11 +301,11 @@ public class LobbyModel : MonoBehaviour
       }
 
       // Placeholders share ID 0, which no player has: with two empty slots the key is set again, not added twice.
-      _spreadedPlayers[_playersList[i].ID] = currentTournamentRoomName;
-      _spreadedPlayers[_playersList[i + 1].ID] = currentTournamentRoomName;
+      roomNamesByPlayerId[_playersList[i].ID] = currentTournamentRoomName;
+      roomNamesByPlayerId[_playersList[i + 1].ID] = currentTournamentRoomName;
     }
 
-    return _spreadedPlayers;
+    return roomNamesByPlayerId;
   }
 
   // Load mode (room-name is calulated on previous stage)

@@ -12,8 +12,6 @@ using AppodealAds.Unity.Api;
 /// </summary>
 public class MapCanvasGUI : MonoBehaviour
 {
-    private const int InterstitialAdType = 1;
-
     public static MapCanvasGUI Instance;
 
     public LivesManager LivesManager;
@@ -269,10 +267,10 @@ public class MapCanvasGUI : MonoBehaviour
                     PlayerPrefs.SetString("VungleType", "Lives");
                     Appodeal.show(Appodeal.REWARDED_VIDEO);
                 }
-                else if (Appodeal.isLoaded(InterstitialAdType))
+                else if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
                 {
                     PlayerPrefs.SetString("VungleType", "Lives");
-                    Appodeal.show(InterstitialAdType);
+                    Appodeal.show(Appodeal.INTERSTITIAL);
                 }
                 else
                 {
@@ -314,10 +312,10 @@ public class MapCanvasGUI : MonoBehaviour
                 PlayerPrefs.SetString("VungleType", "Lives");
                 Appodeal.show(Appodeal.REWARDED_VIDEO);
             }
-            else if (Appodeal.isLoaded(InterstitialAdType))
+            else if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
             {
                 PlayerPrefs.SetString("VungleType", "Lives");
-                Appodeal.show(InterstitialAdType);
+                Appodeal.show(Appodeal.INTERSTITIAL);
             }
             else
             {

@@ -45,12 +45,12 @@ public class LivesWheelManager : MonoBehaviour
         _currentLerpRotationTime = 0f;
 
         //Массив со всеми углами, каждый угол под номером из Sectors. Сначала задаем НЕ вероятность
-        int[] SectorsAngles = new int[Sectors.Length];
+        int[] sectorsAngles = new int[Sectors.Length];
         for (int i = 1; i <= Sectors.Length; ++i)
         {
             // Integer division happens first. With 6 sectors the angles are 60, 120, …, 360. With
             // 7 sectors they are 51, 102, …, 357.
-            SectorsAngles[i - 1] = 360 / Sectors.Length * i;
+            sectorsAngles[i - 1] = 360 / Sectors.Length * i;
         }
         //Далее чисто рандомное число от 1 до суммы всех вероятностей
 
@@ -59,30 +59,30 @@ public class LivesWheelManager : MonoBehaviour
         // The roll is an integer from 1 to the total weight, since the int Random.Range excludes
         // its upper bound. With weights 50, 30, 20, rolls 1–50 pick the first sector, 51–80 the
         // second and 81–100 the third. Zero-weight sectors are never picked.
-        int tmpSum = 0;
-        int index = SectorsAngles[0];
+        int probabilitySum = 0;
+        int finalSectorAngle = sectorsAngles[0];
         // If every weight is 0, the roll is 1, no sector matches, and this first sector stays
         // selected.
         _finalSector = Sectors[0];
         //А теперь мы должны понять какому сектору соответствует выпавшее число
         for (int i = 0; i < Sectors.Length; ++i)
         {
-            tmpSum += Sectors[i].Probability;
+            probabilitySum += Sectors[i].Probability;
 
-            if (randomNumber <= tmpSum)
+            if (randomNumber <= probabilitySum)
             {
-                index = SectorsAngles[i];
+                finalSectorAngle = sectorsAngles[i];
                 _finalSector = Sectors[i];
-                Debug.Log("the final sector will be " + index);
+                Debug.Log("the final sector will be " + finalSectorAngle);
                 break;
             }
         }
 
         //Далее формируем итоговый угол
-        int randomTimes = 5;//Константа для того, чтоб барабан прокрутился несколько раз перед финалом. Так красивше
+        int fullTurns = 5;//Константа для того, чтоб барабан прокрутился несколько раз перед финалом. Так красивше
 
         // Five full turns plus the sector angle, for example 1800 + 120 = 1920 degrees.
-        _finalAngle = randomTimes * 360 + index;
+        _finalAngle = fullTurns * 360 + finalSectorAngle;
 
         _isStarted = true;
     }

@@ -55,13 +55,13 @@ public class LevelLeaderboard : MonoBehaviour
         
       
         // The level is read from PlayerPrefs and is 0 when the key is absent.
-        int _levelID = PlayerPrefs.GetInt("LevelInt");
+        int levelId = PlayerPrefs.GetInt("LevelInt");
 
-        _levelNumber.text = "Level " + _levelID + " Leaderboard";
+        _levelNumber.text = "Level " + levelId + " Leaderboard";
 
         // Unless both a Facebook and a PlayFab session exist, every slot shows the invite holder.
         if (FacebookController.Instance.IsLoggedIn && PlayFabClientAPI.IsClientLoggedIn())
-            PlayFabManager.instance.LoadLevelLeaderboard(_levelID, GetLeaderboardEntries);
+            PlayFabManager.instance.LoadLevelLeaderboard(levelId, GetLeaderboardEntries);
         else
         {
             for (int i = 0; i < _avatarHolders.Length; i++)
@@ -88,12 +88,12 @@ public class LevelLeaderboard : MonoBehaviour
     {
         // Waits half a second after the tween is started before filling the window.
         yield return new WaitForSeconds(0.5f);
-        int _levelID = PlayerPrefs.GetInt("LevelInt");
+        int levelId = PlayerPrefs.GetInt("LevelInt");
 
-        _levelNumber.text = "Level " + _levelID + " Leaderboard";
+        _levelNumber.text = "Level " + levelId + " Leaderboard";
 
         if (FacebookController.Instance.IsLoggedIn && PlayFabClientAPI.IsClientLoggedIn())
-            PlayFabManager.instance.LoadLevelLeaderboard(_levelID, GetLeaderboardEntries);
+            PlayFabManager.instance.LoadLevelLeaderboard(levelId, GetLeaderboardEntries);
         else
         {
             for (int i = 0; i < _avatarHolders.Length; i++)
@@ -118,7 +118,7 @@ public class LevelLeaderboard : MonoBehaviour
 
     public void GetLeaderboardEntries(GetLeaderboardResult result)
     {
-        int _levelID = PlayerPrefs.GetInt("LevelInt");
+        int levelId = PlayerPrefs.GetInt("LevelInt");
 
         foreach (PlayerLeaderboardEntry entry in result.Leaderboard)
         {
@@ -135,9 +135,9 @@ public class LevelLeaderboard : MonoBehaviour
 
         // Makes sure a "Level<N>" statistic exists, defaulting to zero, so later reads by that key
         // find it.
-        if (!UserInfo.PlayerData.statistics.ContainsKey("Level" + _levelID))
+        if (!UserInfo.PlayerData.statistics.ContainsKey("Level" + levelId))
         {
-            UserInfo.PlayerData.statistics.Add("Level" + _levelID, 0);
+            UserInfo.PlayerData.statistics.Add("Level" + levelId, 0);
         }
       
         _leaderboardWindow.SetActive(true);
@@ -162,9 +162,9 @@ public class LevelLeaderboard : MonoBehaviour
         // The stat packs 100000 − (strokes × 1000 + seconds), so fewer strokes, then fewer
         // seconds, give a higher value. Example: 96955 → 3045 → 3 strokes, 45 s. Seconds must stay
         // below 1000.
-        int back = 100000 - entry.StatValue;
-        int stroke = back / 1000;
-        int time = back % 1000;
+        int strokesAndSeconds = 100000 - entry.StatValue;
+        int stroke = strokesAndSeconds / 1000;
+        int time = strokesAndSeconds % 1000;
         // Position is used directly as the slot index, so it must be below every slot array's
         // length.
         _strokes[entry.Position].text = "Strokes: " + stroke;
@@ -174,11 +174,11 @@ public class LevelLeaderboard : MonoBehaviour
 
     private void CheckForMyScore(PlayerLeaderboardEntry entry)
     {
-        int _levelID = PlayerPrefs.GetInt("LevelInt");
+        int levelId = PlayerPrefs.GetInt("LevelInt");
 
         if (entry.PlayFabId == UserInfo.ID)
         {
-            UserInfo.PlayerData.statistics.Add("Level" + _levelID, entry.StatValue);
+            UserInfo.PlayerData.statistics.Add("Level" + levelId, entry.StatValue);
         }
     }
 

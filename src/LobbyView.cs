@@ -51,7 +51,7 @@ public class LobbyView : MonoBehaviour
   /// <summary>
   /// Every slot is reset to the waiting colour. An empty label blanks the names.
   /// </summary>
-  private void ClearPostions(LadderPositionView[] positions, string label = "")
+  private void ClearPositions(LadderPositionView[] positions, string label = "")
   {
     for (int i = 0; i < positions.Length; i++)
     {
@@ -63,25 +63,25 @@ public class LobbyView : MonoBehaviour
   // Start
   public void ClearStartPositions()
   {
-    ClearPostions(_startPositions, string.Empty);
+    ClearPositions(_startPositions, string.Empty);
   }
 
   // Semi-final
   public void ClearSemiFinalPositions()
   {
-    ClearPostions(_semiFinalPositions, string.Empty);
+    ClearPositions(_semiFinalPositions, string.Empty);
   }
 
   // Final
   public void ClearFinalPositions()
   {
-    ClearPostions(_finalPositions, string.Empty);
+    ClearPositions(_finalPositions, string.Empty);
   }
 
   // Start
   public void WaitingStartPositions()
   {
-    ClearPostions(_startPositions, _lobbyModel._waitMessage);
+    ClearPositions(_startPositions, _lobbyModel._waitMessage);
   }
 
   public void UpdateStartPositions()
@@ -105,7 +105,7 @@ public class LobbyView : MonoBehaviour
   // Semi-final
   public void WaitingSemiFinalPositions()
   {
-    ClearPostions(_semiFinalPositions, _lobbyModel._waitMessage);
+    ClearPositions(_semiFinalPositions, _lobbyModel._waitMessage);
   }
 
   public void UpdateSemiFinalPositions()
@@ -127,7 +127,7 @@ public class LobbyView : MonoBehaviour
   // Final
   public void WaitingFinalPositions()
   {
-    ClearPostions(_finalPositions, _lobbyModel._waitMessage);
+    ClearPositions(_finalPositions, _lobbyModel._waitMessage);
   }
 
   public void UpdateFinalPositions()

@@ -180,26 +180,26 @@ public class Joystick : MonoBehaviour
         }
 
         //compensate for deadZone
-        float xx = Mathf.Abs(position.x);
-        float yy = Mathf.Abs(position.y);
+        float absX = Mathf.Abs(position.x);
+        float absY = Mathf.Abs(position.y);
         // Inside the dead zone the axis is zero. With normalize, the rest is stretched back to
         // 0..1; deadZone.x 0.2 and x 0.6 give (0.6 - 0.2) / 0.8 = 0.5.
-        if (xx < deadZone.x) 
+        if (absX < deadZone.x) 
         {
             position = new Vector2(0f, position.y);
         }
         else if (normalize)        
         {
-            position = new Vector2(Mathf.Sign(position.x) * (xx - deadZone.x) / (1.0f - deadZone.x), position.y);
+            position = new Vector2(Mathf.Sign(position.x) * (absX - deadZone.x) / (1.0f - deadZone.x), position.y);
         }
 
-        if (yy < deadZone.y) 
+        if (absY < deadZone.y) 
         {
             position = new Vector2(position.x, 0f);
         }
         else if (normalize)        
         {
-            position = new Vector2(position.x, Mathf.Sign(position.y) * (yy - deadZone.y) / (1.0f - deadZone.y));
+            position = new Vector2(position.x, Mathf.Sign(position.y) * (absY - deadZone.y) / (1.0f - deadZone.y));
         }
     }
 }

@@ -65,29 +65,29 @@ public class InGameCanvas : MonoBehaviour
   }
 
   /* Update information for the User */
-  public void UpdateInfo(MatchWinningLogic mwl)
+  public void UpdateInfo(MatchWinningLogic matchLogic)
   {
     // Returns with nothing updated when there is no match logic yet.
-    if (mwl == null)
+    if (matchLogic == null)
     {
       return;
     }
 
-    if (mwl.myPlayer != null && mwl.otherPlayer != null)
+    if (matchLogic.myPlayer != null && matchLogic.otherPlayer != null)
     {
-      myOneVsOneName.text = mwl.myPlayer.playerName;
-      myOneVsOneShots.text = mwl.myPlayer.playerShots.ToString();
+      myOneVsOneName.text = matchLogic.myPlayer.playerName;
+      myOneVsOneShots.text = matchLogic.myPlayer.playerShots.ToString();
 
-      opponentOneVsOneName.text = mwl.otherPlayer.playerName;
-      opponentOneVsOneShots.text = mwl.otherPlayer.playerShots.ToString();
+      opponentOneVsOneName.text = matchLogic.otherPlayer.playerName;
+      opponentOneVsOneShots.text = matchLogic.otherPlayer.playerShots.ToString();
 
       // gamesWon must not exceed the trophy array length, or indexing throws.
-      for (int i = 0; i < mwl.myPlayer.gamesWon; i++)
+      for (int i = 0; i < matchLogic.myPlayer.gamesWon; i++)
       {
         myTrophy[i].SetActive(true);
       }
 
-      for (int i = 0; i < mwl.otherPlayer.gamesWon; i++)
+      for (int i = 0; i < matchLogic.otherPlayer.gamesWon; i++)
       {
         opponentTrophy[i].SetActive(true);
       }

@@ -63,13 +63,12 @@ public sealed class ScrollRectList : ScrollRect
     /// Item t sits at t/childCount and scales to 1 when centred, shrinking by betweenScale per unit
     /// of distance.
     /// </summary>
-    private float GetElementScale(int t)
+    private float GetElementScale(int index)
     {
         float normalize = 1f / scrollTrans.childCount;
         float normalizePosition = normalizedPosition.x;
-        float itemNormalize = t * normalize;
-        float zoom = 1 - (Mathf.Abs(normalizePosition - itemNormalize)) * betweenScale;
-        return zoom;
+        float itemNormalize = index * normalize;
+        return 1 - (Mathf.Abs(normalizePosition - itemNormalize)) * betweenScale;
     }
 
     public override void OnBeginDrag(PointerEventData eventData)
@@ -86,17 +85,17 @@ public sealed class ScrollRectList : ScrollRect
 
         // Starting at 1 lets any closer item win, and ties keep the lower index. With four items,
         // 0.6 snaps to 0.5.
-        float normalize = 1f;
+        float closestDistance = 1f;
         float index = 0;
 
         for (int i = 0; i < scrollTrans.transform.childCount; i++)
         {
-            float normalizeDefine = 1f / scrollTrans.transform.childCount * i;
-            float itemPosition = Mathf.Abs(target.x - normalizeDefine);
+            float itemPosition = 1f / scrollTrans.transform.childCount * i;
+            float distance = Mathf.Abs(target.x - itemPosition);
 
-            if (itemPosition < normalize)
+            if (distance < closestDistance)
             {
-                normalize = itemPosition;
+                closestDistance = distance;
                 index = i;
             }
         }

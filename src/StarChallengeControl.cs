@@ -14,7 +14,7 @@ public class StarChallengeControl : MonoBehaviour {
 	List<string> med = new List<string>();
 	List<string> Hard = new List<string>();
 	string levelName = string.Empty;
-	string levelBuilderString;
+	string playedLevelNames;
 	int levelNumber;
 
 	/// <summary>
@@ -160,10 +160,10 @@ public class StarChallengeControl : MonoBehaviour {
 		int rand = Random.Range(0, easy.Count);
 		string levelPicked = easy[rand];
 		levelName = levelPicked;
-		levelBuilderString = levelName;
+		playedLevelNames = levelName;
 		// The skybox is chosen from the course name. Names containing "Space" get the Space
 		// skybox, and every other course gets Beach.
-		if (levelBuilderString.Contains("Space")) {
+		if (playedLevelNames.Contains("Space")) {
 			RenderSettings.skybox = (Material)Resources.Load("Space");
 		}
 		else {
@@ -181,7 +181,7 @@ public class StarChallengeControl : MonoBehaviour {
 		if (Level.Instance != null) {
 			Destroy(Level.Instance.gameObject);
 		}
-		GameObject go = Instantiate(m_preloadLevel) as GameObject;
+		GameObject go = Instantiate(m_preloadLevel);
 		go.SetActive(true);
 
 	}
@@ -191,7 +191,7 @@ public class StarChallengeControl : MonoBehaviour {
 		// At these level counts, and from 40 on each time every hard course has been played, the
 		// record of played names is cleared, so earlier courses may be drawn again.
 		if (levelNumber == 18 || levelNumber == 25 || levelNumber == 33 || (levelNumber >= 40 && (levelNumber - 40) % Hard.Count == 0)) {
-			levelBuilderString = string.Empty;
+			playedLevelNames = string.Empty;
 		}
 		// levelNumber 0 to 2 draws from easy, 3 to 8 from medium, and anything above 8 from hard.
 		if (levelNumber <= 2) {
@@ -201,7 +201,7 @@ public class StarChallengeControl : MonoBehaviour {
 			// Played courses are tracked as one concatenated string, so a pick counts as played if
 			// its name appears anywhere in it. For example, "River1_1" is found in
 			// "Beach1_2River1_1".
-			if (levelBuilderString.Contains(levelPicked)) {
+			if (playedLevelNames.Contains(levelPicked)) {
 				Debug.Log("We are in the ");
 				// A repeat draws again through recursion, which relies on the current pool still
 				// holding an unplayed name.
@@ -210,8 +210,8 @@ public class StarChallengeControl : MonoBehaviour {
 			}
 			else {
 				levelName = levelPicked;
-				levelBuilderString = levelBuilderString + levelPicked;
-				print("the new name  is " + levelBuilderString);
+				playedLevelNames = playedLevelNames + levelPicked;
+				print("the new name  is " + playedLevelNames);
 			}
 
 		}
@@ -219,27 +219,27 @@ public class StarChallengeControl : MonoBehaviour {
 			Debug.Log("the level number is " + levelNumber.ToString());
 			int rand = Random.Range(0, med.Count);
 			string levelPicked = med[rand];
-			if (levelBuilderString.Contains(levelPicked)) {
+			if (playedLevelNames.Contains(levelPicked)) {
 				Debug.Log("We have the same object");
 				LoadNextLevel();
 				return;
 			}
 			else {
 				levelName = levelPicked;
-				levelBuilderString = levelBuilderString + levelPicked;
+				playedLevelNames = playedLevelNames + levelPicked;
 			}
 		}
 		else if (levelNumber > 8) {
 			int rand = Random.Range(0, Hard.Count);
 			string levelPicked = Hard[rand];
-			if (levelBuilderString.Contains(levelPicked)) {
+			if (playedLevelNames.Contains(levelPicked)) {
 				Debug.Log("We have the same object");
 				LoadNextLevel();
 				return;
 			}
 			else {
 				levelName = levelPicked;
-				levelBuilderString = levelBuilderString + levelPicked;
+				playedLevelNames = playedLevelNames + levelPicked;
 			}
 		}
 
@@ -251,7 +251,7 @@ public class StarChallengeControl : MonoBehaviour {
 		else {
 			RenderSettings.skybox = (Material)Resources.Load("Beach");
 		}
-		GameObject go = Instantiate(m_preloadLevel) as GameObject;
+		GameObject go = Instantiate(m_preloadLevel);
 		go.SetActive(true);
 
 		// After the new course is built, the ball, camera and UI are reset for it.

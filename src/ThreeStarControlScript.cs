@@ -61,9 +61,7 @@ public class ThreeStarControlScript : MonoBehaviour
         ballScript = _ball.GetComponent<BallBehaviour>();
         camScript = Cam.GetComponent<CameraHolder>();
 
-        int total = StoreManager.instance.Stars;
-
-        totalStarText.text = total.ToString();
+        totalStarText.text = StoreManager.instance.Stars.ToString();
         UpdateText();
 
         // The target shown is one under the level's par, so a par of 4 gives a limit of 3 shots.
@@ -137,8 +135,7 @@ public class ThreeStarControlScript : MonoBehaviour
 
         // The offer is read two entries past the new streak, so after the first win (streak 1) it
         // uses winAmount[3]; winAmount must hold at least streak + 3 entries or this throws.
-        string winAmount = stageAmountInts.winAmount[streakInt + 2].ToString();
-        DoubleUpText.text = winAmount;
+        DoubleUpText.text = stageAmountInts.winAmount[streakInt + 2].ToString();
 
 
         foreach (var intText in streakIntText)
@@ -210,8 +207,7 @@ public class ThreeStarControlScript : MonoBehaviour
 
     public void UpdateText()
     {
-        int total = StoreManager.instance.Stars;
-        totalStarText.text = total.ToString();
+        totalStarText.text = StoreManager.instance.Stars.ToString();
 
         // The mere presence of this key means unlimited boosters; its stored value is ignored.
         if (PlayerPrefs.HasKey("UnlimitedBoosters"))
@@ -460,8 +456,7 @@ public class ThreeStarControlScript : MonoBehaviour
     IEnumerator FailToStore()
     {
         yield return new WaitForSeconds(2f);
-        int totalStars = StoreManager.instance.Stars;
-        totalStarText.text = totalStars.ToString();
+        totalStarText.text = StoreManager.instance.Stars.ToString();
         StarShop();
 
         PopUpsManger.Instance.HidePopUp();

@@ -101,9 +101,8 @@ public class OneVsOneConnectionManager : Photon.MonoBehaviour
 
     ExitGames.Client.Photon.Hashtable GetOneVsOneHastable()
     {
-        int matchTypeId = MatchInfo.LastMatchTypeId;
         ExitGames.Client.Photon.Hashtable gameProperties = new ExitGames.Client.Photon.Hashtable();
-        gameProperties.Add(matchTypeIdKey, matchTypeId);
+        gameProperties.Add(matchTypeIdKey, MatchInfo.LastMatchTypeId);
         return gameProperties;
     }
 
@@ -159,8 +158,7 @@ public class OneVsOneConnectionManager : Photon.MonoBehaviour
         }
         else
         {
-            string sceneName = "MainMenu";
-            SceneManager.LoadSceneAsync(sceneName);
+            SceneManager.LoadSceneAsync("MainMenu");
         }
     }
 

@@ -71,9 +71,9 @@ public static class MyExtensions {
 
 
     public static int GetServerId(this PhotonPlayer player) {
-        object newId;
-        if (player.customProperties.TryGetValue(photonPlayerServerIdKey, out newId)) {
-            return (int)newId;
+        object serverId;
+        if (player.customProperties.TryGetValue(photonPlayerServerIdKey, out serverId)) {
+            return (int)serverId;
         }
         return 0;
     }
@@ -100,9 +100,9 @@ public static class MyExtensions {
     }
 
     public static int GetBallSkinId(this PhotonPlayer player) {
-        object newId;
-        if (player.customProperties.TryGetValue(photonPlayerBallSkinIdKey, out newId)) {
-            return (int)newId;
+        object ballSkinId;
+        if (player.customProperties.TryGetValue(photonPlayerBallSkinIdKey, out ballSkinId)) {
+            return (int)ballSkinId;
         }
         return 0;
     }
@@ -114,9 +114,9 @@ public static class MyExtensions {
     }
 
     public static int GetAimPointerId(this PhotonPlayer player) {
-        object newId;
-        if (player.customProperties.TryGetValue(photonPlayerAimPointerIdKey, out newId)) {
-            return (int)newId;
+        object aimPointerId;
+        if (player.customProperties.TryGetValue(photonPlayerAimPointerIdKey, out aimPointerId)) {
+            return (int)aimPointerId;
         }
         return 0;
     }
@@ -130,10 +130,10 @@ public static class MyExtensions {
     }
 
     public static bool GetBallInHole(this PhotonPlayer player) {
-        object newId;
-        if (player.customProperties.TryGetValue(photonPlayerBallInHoleKey, out newId)) {
+        object ballInHole;
+        if (player.customProperties.TryGetValue(photonPlayerBallInHoleKey, out ballInHole)) {
             // Any stored value other than 1 reads as false.
-            return (int)newId == 1? true : false;
+            return (int)ballInHole == 1;
         }
         return false;
     }

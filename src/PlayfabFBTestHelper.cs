@@ -6,7 +6,7 @@ public class PlayfabFBTestHelper : MonoBehaviour {
 	{
 		// Debug option. It deletes the stored launch counter so that the next launch runs as a
 		// first launch.
-		if (EPrefs.GetBool(key: "ResetInit"))
+		if (EPrefs.GetBool(key: MGConst.ResetInitPref))
 		{
 			PlayerPrefs.DeleteKey(key: "launchInt");
 			PlayerPrefs.Save();

@@ -45,7 +45,7 @@ public static class UserInfo
 			{
 				if (!PlayerPrefs.HasKey(prefsAccessoriesString))
 				{
-					accessoriesString = string.Format("{0}0,{1}0", "golf.gm.ball", "golf.gm.laser");
+					accessoriesString = string.Format("{0}0,{1}0", ShopInfo.buyBallSkinShopId, ShopInfo.buyAimPointerShopId);
 				}
 				else
 				{

@@ -19,8 +19,7 @@ public class RoundTimer : MonoBehaviour
   void Update () 
   {
     _defaultTimeout -= Time.deltaTime;
-    string minutes  = ((int) _defaultTimeout / 60).ToString() + ":" + (int) _defaultTimeout % 60;
-    _timerLable.text = minutes;
+    _timerLable.text = ((int) _defaultTimeout / 60).ToString() + ":" + (int) _defaultTimeout % 60;
 
     // The event fires once, and then the object deactivates, which stops Update.
     if (_defaultTimeout < 0.0)

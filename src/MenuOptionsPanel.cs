@@ -69,7 +69,7 @@ public class MenuOptionsPanel : MonoBehaviour
         }
         else
         {
-            soundButtonSprite.sprite = SoundOnSprite; ;
+            soundButtonSprite.sprite = SoundOnSprite;
             AudioController.SetCategoryVolume("SFX", 0.5f);
             PlayerPrefs.SetFloat ("SFX", 0.5f);
         }

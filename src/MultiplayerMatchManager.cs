@@ -326,12 +326,12 @@ public class MultiplayerMatchManager : MatchManager
         {
             return;
         }
-        int num = Mathf.Abs(MyPlayer.playerShots - OtherPlayer.playerShots);
-        if (MyPlayer.playerBallInHole && num >= 1)
+        int shotDifference = Mathf.Abs(MyPlayer.playerShots - OtherPlayer.playerShots);
+        if (MyPlayer.playerBallInHole && shotDifference >= 1)
         {
             newPlayerId = OtherPlayer.playerServerId;
         }
-        else if (OtherPlayer.playerBallInHole && num >= 1)
+        else if (OtherPlayer.playerBallInHole && shotDifference >= 1)
         {
             newPlayerId = MyPlayer.playerServerId;
         }
@@ -468,10 +468,10 @@ public class MultiplayerMatchManager : MatchManager
             return;
         }
         currentMatchNumber++;
-        PlayerInMatch playerInMatch = GetPlayer(winnerId);
-        if (playerInMatch != null)
+        PlayerInMatch winner = GetPlayer(winnerId);
+        if (winner != null)
         {
-            playerInMatch.gamesWon++;
+            winner.gamesWon++;
         }
         PlayerInMatch globalWinnerByScore = GetGlobalWinnerByScore();
         if (globalWinnerByScore.gamesWon > (float)MatchInfo.MaxNumberOfMatches / 2f)
@@ -483,7 +483,7 @@ public class MultiplayerMatchManager : MatchManager
             winReason == MatchWinningLogic.WinReason.wonTournamentByTime)
         {
             currentMatchNumber = MatchInfo.MaxNumberOfMatches;
-            globalWinnerByScore = playerInMatch;
+            globalWinnerByScore = winner;
         }
         bool iWon = globalWinnerByScore.playerServerId == UserInfo.ID;
         ShowEndMatchWindow(true, itIsDraw, iWon, (int)winReason, currentMatchNumber);
@@ -673,8 +673,8 @@ public class MultiplayerMatchManager : MatchManager
         if (!PhotonNetwork.isMasterClient)
         {
             photonView.RPC("BallEventHappened", PhotonTargets.MasterClient, eventTypeNumber, sentByBallOwner, ballOwnerId);
-            int num = Mathf.Abs(MyPlayer.playerShots - OtherPlayer.playerShots);
-            if (MyPlayer.playerBallInHole || num < 1)
+            int shotDifference = Mathf.Abs(MyPlayer.playerShots - OtherPlayer.playerShots);
+            if (MyPlayer.playerBallInHole || shotDifference < 1)
             {
                 return;
             }
@@ -866,17 +866,17 @@ public class MultiplayerMatchManager : MatchManager
             MatchInfo.LastLevelLocation = (MatchInfo.LevelLocation)(int)stream.ReceiveNext();
             MatchInfo.LastLevelIndex = (int)stream.ReceiveNext();
             MatchInfo.LastMatchId = (int)stream.ReceiveNext();
-            int num = (int)stream.ReceiveNext();
+            int playerCount = (int)stream.ReceiveNext();
             if (players == null)
             {
                 players = new List<PlayerInMatch>();
             }
-            bool flag = false;
-            if (num == 2 && players.Count < 2)
+            bool secondPlayerArrived = false;
+            if (playerCount == 2 && players.Count < 2)
             {
-                flag = true;
+                secondPlayerArrived = true;
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < playerCount; i++)
             {
                 if (players.Count <= i)
                 {
@@ -894,7 +894,7 @@ public class MultiplayerMatchManager : MatchManager
             ChangeTurn((string)stream.ReceiveNext(), false);
             shouldCountTimer = (bool)stream.ReceiveNext();
             currentMatchNumber = (int)stream.ReceiveNext();
-            if (flag)
+            if (secondPlayerArrived)
             {
                 StartCoroutine(EnableMatch());
             }

@@ -445,19 +445,19 @@ public class MultiplayerMatchManager : MatchManager
     public override void BallStoppedMoving(string ownerServerId)
     {
         base.BallStoppedMoving(ownerServerId);
-        BallEventHappened(2, (UserInfo.ID == ownerServerId) ? true : false, ownerServerId);
+        BallEventHappened((int)BallEvent.Type.ballStopped, UserInfo.ID == ownerServerId, ownerServerId);
     }
 
     public override void BallFellInHole(string ownerServerId)
     {
         base.BallFellInHole(ownerServerId);
-        BallEventHappened(3, (UserInfo.ID == ownerServerId) ? true : false, ownerServerId);
+        BallEventHappened((int)BallEvent.Type.ballInHole, UserInfo.ID == ownerServerId, ownerServerId);
     }
 
     public override void BallFellOut(string ownerServerId)
     {
         base.BallFellOut(ownerServerId);
-        BallEventHappened(1, (UserInfo.ID == ownerServerId) ? true : false, ownerServerId);
+        BallEventHappened((int)BallEvent.Type.ballFellOut, UserInfo.ID == ownerServerId, ownerServerId);
     }
 
     public override void MatchEnded(bool itIsDraw, string winnerId, MatchWinningLogic.WinReason winReason)

@@ -9,7 +9,7 @@ namespace ELVONO.UI.Components
 		/// Only the loopback address counts as offline; any other address counts as connected.
 		/// </summary>
 		public static bool isConnected() {
-			return Network.player.ipAddress.ToString () == "127.0.0.1" ? false : true;
+			return Network.player.ipAddress != "127.0.0.1";
 		}
 	}
 }

@@ -93,7 +93,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
         yield return null;
 
-        if (MatchInfo.LastMatchTypeId < 1 && EPrefs.GetBool("TestingMultiplayer"))
+        if (MatchInfo.LastMatchTypeId < 1 && EPrefs.GetBool(MGConst.TestMultiplayer))
 
         {
 
@@ -184,7 +184,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
 
 
-        if (EPrefs.GetBool("UseMultiplayerTestLevels"))
+        if (EPrefs.GetBool(MGConst.UseMultiplayerTestLevels))
 
         {
 
@@ -263,11 +263,11 @@ public class BotMatchManager : MultiplayerMatchManager
 
                 // RobotGoesFirst takes priority over PlayerGoesFirst. When neither is set, a coin
                 // flip picks who starts.
-                if (EPrefs.GetBool("PlayerGoesFirst"))
+                if (EPrefs.GetBool(MGConst.PlayerGoesFirst))
 
                     changeTurn = false;
 
-                if (EPrefs.GetBool("RobotGoesFirst"))
+                if (EPrefs.GetBool(MGConst.RobotGoesFirst))
 
                 {
 
@@ -333,7 +333,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
 
 
-        if (EPrefs.GetBool("TestingMultiplayer"))
+        if (EPrefs.GetBool(MGConst.TestMultiplayer))
 
         {
 
@@ -621,7 +621,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
             MatchInfo.LastLevelNumber = levelString;
 
-            if (EPrefs.GetBool("UseMultiplayerTestLevels"))
+            if (EPrefs.GetBool(MGConst.UseMultiplayerTestLevels))
 
             {
 
@@ -792,7 +792,7 @@ public class BotMatchManager : MultiplayerMatchManager
 
     {
 
-        string level = EPrefs.GetString("MP_LevelTest0");
+        string level = EPrefs.GetString(MGConst.MP_LevelTest0);
 
         switch (testGameCount)
 
@@ -800,31 +800,31 @@ public class BotMatchManager : MultiplayerMatchManager
 
             case 0:
 
-                level = EPrefs.GetString("MP_LevelTest0");
+                level = EPrefs.GetString(MGConst.MP_LevelTest0);
 
                 break;
 
             case 1:
 
-                level = EPrefs.GetString("MP_LevelTest1");
+                level = EPrefs.GetString(MGConst.MP_LevelTest1);
 
                 break;
 
             case 2:
 
-                level = EPrefs.GetString("MP_LevelTest2");
+                level = EPrefs.GetString(MGConst.MP_LevelTest2);
 
                 break;
 
             case 3:
 
-                level = EPrefs.GetString("MP_LevelTest3");
+                level = EPrefs.GetString(MGConst.MP_LevelTest3);
 
                 break;
 
             case 4:
 
-                level = EPrefs.GetString("MP_LevelTest4");
+                level = EPrefs.GetString(MGConst.MP_LevelTest4);
 
                 break;
 

@@ -28,7 +28,7 @@ public class GolfBot : MonoBehaviour {
     private IEnumerator m_AimAndHit, m_SimulateAiming, m_RotationWhileShotMoving;
 
     void Awake() {
-        if (EPrefs.GetBool("DisableBotMode")) {
+        if (EPrefs.GetBool(MGConst.DisableBotMode)) {
             gameObject.SetActive(false);
         }
     }
@@ -45,7 +45,7 @@ public class GolfBot : MonoBehaviour {
         if (MatchInfo.ItIsSingleplayer) {
             shouldStartBot = true; 
         }
-        else if (EPrefs.GetBool("TestingMultiplayer")) {
+        else if (EPrefs.GetBool(MGConst.TestMultiplayer)) {
             shouldStartBot = true;
             delay = 3f;
         }
@@ -352,7 +352,7 @@ public class GolfBot : MonoBehaviour {
     }
 
     float BallHitDelay() {
-        if (EPrefs.GetBool("LimitBotAims")) {
+        if (EPrefs.GetBool(MGConst.LimitBotAims)) {
             return 0.1f;
         }
       
@@ -417,12 +417,12 @@ public class GolfBot : MonoBehaviour {
         if (m_ChipsAvailable <= 0) {
             shouldChipShot = false;
         }
-        if (EPrefs.GetBool("ForceChipShot")) {
+        if (EPrefs.GetBool(MGConst.ForceChipShot)) {
             shouldChipShot = true;
         }
 
         // NoChipShot is checked last, so it wins over ForceChipShot.
-        if (EPrefs.GetBool("NoChipShot")) {
+        if (EPrefs.GetBool(MGConst.NoChipShot)) {
             shouldChipShot = false;
         }
 
@@ -607,7 +607,7 @@ public class GolfBot : MonoBehaviour {
     public AI_AimData[] GenerateBotAimData(float startingAimOffset, float shotDistance, int minAims = 0, int maxAims = 5) {
 
         int totalAims = DetermineNumberOfAimPoints(shotDistance, startingAimOffset, minAims, maxAims);
-        if (EPrefs.GetBool("LimitBotAims")) {
+        if (EPrefs.GetBool(MGConst.LimitBotAims)) {
             totalAims = 0;
         }
         AI_AimData[] aimData = new AI_AimData[totalAims+1];
@@ -652,7 +652,7 @@ public class GolfBot : MonoBehaviour {
         // LimitBotAims.
         float preClamp = Random.Range(minAimMult, maxAimMult * MAXAIMSPEED);
         aimSpeed = Mathf.Clamp(preClamp, 0.1f, 1.0f);
-        if (EPrefs.GetBool("LimitBotAims")) {
+        if (EPrefs.GetBool(MGConst.LimitBotAims)) {
             aimSpeed = 2f;
         }
 
@@ -690,7 +690,7 @@ public class GolfBot : MonoBehaviour {
             maxDelay = 3f;
         }
         delay = Random.value * maxDelay;
-        if (EPrefs.GetBool("LimitBotAims")) {
+        if (EPrefs.GetBool(MGConst.LimitBotAims)) {
             delay = 0.1f;
         }
         return delay;

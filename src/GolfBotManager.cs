@@ -34,9 +34,9 @@ public class GolfBotManager : MonoBehaviour {
         if (UseBotDifficultyOverride) {
             selectedBot = ChooseBotByLevel(BotDifficultyOverride);
         }
-        else if (EPrefs.GetBool("UseBotDifficultyOverride")) {
+        else if (EPrefs.GetBool(MGConst.OverrideBotSkill)) {
             // The saved int is cast straight to the enum, so it must be a valid SkillLevels index.
-            selectedBot = ChooseBotByLevel((GolfBotData.SkillLevels)EPrefs.GetInt("BotDifficultyOverride"));
+            selectedBot = ChooseBotByLevel((GolfBotData.SkillLevels)EPrefs.GetInt(MGConst.BotSkill));
         }
         else {
             selectedBot = ChooseBotByLevel(GolfBotData.SkillLevels.Beginner);

@@ -246,8 +246,8 @@ public class GolfBot : MonoBehaviour {
             if (aim) {
                 currentAngleDifference = Vector3.Angle(aimVectorToProcess, CameraManager.Instance.lookDirection);
                 // The gap left runs from 1 down to 0 as it closes, so with QuartOut the turn starts
-                // fast and slows near the target.
-                rotateSpeed = Easer.Ease(EaserEase.QuartOut, 0f, aimData[aimDataIndex].AimSpeed, currentAngleDifference / initialAngleDifference);
+                // fast and slows near the target; an aim already on its vector has no gap (0).
+                rotateSpeed = Easer.Ease(EaserEase.QuartOut, 0f, aimData[aimDataIndex].AimSpeed, initialAngleDifference > 0 ? currentAngleDifference / initialAngleDifference : 0f);
                 CameraRotationInput.RotationValue = (IsTargetOnRight(aimVectorToProcess, cameraLookRight) ? 1 : -1) * rotateSpeed;
 
                 if (currentAngleDifference > lastAngleDifference) {

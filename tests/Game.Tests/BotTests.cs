@@ -17,14 +17,16 @@ namespace Game.Tests
         static readonly Vector3 Cup = new Vector3(0f, 0f, 8f);
 
         // Also not logged in (no PlayFab id, as before a login): the player, kept under the stand-in id, is not the opponent.
-        [Theory, InlineData(true), InlineData(false)]
-        public void TheBotTakesItsTurnsHolingOutFromTheTeeAndThePlayersAimStaysWhereNothingTurnsIt(bool loggedIn)
+        // A bot that aims without error starts on the camera's line: its aim needs no turn, and still it shoots.
+        [Theory, InlineData(true, 0.8f), InlineData(false, 0.8f), InlineData(true, 1f)]
+        public void TheBotTakesItsTurnsHolingOutFromTheTeeAndThePlayersAimStaysWhereNothingTurnsIt(bool loggedIn, float aimAccuracy)
         {
             var game = Game.Start();
             Game.Until(() => UserInfo.ID != null);
             game.Run("tap MainMenu.playButton 2");
             if (!loggedIn) typeof(UserInfo).GetProperty("ID").SetValue(null, null);
             game.Run("load BotScene");
+            UnityEngine.Object.FindObjectOfType<GolfBotManager>().DefaultBot.AimAccuracy = aimAccuracy;
             Game.Until(() => Commands.Texts().Any(t => t.StartsWith("opponentOneVsOneName: ")));
             var bot = Commands.Texts().First(t => t.StartsWith("opponentOneVsOneName: ")).Substring(22);
             Assert.Contains(bot, UnityEngine.Object.FindObjectOfType<BotMatchManager>().name);
@@ -68,6 +70,7 @@ namespace Game.Tests
             Assert.Contains("titleText: You lost!", Commands.Texts());
             Assert.Contains("opponentTrophy1: Trophy", Commands.Texts());
             Assert.Equal(250 - 50, PlayerPrefs.GetInt("com.outlinegames.unibill.currencies.Stars.balance"));
+            Assert.False(float.IsNaN(CameraManager.Instance.lookDirection.x));
             AimStays();
         }
     }
